@@ -1,0 +1,12 @@
+namespace Spotter.Common.QuestionMedia
+{
+    /// <summary>
+    /// Implicit values, Medium = 0, so a zero or unset value means Medium.
+    /// </summary>
+    public enum MediaQuality
+    {
+        Medium,
+        High,
+        Original
+    }
+}

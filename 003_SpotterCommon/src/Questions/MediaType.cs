@@ -1,0 +1,12 @@
+namespace Spotter.Common.Questions
+{
+    /// <summary>
+    /// Photo is zero and so the default.
+    /// </summary>
+    public enum MediaType
+    {
+        Photo,
+        Video,
+        Audio
+    }
+}

@@ -1,0 +1,9 @@
+namespace Spotter.Mobile.Core.Features.Categories
+{
+	public class NextCategoryClickedMessage
+	{
+		public NextCategoryClickedMessage()
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Spotter.Mobile.Core.Features.Inspections
+{
+	/// <summary>
+	/// Message with no data, used only as a signal.
+	/// </summary>
+	public class SubmitInspectionMessage
+	{
+		public SubmitInspectionMessage()
+		{
+		}
+	}
+}

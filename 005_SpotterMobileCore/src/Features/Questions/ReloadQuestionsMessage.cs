@@ -1,0 +1,9 @@
+namespace Spotter.Mobile.Core.Features.Questions
+{
+    public class ReloadQuestionsMessage
+    {
+        public Question Question { get; set; }
+
+        public bool IsAdditional { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using Spotter.Common.Users;
+
+namespace Spotter.Mobile.Core.Features.Users
+{
+    public class UserViewModel : UserDto
+    {
+        public UserViewModel()
+        {
+        }
+
+        public bool IsSelected { get; set; }
+    }
+}

@@ -1,0 +1,122 @@
+using System;
+using Android.App;
+using Android.OS;
+using Torvevik.Core.Common.Commands;
+using Torvevik.Core.Common.Mediator;
+using Torvevik.Core.Common.Queries;
+using Torvevik.Core.Mobile.Common.Network;
+using Torvevik.Core.Mobile.Common.PlatformServices;
+using Torvevik.Core.Mobile.Droid.PlatformComponents;
+using Plugin.Permissions;
+using Spotter.Mobile.Core.Mediator;
+using Spotter.Mobile.Core.PlatformServices;
+
+namespace Spotter.Mobile.Droid.Features
+{
+	/// <summary>
+	/// Common base activity: resolves shared services at construction and exposes
+	/// Configure/Deconfigure hooks tied to resume and pause.
+	/// </summary>
+	[Activity]
+	public class BaseActivity : CoreActivity
+	{
+	  public BaseActivity()
+	  {
+	    this.Mediator = App.Resolve<IAsyncMediator>();
+
+	    this.StorageService = App.Resolve<IKeyValueStorageService>();
+
+	    this.AlertView = App.Resolve<IConfirmableAlertView>();
+	  }
+
+	  protected IAsyncMediator Mediator { get; set; }
+
+		/// <summary>
+		/// Not assigned here; subclasses must set it before use.
+		/// </summary>
+		protected IApiService ApiService { get; set; }
+
+	  protected IKeyValueStorageService StorageService { get; set; }
+
+		protected IConfirmableAlertView AlertView { get; set; }
+
+		public CommandResultBase Execute(ICommand command)
+		{
+			return this.Mediator.Execute(command);
+		}
+
+		public CommandResultBase<TResult> Execute<TResult>(ICommand<TResult> command)
+		{
+			return this.Mediator.Execute(command);
+		}
+
+		public TResult Request<TResult>(IQuery<TResult> query)
+		{
+			return this.Mediator.Request(query);
+		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+
+			// Runs after base.OnResume so subclasses configure against a resumed activity; paired
+			// with Deconfigure in OnPause.
+			this.Configure();
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+
+			this.Deconfigure();
+		}
+
+		protected virtual void Configure()
+		{
+		}
+
+		protected virtual void Deconfigure()
+		{
+		}
+
+		protected void ShowModal(DialogFragment dialog)
+		{
+			// Each dialog gets a fresh GUID tag, so the lookup below only removes a fragment if
+			// one already carries that same tag.
+			var dialogTag = Guid.NewGuid().ToString();
+
+			var dialogTransaction = this.FragmentManager.BeginTransaction();
+
+			var prev = this.FragmentManager.FindFragmentByTag(dialogTag);
+
+			if (prev != null)
+			{
+				dialogTransaction.Remove(prev);
+			}
+
+			// Adding to the back stack lets the back button dismiss the dialog.
+			dialogTransaction.AddToBackStack(null);
+
+			dialog.Show(dialogTransaction, dialogTag);
+		}
+
+		protected void AddFragmentToContainer(Fragment fragment, int containerId)
+		{
+			var transaction = FragmentManager.BeginTransaction();
+
+			transaction.Add(containerId, fragment);
+
+			transaction.Commit();
+		}
+
+		public override void
+			OnRequestPermissionsResult(int requestCode, string[] permissions,
+				Android.Content.PM.Permission[] grantResults)
+		{
+			// Forwards the result to Plugin.Permissions first so its pending permission requests
+			// complete.
+			PermissionsImplementation.Current.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+			base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Android.App;
+using Android.Content;
+using Android.Widget;
+
+namespace Spotter.Mobile.Droid.Features.Components
+{
+	/// <summary>
+	/// Image view whose height is capped at the given pixel value at construction.
+	/// </summary>
+	public class MaxHeightImageView : ImageView
+	{
+		public MaxHeightImageView(Context context, int height)
+			: base(context)
+		{
+			this.SetMaxHeight(height);
+		}
+	}
+}
