@@ -10,6 +10,26 @@ namespace Spotter.Common.Inspections
         AwaitingReport,
         Synced,
         DownloadingMedia,
-        EnRoute
+        EnRoute,
+
+        // The names the mobile code uses. Those for a stage above are aliases of it, so an
+        // inspection on the device (0) is the one the upload sends; the rest take explicit values.
+        None = Device,
+        New = Device,
+        Uncommitted = Device,
+        InProgress = Device,
+        Queued = Device,
+        Uploading = UploadingMedia,
+        Uploaded = AwaitingReport,
+        Completed = Synced,
+        Downloading = DownloadingMedia,
+        Routed = EnRoute,
+        Undefined = 6,
+        Submitted = 7,
+        PendingSubmit = 8,
+        Synchronizing = 9,
+        Approved = 10,
+        Rejected = 11,
+        Remediation = 12
     }
 }

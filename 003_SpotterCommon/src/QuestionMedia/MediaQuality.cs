@@ -7,6 +7,9 @@ namespace Spotter.Common.QuestionMedia
     {
         Medium,
         High,
-        Original
+        Original,
+        Fast = Medium,
+        Good = High,
+        Best = Original
     }
 }

@@ -6,6 +6,8 @@ namespace Spotter.Common.Questions
     public enum LocationMeasurementUnit
     {
         Meters,
-        Feet
+        Feet,
+        Kilometer = Meters,
+        Imperial = Feet
     }
 }

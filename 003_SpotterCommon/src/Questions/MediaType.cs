@@ -7,6 +7,7 @@ namespace Spotter.Common.Questions
     {
         Photo,
         Video,
-        Audio
+        Audio,
+        Image = Photo
     }
 }

@@ -10,6 +10,10 @@ namespace Spotter.Common.Questions
         Additional,
         Dependent,
         Info,
-        SharedAdditional
+        SharedAdditional,
+        Answer = 5,
+        Preset = Additional,
+        CustomAdditional = SharedAdditional,
+        GeneralInfo = Info
     }
 }

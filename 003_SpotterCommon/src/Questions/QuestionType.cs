@@ -13,6 +13,8 @@ namespace Spotter.Common.Questions
         Media,
         Signature,
         Location,
-        Acknowledge
+        Acknowledge,
+        Checkbox = 9,
+        Text = TextField
     }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using Torvevik.Core.Common.Commands;
 
 namespace Spotter.Common.Tenants
 {
@@ -9,5 +10,12 @@ namespace Spotter.Common.Tenants
     {
         string FileName { get; set; }
         Stream Stream { get; set; }
+    }
+
+    /// <summary>
+    /// A file-saving command whose handler answers with TResult.
+    /// </summary>
+    public interface ISaveFileCommand<TResult> : ISaveFileCommand, ICommand<TResult>
+    {
     }
 }
