@@ -23,6 +23,11 @@ namespace Spotter.Mobile.Core.Configuration
             // Map call. Running it again replaces every map defined here.
             Mapper.Initialize(config =>
             {
+                // AutoMapper 8 also tries the non-public extension methods of System.Linq, which on
+                // this runtime include generic ones it cannot close, so only the public ones are kept.
+                ((System.Collections.Generic.List<System.Reflection.MethodInfo>)((AutoMapper.Configuration.IProfileConfiguration)config).SourceExtensionMethods)
+                    .RemoveAll(x => !x.IsPublic);
+
                 // Copies between tree DTOs leave the destination's Created and Modified untouched.
                 // The category and question self-maps below follow the same rule.
                 config.CreateMap<InspectionTreeDto, InspectionTreeDto>()
@@ -65,9 +70,9 @@ namespace Spotter.Mobile.Core.Configuration
 
                 // Copying one inspection onto another keeps the target's local-only data (report
                 // path, creation and submission locations, state, submitted and synced dates,
-                // LocalId) along with its Created and Modified stamps. A server copy therefore
-                // cannot wipe what the device recorded. Any new local-only property needs its own
-                // Ignore here, or it will be overwritten.
+                // routing information, LocalId) along with its Created and Modified stamps. A
+                // server copy therefore cannot wipe what the device recorded. Any new local-only
+                // property needs its own Ignore here, or it will be overwritten.
                 config.CreateMap<Inspection, Inspection>()
                       .ForMember(x => x.Created, opt => opt.Ignore())
                       .ForMember(x => x.Modified, opt => opt.Ignore())
@@ -77,6 +82,7 @@ namespace Spotter.Mobile.Core.Configuration
                       .ForMember(x => x.State, opt => opt.Ignore())
                       .ForMember(x => x.SubmittedDate, opt => opt.Ignore())
                       .ForMember(x => x.SyncedDate, opt => opt.Ignore())
+                      .ForMember(x => x.RoutingInformation, opt => opt.Ignore())
                       .ForMember(x => x.LocalId, opt => opt.Ignore());
 
                 config.CreateMap<SpotterCategory, SpotterCategory>()
@@ -109,7 +115,7 @@ namespace Spotter.Mobile.Core.Configuration
 
                 // General
 
-                config.CreateMap<Inspection, SaveInspectionCommand>();
+                config.CreateMap<Inspection, Spotter.Common.Inspections.SaveInspectionCommand>();
 
                 config.CreateMap<Common.Announcements.AnnouncementDto, Features.Announcements.Announcement>();
                 
@@ -126,7 +132,7 @@ namespace Spotter.Mobile.Core.Configuration
 
                 config.CreateMap<Spotter.Contracts.InspectionContract, Inspection>()
                       .ForMember(x => x.IsSubmitted, opt => opt.MapFrom(src => (int)src.State != 5))
-                      .ForMember(x => x.LocalId, opt => opt.UseValue(Guid.NewGuid()));
+                      .ForMember(x => x.LocalId, opt => opt.MapFrom(src => Guid.NewGuid().ToString()));
 
                 config.CreateMap<Spotter.Contracts.InspectionRouteContract, Common.Routing.InspectionRouteDto>();
 

@@ -30,7 +30,7 @@ namespace Spotter.Mobile.Core.Features.Inspections
 			{
 				// An empty Blob or a failed parse both give a new empty Inspection instead of
 				// throwing.
-				if (Blob.Length > 0)
+				if (!string.IsNullOrEmpty(Blob))
 				{
 					try
 					{
@@ -67,7 +67,7 @@ namespace Spotter.Mobile.Core.Features.Inspections
 				catch (Exception e)
 				{
 					// On failure Blob keeps its previous value.
-					App.Logger.LogError("Serialize Inspection (" + Blob.Length + "): " + e);
+					App.Logger.LogError("Serialize Inspection (" + Blob?.Length + "): " + e);
 				}
 			}
 		}

@@ -33,7 +33,7 @@ namespace Spotter.Mobile.Core.Features.Migrations
         {
             // Where is deferred, so the filter runs while the loop walks the list that the query
             // returned.
-            var inspections = mediator.Request<List<Inspection>>(new GetInspectionsQuery())
+            var inspections = mediator.Request<List<Inspection>>(new Spotter.Mobile.Core.Features.Inspections.GetInspectionsQuery())
                 .Where(x => x.State == InspectionState.InProgress);
 
             foreach (var inspection in inspections)
@@ -41,7 +41,7 @@ namespace Spotter.Mobile.Core.Features.Migrations
                 // Resetting the id to zero means the saved inspection carries no earlier id; what
                 // the save command then does with it is decided inside that command.
                 inspection.Id = 0;
-                await mediator.ExecuteAsync(new SaveInspectionCommand(inspection, true));
+                await mediator.ExecuteAsync(new Spotter.Mobile.Core.Features.Inspections.SaveInspectionCommand(inspection, true));
             }
 
             return true;

@@ -61,9 +61,8 @@ namespace Spotter.Mobile.Core.Features.Questions
 
                 case QuestionType.Slider:
 
-                    // Parsed as an integer, so a fractional slider answer such as "2.5" throws
-                    // here.
-                    var dValue = int.Parse(parentQuestion.Answer);
+                    // Parsed as a double, as the slider flags parse it, so "2.5" is compared as is.
+                    var dValue = double.Parse(parentQuestion.Answer);
                     // A null min or max makes the lifted comparison false, disabling the
                     // dependent.
                     return dependentQuestion.SliderDependentMinValue <= dValue && dependentQuestion.SliderDependentMaxValue >= dValue;

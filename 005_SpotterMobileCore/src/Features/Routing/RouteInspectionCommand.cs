@@ -7,8 +7,8 @@ using Spotter.Mobile.Core.Features.Users;
 namespace Spotter.Mobile.Core.Features.Routing
 {
     /// <summary>
-    /// Skips validation in the mediator pipeline, so handlers must check the inspection and user
-    /// themselves.
+    /// Submits Inspection and then routes it to ToUserId with an optional Note. Skips validation in
+    /// the mediator pipeline, so handlers must check the inspection and user themselves.
     /// </summary>
     [IgnoreValidation]
     public class RouteInspectionCommand : ICommand

@@ -1,0 +1,9 @@
+namespace Torvevik.Core.Mobile.Common.Network
+{
+    public enum NetworkStatus
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaWiFiNetwork
+    }
+}

@@ -1,0 +1,4 @@
+namespace Torvevik.Core.Mobile.Common.UI
+{
+    public delegate void SelectedItemChangedEvent<T>(T item);
+}
