@@ -1,0 +1,522 @@
+// Stands in for the Spotter web API's data and rules: tenants, users, devices, templates, vaults,
+// inspections, announcements and updates, held in memory and seeded from seed.json.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+using Spotter.Common.Announcements;
+using Spotter.Common.Authentication;
+using Spotter.Common.Devices;
+using Spotter.Common.Inspections;
+using Spotter.Common.InspectionTree;
+using Spotter.Common.PEVaults;
+using Spotter.Common.QuestionMedia;
+using Spotter.Common.Questions;
+using Spotter.Common.Tenants;
+using Spotter.Common.Updates;
+using Spotter.Common.Users;
+
+namespace SpotterApi
+{
+    public class Tenant
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string PrimaryColorHex { get; set; }
+        public string SecondaryColorHex { get; set; }
+        public MediaQuality PhotoQuality { get; set; }
+        public MediaQuality VideoQuality { get; set; }
+        public bool LoginDropdownEnabled { get; set; }
+        public bool ShouldTrackLocation { get; set; }
+        public string LogoFile { get; set; }
+        public string SmallLogoFile { get; set; }
+        public List<PEVaultDto> Vaults { get; set; }
+        public List<InspectionTreeDto> Templates { get; set; }
+        public List<InspectionTreeDto> Inspections { get; set; }
+    }
+
+    public class User
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string EmailAddress { get; set; }
+        public string Password { get; set; }
+        public bool IsActive { get; set; }
+        public bool CanLogInOnAllDevices { get; set; }
+        public DateTime Created { get; set; }
+
+        /// <summary>
+        /// When set, sign-in asks for this code in a second round.
+        /// </summary>
+        public int? VerifyCode { get; set; }
+
+        public List<Membership> Tenants { get; set; }
+    }
+
+    /// <summary>
+    /// A user's place in one tenant: the names of the roles held there.
+    /// </summary>
+    public class Membership
+    {
+        public int TenantId { get; set; }
+        public List<string> Roles { get; set; }
+    }
+
+    public class Device
+    {
+        public int Id { get; set; }
+        public int TenantId { get; set; }
+        public Guid DeviceKey { get; set; }
+        public string FriendlyName { get; set; }
+        public bool LimitToSpecificUsers { get; set; }
+        public bool IncludeGlobalUsers { get; set; }
+        public bool LimitToSpecificInspections { get; set; }
+        public bool IncludeGlobalInspections { get; set; }
+        public List<int> UserIds { get; set; }
+        public List<int> InspectionIds { get; set; }
+    }
+
+    /// <summary>
+    /// An issued API key, bound to a user, a tenant and a device.
+    /// </summary>
+    public class Session
+    {
+        public string Key { get; set; }
+        public int UserId { get; set; }
+        public int TenantId { get; set; }
+        public Guid? DeviceKey { get; set; }
+        public DateTime Expires { get; set; }
+    }
+
+    /// <summary>
+    /// The stand-in's whole state. Each public method answers one path from the state and the
+    /// request; null means refused.
+    /// </summary>
+    public class Store
+    {
+        public static readonly JsonSerializerSettings Json = new JsonSerializerSettings { DateTimeZoneHandling = DateTimeZoneHandling.Utc };
+
+        private static readonly CultureInfo[] DateCultures = { CultureInfo.CurrentCulture, CultureInfo.InvariantCulture, new CultureInfo("en-US"), new CultureInfo("en-GB") };
+
+        private string folder;
+        private int nextId = 1000;
+
+        public List<RoleDto> Roles { get; set; }
+        public List<Tenant> Tenants { get; set; }
+        public List<User> Users { get; set; }
+        public List<Device> Devices { get; set; }
+        public List<AnnouncementDto> Announcements { get; set; }
+        public List<UpdateDto> Updates { get; set; }
+
+        [JsonIgnore]
+        public List<Session> Sessions { get; } = new List<Session>();
+
+        /// <summary>
+        /// Who has signed in on which device for which tenant: the login dropdown lists them.
+        /// </summary>
+        [JsonIgnore]
+        public HashSet<(int TenantId, Guid DeviceKey, int UserId)> SignIns { get; } = new HashSet<(int, Guid, int)>();
+
+        public static Store Load(string seedPath)
+        {
+            var store = JsonConvert.DeserializeObject<Store>(File.ReadAllText(seedPath), Json);
+            store.folder = Path.GetDirectoryName(Path.GetFullPath(seedPath));
+            store.Fill();
+            return store;
+        }
+
+        public static DateTime? ParseDate(string text)
+        {
+            foreach (var culture in DateCultures)
+            {
+                if (DateTime.TryParse(text, culture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out var date))
+                {
+                    return date;
+                }
+            }
+
+            return null;
+        }
+
+        public Session FindSession(string key)
+        {
+            return Sessions.FirstOrDefault(x => x.Key == key && x.Expires > DateTime.UtcNow);
+        }
+
+        /// <summary>
+        /// Sign-in in rounds, as LoginActivity drives it: the first round (TenantId null or -1)
+        /// answers the user's tenants without a key; a user with a verification code is asked for
+        /// it then, and a later round must carry it; a round with a chosen tenant gets a key.
+        /// </summary>
+        public ApiUserDto Authenticate(AuthenticateUserCommand command)
+        {
+            var user = Users.FirstOrDefault(x => string.Equals(x.EmailAddress, command?.EmailAddress, StringComparison.OrdinalIgnoreCase));
+            if (user == null || !user.IsActive || user.Password != command.Password)
+            {
+                return null;
+            }
+
+            var tenantChosen = command.TenantId.HasValue && command.TenantId != -1;
+            var code = command.PEVerifyCode ?? 0;
+            if (user.VerifyCode.HasValue && code != user.VerifyCode)
+            {
+                if (code != 0 || tenantChosen)
+                {
+                    return null;
+                }
+
+                Console.WriteLine($"Verification code for {user.EmailAddress}: {user.VerifyCode}");
+                var asked = ToUser<ApiUserDto>(user, null);
+                asked.PEVerifyCodeRequired = true;
+                return asked;
+            }
+
+            if (!tenantChosen)
+            {
+                var choose = ToUser<ApiUserDto>(user, null);
+                choose.TenantRequired = true;
+                return choose;
+            }
+
+            var tenantId = command.TenantId.Value;
+            var device = Devices.FirstOrDefault(x => x.TenantId == tenantId && x.DeviceKey == command.DeviceKey);
+            if (MembershipIn(user, tenantId) == null || (device != null && !MayUse(device, user)) || !PermissionNames(user, tenantId).Contains(Permissions.AccessApp))
+            {
+                return null;
+            }
+
+            var session = new Session { Key = Guid.NewGuid().ToString("N"), UserId = user.Id, TenantId = tenantId, DeviceKey = command.DeviceKey, Expires = DateTime.UtcNow.AddHours(12) };
+            Sessions.Add(session);
+            if (command.DeviceKey.HasValue)
+            {
+                SignIns.Add((tenantId, command.DeviceKey.Value, user.Id));
+            }
+
+            var result = ToUser<ApiUserDto>(user, tenantId);
+            result.ApiKey = session.Key;
+            return result;
+        }
+
+        public List<LoginUserDto> ListLoginUsers(Guid? deviceKey, int? tenantId)
+        {
+            var tenant = Tenants.FirstOrDefault(x => x.Id == tenantId);
+            return Users
+                .Where(x => tenant != null && tenant.LoginDropdownEnabled && x.IsActive && MembershipIn(x, tenant.Id) != null && SignIns.Contains((tenant.Id, deviceKey ?? Guid.Empty, x.Id)))
+                .Select(x => new LoginUserDto { Id = x.Id, Name = x.Name, EmailAddress = x.EmailAddress })
+                .ToList();
+        }
+
+        public List<DeviceDto> ListDevices(Session session, Guid? deviceKey)
+        {
+            return Devices.Where(x => x.TenantId == session.TenantId && (deviceKey == null || x.DeviceKey == deviceKey)).Select(ToDto).ToList();
+        }
+
+        /// <summary>
+        /// Without an Id the device is found by its key in the caller's tenant, or added; a name is
+        /// taken when sent. The restriction flags and lists are admin settings the app never
+        /// sends, so false or null leaves them as they are.
+        /// </summary>
+        public DeviceDto SaveDevice(Session session, SaveDeviceCommand command)
+        {
+            if (command == null)
+            {
+                return null;
+            }
+
+            var device = Devices.FirstOrDefault(x => x.TenantId == session.TenantId && (command.Id.HasValue ? x.Id == command.Id : x.DeviceKey == command.DeviceKey));
+            if (device == null)
+            {
+                if (command.Id.HasValue)
+                {
+                    return null;
+                }
+
+                device = new Device { Id = Devices.Select(x => x.Id).DefaultIfEmpty().Max() + 1, TenantId = session.TenantId, DeviceKey = command.DeviceKey, UserIds = new List<int>(), InspectionIds = new List<int>() };
+                Devices.Add(device);
+                Console.WriteLine($"Device {device.DeviceKey} linked to tenant {device.TenantId}");
+            }
+
+            device.FriendlyName = command.FriendlyName ?? device.FriendlyName;
+            device.LimitToSpecificUsers |= command.LimitToSpecificUsers;
+            device.IncludeGlobalUsers |= command.IncludeGlobalUsers;
+            device.LimitToSpecificInspections |= command.LimitToSpecificInspections;
+            device.IncludeGlobalInspections |= command.IncludeGlobalInspections;
+            device.UserIds = command.UserIds ?? device.UserIds;
+            device.InspectionIds = command.InspectionIds ?? device.InspectionIds;
+            return ToDto(device);
+        }
+
+        /// <summary>
+        /// Unlinks the device from the caller's tenant and withdraws the keys and sign-ins made on it.
+        /// </summary>
+        public string DeleteDevice(Session session, int? id, Guid? deviceKey)
+        {
+            var device = Devices.FirstOrDefault(x => x.TenantId == session.TenantId && (id > 0 ? x.Id == id : x.DeviceKey == deviceKey));
+            if (device == null)
+            {
+                return null;
+            }
+
+            Devices.Remove(device);
+            Sessions.RemoveAll(x => x.TenantId == device.TenantId && x.DeviceKey == device.DeviceKey);
+            SignIns.RemoveWhere(x => x.TenantId == device.TenantId && x.DeviceKey == device.DeviceKey);
+            return $"Device {device.DeviceKey} unlinked";
+        }
+
+        public DeviceConfigurationDto Configuration(Session session, Guid? deviceKey, string platformName, string baseUrl)
+        {
+            var tenant = Tenants.First(x => x.Id == session.TenantId);
+            var device = Devices.FirstOrDefault(x => x.TenantId == tenant.Id && x.DeviceKey == (deviceKey ?? session.DeviceKey));
+            Func<string, string> logoUrl = file => file == null ? null : baseUrl + "api/logo/" + file;
+            return new DeviceConfigurationDto
+            {
+                TenantId = tenant.Id,
+                LogoPath = logoUrl(tenant.LogoFile),
+                SmallLogoPath = logoUrl(tenant.SmallLogoFile ?? tenant.LogoFile),
+                ReportLogoPath = logoUrl(tenant.LogoFile),
+                PrimaryColorHex = tenant.PrimaryColorHex ?? ConfigurationColors.Primary,
+                SecondaryColorHex = tenant.SecondaryColorHex ?? ConfigurationColors.Secondary,
+                PhotoQuality = tenant.PhotoQuality,
+                VideoQuality = tenant.VideoQuality,
+                LoginDropdownEnabled = tenant.LoginDropdownEnabled,
+                ShouldTrackLocation = tenant.ShouldTrackLocation,
+                IsLinked = device != null,
+                FriendlyName = device?.FriendlyName,
+                Update = ListUpdates(true, platformName).FirstOrDefault()
+            };
+        }
+
+        /// <summary>
+        /// With an ApiKey in the query: the user who owns that key, or none. Without: the active
+        /// users of the caller's tenant.
+        /// </summary>
+        public List<UserDto> ListUsers(Session session, bool byKey, string apiKey)
+        {
+            if (byKey)
+            {
+                var owner = FindSession(apiKey);
+                return Users.Where(x => owner != null && x.Id == owner.UserId).Select(x => ToUser<UserDto>(x, owner.TenantId)).ToList();
+            }
+
+            return Users.Where(x => x.IsActive && MembershipIn(x, session.TenantId) != null).Select(x => ToUser<UserDto>(x, session.TenantId)).ToList();
+        }
+
+        /// <summary>
+        /// The tenant's active templates the device may use: all of them, or, on a device limited
+        /// to specific inspections, those it lists plus the global ones when it includes them.
+        /// </summary>
+        public List<InspectionTreeDto> ListTemplates(Session session, Guid? deviceKey, int? vault)
+        {
+            var tenant = Tenants.First(x => x.Id == session.TenantId);
+            var device = Devices.FirstOrDefault(x => x.TenantId == tenant.Id && x.DeviceKey == (deviceKey ?? session.DeviceKey));
+            return tenant.Templates
+                .Where(x => x.IsActive && (vault == null || InVault(x, vault.Value)))
+                .Where(x => device == null || !device.LimitToSpecificInspections || device.InspectionIds.Contains(x.Id) || (device.IncludeGlobalInspections && x.ShowOnAllDevices))
+                .ToList();
+        }
+
+        public List<PEVaultDto> ListVaults(Session session, bool restrictByInspections)
+        {
+            var tenant = Tenants.First(x => x.Id == session.TenantId);
+            var used = tenant.Templates.Where(x => x.IsActive).Concat(tenant.Inspections).ToList();
+            return tenant.Vaults.Where(v => !restrictByInspections || used.Any(x => InVault(x, v.PEId))).ToList();
+        }
+
+        /// <summary>
+        /// The caller's stored inspections in the tenant (assigned to or last changed by the
+        /// caller), filtered by name, by submitted (else modified) date and by vault, newest first.
+        /// </summary>
+        public List<InspectionDto> ListInspections(Session session, string searchTerm, DateTime? start, DateTime? end, int? take, int? vault)
+        {
+            var tenant = Tenants.First(x => x.Id == session.TenantId);
+            return tenant.Inspections
+                .Where(x => !x.IsDeleted && (x.AssignedToUserId == session.UserId || x.LastModifiedById == session.UserId))
+                .Where(x => searchTerm == null || (x.Name ?? "").IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(x => (start == null || (x.SubmittedDate ?? x.Modified) >= start) && (end == null || (x.SubmittedDate ?? x.Modified) <= end))
+                .Where(x => vault == null || InVault(x, vault.Value))
+                .OrderByDescending(x => x.SubmittedDate ?? x.Modified)
+                .Take(take > 0 ? take.Value : 50)
+                .Select(x => JsonConvert.DeserializeObject<InspectionDto>(JsonConvert.SerializeObject(x, Json), Json))
+                .ToList();
+        }
+
+        /// <summary>
+        /// Global and the caller's tenant's announcements for the platform; with onlyActive, those
+        /// between their start and expiration dates.
+        /// </summary>
+        public List<AnnouncementDto> ListAnnouncements(Session session, bool onlyActive, string platformName)
+        {
+            var now = DateTime.UtcNow;
+            return Announcements
+                .Where(x => (x.TenantId == null || x.TenantId == session.TenantId) && OnPlatform(x.Platforms.Select(p => p.Name), platformName))
+                .Where(x => !onlyActive || (x.StartDate <= now && now < x.ExpirationDate))
+                .ToList();
+        }
+
+        /// <summary>
+        /// The platform's releases, newest first; with onlyActive, only the newest one.
+        /// </summary>
+        public List<UpdateDto> ListUpdates(bool onlyActive, string platformName)
+        {
+            var releases = Updates.Where(x => OnPlatform(new[] { x.Platform?.Name }, platformName)).OrderByDescending(x => x.Id);
+            return (onlyActive ? releases.Take(1) : releases).ToList();
+        }
+
+        /// <summary>
+        /// The full path of a logo file a tenant names, or null for any other name.
+        /// </summary>
+        public string LogoFile(string name)
+        {
+            var named = Tenants.Any(x => x.LogoFile == name || x.SmallLogoFile == name);
+            return named ? Path.Combine(folder, "logos", name) : null;
+        }
+
+        private static bool OnPlatform(IEnumerable<string> platforms, string platformName)
+        {
+            return platformName == null || platforms.Any(x => string.Equals(x, platformName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private static bool InVault(InspectionDto inspection, int vault)
+        {
+            return inspection.PEVault_PEId == vault || inspection.PEVaults.Any(x => x.PEId == vault);
+        }
+
+        private static Membership MembershipIn(User user, int tenantId)
+        {
+            return user.Tenants.FirstOrDefault(x => x.TenantId == tenantId);
+        }
+
+        private static bool MayUse(Device device, User user)
+        {
+            return !device.LimitToSpecificUsers || device.UserIds.Contains(user.Id) || (device.IncludeGlobalUsers && user.CanLogInOnAllDevices);
+        }
+
+        private List<RoleDto> RolesOf(User user, int? tenantId)
+        {
+            var names = tenantId.HasValue ? MembershipIn(user, tenantId.Value)?.Roles ?? new List<string>() : new List<string>();
+            return Roles.Where(x => names.Contains(x.Name)).ToList();
+        }
+
+        private List<string> PermissionNames(User user, int tenantId)
+        {
+            return RolesOf(user, tenantId).SelectMany(x => x.Permissions).Select(x => x.Name).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The user as seen in one tenant (roles held there); with no tenant, no roles and no
+        /// permissions. AvailableTenants is always every tenant the user belongs to.
+        /// </summary>
+        private T ToUser<T>(User user, int? tenantId) where T : UserDto, new()
+        {
+            var dto = new T
+            {
+                Id = user.Id,
+                TenantId = tenantId ?? 0,
+                IsActive = user.IsActive,
+                Name = user.Name,
+                EmailAddress = user.EmailAddress,
+                CanLogInOnAllDevices = user.CanLogInOnAllDevices,
+                Created = user.Created,
+                Modified = user.Created,
+                Roles = RolesOf(user, tenantId),
+                AvailableTenants = user.Tenants.Select(m => Tenants.First(t => t.Id == m.TenantId)).Select(t => new TenantDto { Id = t.Id, Name = t.Name }).ToList()
+            };
+            if (dto is ApiUserDto apiUser)
+            {
+                apiUser.Permissions = tenantId.HasValue ? PermissionNames(user, tenantId.Value) : new List<string>();
+            }
+
+            return dto;
+        }
+
+        private DeviceDto ToDto(Device device)
+        {
+            var tenant = Tenants.First(x => x.Id == device.TenantId);
+            return new DeviceDto
+            {
+                Id = device.Id,
+                DeviceKey = device.DeviceKey,
+                FriendlyName = device.FriendlyName,
+                LimitToSpecificUsers = device.LimitToSpecificUsers,
+                IncludeGlobalUsers = device.IncludeGlobalUsers,
+                LimitToSpecificInspections = device.LimitToSpecificInspections,
+                IncludeGlobalInspections = device.IncludeGlobalInspections,
+                Users = Users.Where(x => device.UserIds.Contains(x.Id)).Select(x => ToUser<UserDto>(x, device.TenantId)).ToList(),
+                Inspections = tenant.Templates.Where(x => device.InspectionIds.Contains(x.Id))
+                    .Select(x => JsonConvert.DeserializeObject<InspectionDto>(JsonConvert.SerializeObject(x, Json), Json)).ToList()
+            };
+        }
+
+        /// <summary>
+        /// Gives the seed's missing lists their empty values (the app never expects null), and
+        /// numbers the categories, questions and options the seed leaves without an Id.
+        /// </summary>
+        private void Fill()
+        {
+            var now = DateTime.UtcNow;
+            foreach (var role in Roles)
+            {
+                role.Permissions ??= new List<PermissionDto>();
+            }
+
+            foreach (var user in Users)
+            {
+                user.Tenants ??= new List<Membership>();
+                user.Tenants.ForEach(x => x.Roles ??= new List<string>());
+                user.Created = user.Created == default ? now : user.Created;
+            }
+
+            foreach (var device in Devices)
+            {
+                device.UserIds ??= new List<int>();
+                device.InspectionIds ??= new List<int>();
+            }
+
+            foreach (var tenant in Tenants)
+            {
+                tenant.Vaults ??= new List<PEVaultDto>();
+                tenant.Templates ??= new List<InspectionTreeDto>();
+                tenant.Inspections ??= new List<InspectionTreeDto>();
+                foreach (var tree in tenant.Templates.Concat(tenant.Inspections))
+                {
+                    tree.PEVaults ??= new List<PEVaultDto>();
+                    tree.Categories ??= new List<CategoryTreeDto>();
+                    tree.Info ??= new List<QuestionTreeDto>();
+                    tree.Routes ??= new List<Spotter.Common.Routing.InspectionRouteDto>();
+                    tree.Created = tree.Created == default ? now : tree.Created;
+                    tree.Modified = tree.Modified == default ? tree.Created : tree.Modified;
+                    foreach (var category in tree.Categories)
+                    {
+                        category.Id = category.Id == 0 ? ++nextId : category.Id;
+                        category.Questions ??= new List<QuestionTreeDto>();
+                        category.QuestionGroups ??= new List<Spotter.Common.QuestionGroups.QuestionGroupDto>();
+                        category.Questions.ForEach(x => Fill(x, tree.Id, category.Id));
+                    }
+
+                    tree.Info.Concat(tree.AdditionalQuestions).ToList().ForEach(x => Fill(x, tree.Id, null));
+                }
+            }
+
+            Announcements.ForEach(x => x.Platforms ??= new List<Spotter.Common.Platforms.PlatformDto>());
+        }
+
+        private void Fill(QuestionTreeDto question, int inspectionId, int? categoryId)
+        {
+            question.Id = question.Id == 0 ? ++nextId : question.Id;
+            question.InspectionId = inspectionId;
+            question.CategoryId = categoryId;
+            question.DependentQuestions ??= new List<QuestionTreeDto>();
+            question.AdditionalQuestions ??= new List<QuestionTreeDto>();
+            question.Media ??= new List<QuestionMediaDto>();
+            question.MultipleChoiceOptions ??= new List<MultipleChoiceOptionDto>();
+            question.MultipleChoiceOptionsList ??= new List<MultipleChoiceOptionDto>();
+            question.SliderFlags ??= new List<SliderFlagDto>();
+            question.MultipleChoiceOptions.ForEach(x => x.Id = x.Id == 0 ? ++nextId : x.Id);
+            question.DependentQuestionCount = question.DependentQuestions.Count;
+            question.AdditionalQuestionCount = question.AdditionalQuestions.Count;
+            question.DependentQuestions.Concat(question.AdditionalQuestions).ToList().ForEach(x => Fill(x, inspectionId, categoryId));
+        }
+    }
+}
