@@ -5,7 +5,7 @@ namespace Spotter.Mobile.Droid
 	public partial class Resource
 	{
 		
-		public class Id
+		public partial class Id
 		{
 			
 			public const int action0 = 2131165190;

@@ -1,0 +1,90 @@
+namespace Spotter.Mobile.Droid
+{
+    /// <summary>
+    /// The resources the app's code uses that the generated designer files do not hold; the
+    /// values continue each type's range after the generated ones.
+    /// </summary>
+    public partial class Resource
+    {
+        public class Color
+        {
+            public const int selected_red = 2130968702;
+            public const int text_gray = 2130968703;
+            public const int unselected_blue = 2130968704;
+        }
+
+        public class Drawable
+        {
+            public const int button = 2131100032;
+            public const int dialog_full_holo_light = 2131100033;
+        }
+
+        public partial class Id
+        {
+            public const int btnAutoSync = 2131165726;
+            public const int btnBegin = 2131165727;
+            public const int btnCancel = 2131165728;
+            public const int btnInspection = 2131165729;
+            public const int btnPdf = 2131165730;
+            public const int btnResetPassword = 2131165731;
+            public const int btnSave = 2131165732;
+            public const int btnUnlink = 2131165733;
+            public const int ButtonClear = 2131165734;
+            public const int ButtonDone = 2131165735;
+            public const int ButtonPanel = 2131165736;
+            public const int CancelButton = 2131165737;
+            public const int layoutAdmin = 2131165738;
+            public const int lblHeader = 2131165739;
+            public const int lblIcon = 2131165740;
+            public const int Login_btnForgotPassword = 2131165741;
+            public const int Login_btnLogin = 2131165742;
+            public const int Login_chkRemember = 2131165743;
+            public const int Login_DeviceId = 2131165744;
+            public const int Login_DropDownTenants = 2131165745;
+            public const int Login_DropDownTenantsContainer = 2131165746;
+            public const int Login_ImageViewLogo = 2131165747;
+            public const int Login_ImageViewPaperLess = 2131165748;
+            public const int Login_lblIntro = 2131165749;
+            public const int Login_lblVerifyCode = 2131165750;
+            public const int Login_txtPassword = 2131165751;
+            public const int Login_txtUserName = 2131165752;
+            public const int Login_txtVerifyCode = 2131165753;
+            public const int LoginUser_txtUserName = 2131165754;
+            public const int MessageLabel = 2131165755;
+            public const int multipleChoiceContainer = 2131165756;
+            public const int Picker = 2131165757;
+            public const int TitleLabel = 2131165758;
+            public const int txtFriendlyName = 2131165759;
+            public const int txtName = 2131165760;
+            public const int txtOther = 2131165761;
+            public const int txtValue = 2131165762;
+            public const int txtValueTextArea = 2131165763;
+            public const int UserSelectionView_CancelButton = 2131165764;
+            public const int UserSelectionView_UsersListView = 2131165765;
+        }
+
+        public partial class Layout
+        {
+            public const int activity_splash = 2131361917;
+            public const int AlertView = 2131361918;
+            public const int layout_inspection_header = 2131361919;
+            public const int li_questionnaire_questions_multiple_choice = 2131361920;
+            public const int li_questionnaire_questions_text_area = 2131361921;
+            public const int li_questionnaire_questions_text_entry = 2131361922;
+            public const int Login_UserRow = 2131361923;
+            public const int Login_UserSelectListView = 2131361924;
+            public const int ModalButton = 2131361925;
+            public const int PopupDate = 2131361926;
+            public const int spinner_item = 2131361927;
+            public const int view_completed_inspection = 2131361928;
+            public const int view_settings = 2131361929;
+            public const int view_specify_inspection_name = 2131361930;
+        }
+
+        public partial class String
+        {
+            public const int icon_off = 2131427456;
+            public const int icon_on = 2131427457;
+        }
+    }
+}
