@@ -61,6 +61,9 @@ namespace Spotter.Mobile.Droid
             public const int txtValueTextArea = 2131165763;
             public const int UserSelectionView_CancelButton = 2131165764;
             public const int UserSelectionView_UsersListView = 2131165765;
+            public const int lblDate = 2131165766;
+            public const int lblName = 2131165767;
+            public const int lstInspections = 2131165768;
         }
 
         public partial class Layout
@@ -79,6 +82,8 @@ namespace Spotter.Mobile.Droid
             public const int view_completed_inspection = 2131361928;
             public const int view_settings = 2131361929;
             public const int view_specify_inspection_name = 2131361930;
+            public const int activity_dashboard = 2131361931;
+            public const int layout_inspection_cell = 2131361932;
         }
 
         public partial class String

@@ -53,7 +53,7 @@ namespace Spotter.Tests.Core
             Container.RegisterInstance<ISQLitePlatform>(new SQLitePlatformAndroid());
             Container.RegisterInstance<IMessenger>(new Messenger());
             Container.RegisterInstance<IReachability>(Reachability);
-            Container.RegisterInstance<IAlertView>(Alerts);
+            Container.RegisterInstance<IConfirmableAlertView>(Alerts);
             Container.RegisterInstance<IKeyValueStorageService>(storage);
             Container.RegisterInstance<IFirebaseLogger>(new FirebaseLogger());
             CoreCommonConfiguration.Configure(Container, Server.Url, Folder, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex,
@@ -74,11 +74,12 @@ namespace Spotter.Tests.Core
         }
     }
 
-    public class Alerts : IAlertView
+    public class Alerts : IConfirmableAlertView
     {
         public readonly ConcurrentQueue<string> Shown = new ConcurrentQueue<string>();
         public void Show(string title, string message, string cancelTitle = "OK", params string[] otherButtons) => Shown.Enqueue(title + ": " + message);
         public void ShowError(string message, string cancelTitle = "OK") => Shown.Enqueue(message);
+        public void ShowConfirm(string message, Dictionary<string, Action> actions = null, string title = "Are You Sure?", string cancelTitle = "No", Action cancelAction = null) => Shown.Enqueue(title + ": " + message);
     }
 
     public class Reachability : IReachability

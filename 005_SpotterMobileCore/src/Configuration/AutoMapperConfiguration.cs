@@ -21,6 +21,7 @@ namespace Spotter.Mobile.Core.Configuration
         {
             // Mapper.Initialize sets up the static global mapper, so Configure must run before any
             // Map call. Running it again replaces every map defined here.
+            Mapper.Reset();
             Mapper.Initialize(config =>
             {
                 // AutoMapper 8 also tries the non-public extension methods of System.Linq, which on

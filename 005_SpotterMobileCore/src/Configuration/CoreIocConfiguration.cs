@@ -26,6 +26,8 @@ namespace Spotter.Mobile.Core.Configuration
                 container.GetInstance<PlatformServices.ILocationProvider>(),
                 container.GetInstance<PlatformServices.IConfirmableAlertView>(),
                 container.GetInstance<Torvevik.Core.Mobile.Common.PlatformServices.IKeyValueStorageService>()));
+            // The platform registers the confirmable alert, which serves plain alerts as well.
+            container.Register<Torvevik.Core.Mobile.Common.PlatformServices.IAlertView>(() => container.GetInstance<PlatformServices.IConfirmableAlertView>());
             container.Register<IRollingInsightsLogger, RollingInsightsLogger>();
             container.Register<WebClient>();
 

@@ -475,7 +475,7 @@ namespace Spotter.Mobile.Droid.Features.Login
 
             // The adapter starts with an empty list and gets its rows from LoadUsers once the
             // query returns.
-            tblUsers.Adapter = adapter = new ObjectCellListViewAdapter<LoginUserDto, LoginUserCell>(Configuration.AppState.CurrentActivity, new List<LoginUserDto>());
+            tblUsers.Adapter = adapter = new ObjectCellListViewAdapter<LoginUserDto, LoginUserCell>(Torvevik.Core.Mobile.Droid.Configuration.AppState.CurrentActivity, new List<LoginUserDto>());
             return view;
         }
 
@@ -503,7 +503,7 @@ namespace Spotter.Mobile.Droid.Features.Login
 
         private async void LoadUsers()
         {
-            Progress.ShowLoading(Configuration.AppState.CurrentActivity);
+            Progress.ShowLoading(Torvevik.Core.Mobile.Droid.Configuration.AppState.CurrentActivity);
 
             // int.Parse throws when no "TenantId" is stored or the stored value is not numeric,
             // and then the loading indicator is never dismissed.
@@ -521,7 +521,7 @@ namespace Spotter.Mobile.Droid.Features.Login
             adapter.SetItems(userDtos);
             adapter.NotifyDataSetChanged();
 
-            Progress.Dismiss(Configuration.AppState.CurrentActivity);
+            Progress.Dismiss(Torvevik.Core.Mobile.Droid.Configuration.AppState.CurrentActivity);
         }
 
         private void UserSelected(object sender, AdapterView.ItemClickEventArgs e)

@@ -79,7 +79,7 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire.Questions.Handlers
             try
             {
                 var flagAction = this.mediator.ExecuteAsync(new SetSliderFlagCommand(this.Model));
-                var saveAction = this.mediator.ExecuteAsync(new SaveQuestionCommand(this.Model));
+                var saveAction = this.mediator.ExecuteAsync(new Core.Features.Questions.SaveQuestionCommand(this.Model));
                 // The flag update and the save run at the same time on the same model.
                 await Task.WhenAll(flagAction, saveAction);
 

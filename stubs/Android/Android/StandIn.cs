@@ -1,0 +1,429 @@
+// Stands in for the Android system around the app (the process, its main looper, the activity manager, the
+// connectivity service and the window of a device). AndroidHost is what a launcher or a test drives; no app
+// file imports this namespace.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+
+namespace Android.StandIn
+{
+    /// <summary>
+    /// The host's side of the stand-in: data folder, network switch, the UI thread, the activity stack with its
+    /// dialogs, and what the app showed outside its views (intents it could not open, progress, crashes).
+    /// </summary>
+    public static class AndroidHost
+    {
+        private static readonly List<Activity> Stack = new List<Activity>();
+        private static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> Receivers = new List<(BroadcastReceiver, IntentFilter)>();
+        private static readonly HashSet<string> Granted = new HashSet<string>();
+        private static UiThread ui;
+        private static bool online = true;
+
+        /// <summary>
+        /// Raised (on any thread) for each thing the device shows outside the views.
+        /// </summary>
+        public static event Action<string> Recorded;
+
+        /// <summary>
+        /// The app's private folder: files/, shared_prefs/ and the external storage sdcard/.
+        /// </summary>
+        public static string DataFolder { get; private set; }
+
+        /// <summary>
+        /// The folder holding the app's Resources/ and Properties/AndroidManifest.xml.
+        /// </summary>
+        public static string ResourceFolder { get; set; } = AppContext.BaseDirectory;
+
+        public static Application Application { get; private set; }
+
+        /// <summary>
+        /// The progress indicator the app shows, or null.
+        /// </summary>
+        public static string Progress { get; internal set; }
+
+        public static IReadOnlyList<Activity> Activities
+        {
+            get { lock (Stack) return Stack.ToList(); }
+        }
+
+        public static Activity CurrentActivity
+        {
+            get { lock (Stack) return Stack.LastOrDefault(); }
+        }
+
+        public static DialogFragment CurrentDialog => CurrentActivity?.FragmentManager.TopDialog;
+
+        /// <summary>
+        /// The network the device has (Wi-Fi). Switching it broadcasts android.net.conn.CONNECTIVITY_CHANGE.
+        /// </summary>
+        public static bool Online
+        {
+            get => online;
+            set
+            {
+                online = value;
+                Broadcast(new Intent(ConnectivityChange));
+            }
+        }
+
+        /// <summary>
+        /// Starts the process: a UI thread, the app's [Application] class and its MainLauncher activity.
+        /// </summary>
+        public static void Start(string dataFolder, Assembly app)
+        {
+            Stop();
+            DataFolder = Path.GetFullPath(dataFolder);
+            Directory.CreateDirectory(DataFolder);
+            ui = new UiThread();
+            Post(() =>
+            {
+                var type = app.GetTypes().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
+                Application = (Application)Activator.CreateInstance(type, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+                Application.OnCreate();
+                var main = app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+                Launch(new Intent(Application, main).SetFlags(ActivityFlags.NewTask));
+            });
+        }
+
+        /// <summary>
+        /// Ends the process as Android kills one: nothing more runs, no lifecycle call is made.
+        /// </summary>
+        public static void Stop()
+        {
+            ui?.Stop();
+            ui = null;
+            lock (Stack) Stack.Clear();
+            lock (Receivers) Receivers.Clear();
+            Granted.Clear();
+            SharedPreferences.Open.Clear();
+            ResourceStore.Reset();
+            Application = null;
+            Progress = null;
+            online = true;
+        }
+
+        public static void Post(Action action) => ui?.Enqueue(action);
+
+        /// <summary>
+        /// Runs on the UI thread and waits for the result.
+        /// </summary>
+        public static T Run<T>(Func<T> func)
+        {
+            var result = default(T);
+            ui.Invoke(() => result = func());
+            return result;
+        }
+
+        /// <summary>
+        /// Waits until the UI thread has nothing queued, no async void method of the app is still running, and
+        /// this has held for a short quiet spell (work posted after a short delay is caught too).
+        /// </summary>
+        public static bool WaitIdle(TimeSpan timeout) => ui.WaitIdle(timeout);
+
+        /// <summary>
+        /// The back key: closes the top dialog, else lets the current activity handle it.
+        /// </summary>
+        public static void Back() => Post(() =>
+        {
+            var dialog = CurrentDialog;
+            if (dialog != null)
+            {
+                dialog.Dismiss();
+            }
+            else
+            {
+                CurrentActivity?.OnBackPressed();
+            }
+        });
+
+        internal const string ConnectivityChange = "android.net.conn.CONNECTIVITY_CHANGE";
+
+        internal static void Record(string line) => Recorded?.Invoke(line);
+
+        internal static bool OnUiThread => ui != null && ui.IsCurrent;
+
+        internal static void RunOnUiThread(Action action)
+        {
+            if (OnUiThread)
+            {
+                action();
+            }
+            else
+            {
+                Post(action);
+            }
+        }
+
+        internal static void StartActivity(Intent intent)
+        {
+            if (intent.Component != null)
+            {
+                Post(() => Launch(intent));
+            }
+            else if (intent.Action == Intent.ActionView)
+            {
+                Record($"intent: VIEW {intent.Data}");
+            }
+            else
+            {
+                throw new InvalidOperationException($"No Activity found to handle Intent {{ act={intent.Action} }}");
+            }
+        }
+
+        private static void Launch(Intent intent)
+        {
+            var previous = CurrentActivity;
+            previous?.PerformPause();
+            var activity = (Activity)Activator.CreateInstance(intent.Component);
+            lock (Stack) Stack.Add(activity);
+            activity.PerformCreate();
+            activity.PerformStart();
+            activity.PerformResume();
+            Record($"activity: {intent.Component.Name}");
+            if (intent.Flags.HasFlag(ActivityFlags.NewTask | ActivityFlags.ClearTask))
+            {
+                foreach (var other in Activities.Where(a => a != activity))
+                {
+                    Destroy(other);
+                }
+            }
+            else if (previous != null)
+            {
+                previous.PerformStop();
+                if (previous.Finishing || previous.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
+                {
+                    Destroy(previous);
+                }
+            }
+        }
+
+        internal static void Finish(Activity activity)
+        {
+            activity.Finishing = true;
+            Post(() =>
+            {
+                if (!Activities.Contains(activity))
+                {
+                    return;
+                }
+
+                var wasCurrent = activity == CurrentActivity;
+                activity.PerformPause();
+                lock (Stack) Stack.Remove(activity);
+                var below = CurrentActivity;
+                if (wasCurrent && below != null)
+                {
+                    below.PerformStart();
+                    below.PerformResume();
+                    Record($"activity: {below.GetType().Name}");
+                }
+
+                Destroy(activity);
+            });
+        }
+
+        private static void Destroy(Activity activity)
+        {
+            lock (Stack) Stack.Remove(activity);
+            activity.PerformPause();
+            activity.PerformStop();
+            activity.PerformDestroy();
+        }
+
+        internal static void Register(BroadcastReceiver receiver, IntentFilter filter)
+        {
+            lock (Receivers) Receivers.Add((receiver, filter));
+            if (filter.Action == ConnectivityChange)
+            {
+                // Connectivity is a sticky broadcast: a new receiver gets the current state at once.
+                var intent = new Intent(ConnectivityChange);
+                Post(() => receiver.OnReceive(Application, intent));
+            }
+        }
+
+        private static void Broadcast(Intent intent) => Post(() =>
+        {
+            List<BroadcastReceiver> matching;
+            lock (Receivers) matching = Receivers.Where(r => r.Filter.Action == intent.Action).Select(r => r.Receiver).ToList();
+            foreach (var receiver in matching)
+            {
+                receiver.OnReceive(Application, intent);
+            }
+        });
+
+        internal static bool IsGranted(string permission)
+        {
+            lock (Granted) return Granted.Contains(permission);
+        }
+
+        /// <summary>
+        /// Answers a runtime permission request as a user who allows everything the manifest asks for.
+        /// </summary>
+        internal static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => Post(() =>
+        {
+            var results = permissions.Select(p => ResourceStore.Manifest.Permissions.Contains(p) ? Content.PM.Permission.Granted : Content.PM.Permission.Denied).ToArray();
+            lock (Granted) Granted.UnionWith(permissions.Where((p, i) => results[i] == Content.PM.Permission.Granted));
+            activity.OnRequestPermissionsResult(requestCode, permissions, results);
+        });
+
+        internal static string Folder(string name)
+        {
+            var path = Path.Combine(DataFolder, name);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+    }
+
+    /// <summary>
+    /// The main looper: one thread pumping a queue, and the SynchronizationContext the app's awaits come back to.
+    /// </summary>
+    internal sealed class UiThread : SynchronizationContext
+    {
+        private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
+        private readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        private readonly Thread thread;
+        private int pending;
+        private int operations;
+        private volatile bool stopped;
+
+        public UiThread()
+        {
+            thread = new Thread(Loop) { IsBackground = true, Name = "UI thread" };
+            thread.Start();
+        }
+
+        public bool IsCurrent => Thread.CurrentThread == thread;
+
+        public override void Post(SendOrPostCallback d, object state) => Enqueue(() => d(state));
+
+        public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
+
+        public override void OperationStarted() => Interlocked.Increment(ref operations);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref operations);
+
+        public override SynchronizationContext CreateCopy() => this;
+
+        public bool Enqueue(Action action)
+        {
+            Interlocked.Increment(ref pending);
+            try
+            {
+                queue.Add(action);
+                return true;
+            }
+            catch (InvalidOperationException)
+            {
+                // The process was stopped; late continuations are dropped.
+                Interlocked.Decrement(ref pending);
+                return false;
+            }
+        }
+
+        public void Invoke(Action action)
+        {
+            if (IsCurrent)
+            {
+                action();
+                return;
+            }
+
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                if (!Enqueue(() =>
+                    {
+                        try
+                        {
+                            action();
+                        }
+                        catch (Exception e)
+                        {
+                            error = e;
+                        }
+                        finally
+                        {
+                            done.Set();
+                        }
+                    }))
+                {
+                    throw new InvalidOperationException("The app is not running");
+                }
+
+                while (!done.Wait(100))
+                {
+                    if (stopped)
+                    {
+                        throw new InvalidOperationException("The app is not running");
+                    }
+                }
+            }
+
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
+        public bool WaitIdle(TimeSpan timeout)
+        {
+            var end = DateTime.UtcNow + timeout;
+            var idleSince = DateTime.UtcNow;
+            while (DateTime.UtcNow - idleSince < Quiet)
+            {
+                if (Volatile.Read(ref pending) > 0 || Volatile.Read(ref operations) > 0)
+                {
+                    idleSince = DateTime.UtcNow;
+                }
+
+                if (DateTime.UtcNow > end)
+                {
+                    return false;
+                }
+
+                Thread.Sleep(10);
+            }
+
+            return true;
+        }
+
+        public void Stop()
+        {
+            stopped = true;
+            queue.CompleteAdding();
+            thread.Join(TimeSpan.FromSeconds(5));
+        }
+
+        private void Loop()
+        {
+            SetSynchronizationContext(this);
+            foreach (var action in queue.GetConsumingEnumerable())
+            {
+                try
+                {
+                    if (!stopped)
+                    {
+                        action();
+                    }
+                }
+                catch (Exception e)
+                {
+                    // On a phone the app would die here; the device reports it and goes on.
+                    AndroidHost.Record($"crash: {(e is TargetInvocationException t ? t.InnerException : e)}");
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref pending);
+                }
+            }
+        }
+    }
+}

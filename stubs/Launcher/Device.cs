@@ -1,0 +1,334 @@
+// Stands in for a phone's screen and keys: the device starts the app through the Android stand-in
+// (AndroidHost), shows its screen as text and turns typed commands into taps, typing, list picks, key presses,
+// the back key and network switches.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using Android.StandIn;
+using Android.Views;
+using Android.Widget;
+
+namespace Launcher
+{
+    /// <summary>
+    /// Runs the app (its [Application] class, then its MainLauncher activity) with its data in one folder, and
+    /// takes the commands: screen, tap ID, type ID TEXT, pick ID POSITION, key ID enter, back, offline, online,
+    /// wait MS. What the app shows outside its views (activities and dialogs opening, progress, links it opens,
+    /// crashes) is printed as it happens, on lines starting with "* ".
+    /// </summary>
+    public sealed class Device : IDisposable
+    {
+        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(60);
+        private readonly string dataFolder;
+        private readonly TextWriter output;
+        private readonly Assembly app;
+        private readonly object gate = new object();
+        private (object, object) shown;
+
+        public Device(string dataFolder, TextWriter output = null, Assembly app = null)
+        {
+            this.dataFolder = dataFolder;
+            this.output = output ?? TextWriter.Null;
+            this.app = app ?? Assembly.Load("Spotter.Mobile.Droid");
+        }
+
+        public void Start()
+        {
+            AndroidHost.Recorded += OnRecorded;
+            AndroidHost.Start(dataFolder, app);
+            Write(Settle());
+        }
+
+        /// <summary>
+        /// Runs one command line, waits until the app is idle, and returns what the device printed for it (the
+        /// screen too when another activity or dialog came up).
+        /// </summary>
+        public string Run(string line)
+        {
+            var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+            {
+                return "";
+            }
+
+            string answer;
+            try
+            {
+                answer = Command(parts[0], parts.Skip(1).FirstOrDefault(), parts.Skip(2).FirstOrDefault() ?? "");
+            }
+            catch (Exception e)
+            {
+                answer = $"error: {e.Message}\n";
+            }
+
+            if (parts[0] != "screen")
+            {
+                answer += Settle();
+            }
+
+            Write(answer);
+            return answer;
+        }
+
+        /// <summary>
+        /// The current activity and dialog: each view with an id (id, type, text or hint, state) and list rows.
+        /// </summary>
+        public string Screen() => AndroidHost.Run(Describe);
+
+        public void Dispose()
+        {
+            AndroidHost.Stop();
+            AndroidHost.Recorded -= OnRecorded;
+        }
+
+        private string Command(string name, string id, string rest)
+        {
+            switch (name)
+            {
+                case "screen":
+                    return Screen();
+                case "tap":
+                    return Act(id, view => view.PerformClick());
+                case "type":
+                    return Act(id, view =>
+                    {
+                        if (view is EditText text)
+                        {
+                            text.Text = rest;
+                        }
+                        else if (view is DatePicker picker)
+                        {
+                            picker.DateTime = DateTime.Parse(rest, CultureInfo.InvariantCulture);
+                        }
+                        else
+                        {
+                            throw new InvalidOperationException($"{id} takes no text");
+                        }
+                    });
+                case "pick":
+                    return Act(id, view =>
+                    {
+                        var position = int.Parse(rest);
+                        if (!(view is AdapterView list) || position < 0 || position >= list.Rows.Count)
+                        {
+                            throw new InvalidOperationException($"{id} has no row {position}");
+                        }
+
+                        list.Pick(position);
+                    });
+                case "key":
+                    if (rest != "enter")
+                    {
+                        throw new InvalidOperationException("the keyboard has only enter");
+                    }
+
+                    return Act(id, view =>
+                    {
+                        view.PerformKey(KeyEventActions.Down, Keycode.Enter);
+                        view.PerformKey(KeyEventActions.Up, Keycode.Enter);
+                    });
+                case "back":
+                    AndroidHost.Back();
+                    return "";
+                case "offline":
+                case "online":
+                    AndroidHost.Online = name == "online";
+                    return "";
+                case "wait":
+                    Thread.Sleep(int.Parse(id));
+                    return "";
+                default:
+                    throw new InvalidOperationException($"unknown command {name}");
+            }
+        }
+
+        /// <summary>
+        /// Does something to a view of the screen as a user can: only to a shown, enabled view.
+        /// </summary>
+        private static string Act(string id, Action<View> action) => AndroidHost.Run(() =>
+        {
+            var view = Find(AndroidHost.CurrentDialog?.View, id) ?? Find(AndroidHost.CurrentActivity?.Content, id);
+            if (view == null)
+            {
+                throw new InvalidOperationException($"no view {id} on the screen");
+            }
+
+            if (Hidden(view))
+            {
+                throw new InvalidOperationException($"{id} is not shown");
+            }
+
+            if (!view.Enabled)
+            {
+                throw new InvalidOperationException($"{id} is disabled");
+            }
+
+            action(view);
+            return "";
+        });
+
+        private static View Find(View view, string id)
+        {
+            if (view == null || view.IdName == id)
+            {
+                return view;
+            }
+
+            return view is ViewGroup group && !(view is AdapterView)
+                ? group.Children.Select(c => Find(c, id)).FirstOrDefault(v => v != null)
+                : null;
+        }
+
+        private static bool Hidden(View view)
+        {
+            for (; view != null; view = view.Parent)
+            {
+                if (view.Visibility != ViewStates.Visible)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private static string Describe()
+        {
+            var text = new StringBuilder();
+            var activity = AndroidHost.CurrentActivity;
+            if (activity == null)
+            {
+                return "[no activity]\n";
+            }
+
+            text.AppendLine($"[{activity.GetType().Name}]");
+            Describe(activity.Content, text);
+            var dialog = AndroidHost.CurrentDialog;
+            if (dialog != null)
+            {
+                var title = dialog.Dialog.Window.NoTitle || dialog.Dialog.Title == null ? "" : $" \"{dialog.Dialog.Title}\"";
+                text.AppendLine($"[dialog {dialog.GetType().Name}{title}]");
+                Describe(dialog.View, text);
+            }
+
+            if (AndroidHost.Progress != null)
+            {
+                text.AppendLine($"[progress {AndroidHost.Progress}]");
+            }
+
+            return text.ToString();
+        }
+
+        private static void Describe(View view, StringBuilder text)
+        {
+            if (view == null)
+            {
+                return;
+            }
+
+            if (view.IdName != null)
+            {
+                text.AppendLine("  " + Line(view));
+            }
+
+            if (view is AdapterView list)
+            {
+                for (var i = 0; i < list.Rows.Count; i++)
+                {
+                    text.AppendLine($"    {i}: {string.Join(" | ", Texts(list.Rows[i]))}");
+                }
+            }
+            else if (view is ViewGroup group)
+            {
+                group.Children.ForEach(c => Describe(c, text));
+            }
+        }
+
+        private static string Line(View view)
+        {
+            var parts = new StringBuilder($"{view.IdName}  {view.GetType().Name}");
+            switch (view)
+            {
+                case TextView text:
+                    parts.Append(text.Text.Length == 0 && text.Hint != null ? $"  hint {Quote(text.Hint)}" : $"  {Quote(text.Text)}");
+                    break;
+                case ImageView image when image.Bitmap != null:
+                    parts.Append($"  image {image.Bitmap.Width}x{image.Bitmap.Height}");
+                    break;
+                case DatePicker picker:
+                    parts.Append($"  {picker.DateTime:yyyy-MM-dd}");
+                    break;
+                case Spinner spinner:
+                    parts.Append(spinner.SelectedItemPosition >= 0 ? $"  selected {spinner.SelectedItemPosition}" : "  nothing selected");
+                    break;
+                case AdapterView list:
+                    parts.Append($"  {list.Rows.Count} rows");
+                    break;
+            }
+
+            if (Hidden(view))
+            {
+                parts.Append("  hidden");
+            }
+
+            if (!view.Enabled)
+            {
+                parts.Append("  disabled");
+            }
+
+            if (view is CompoundButton button && button.Checked)
+            {
+                parts.Append("  checked");
+            }
+
+            if (view.Selected)
+            {
+                parts.Append("  selected");
+            }
+
+            return parts.ToString();
+        }
+
+        /// <summary>
+        /// The texts a row shows.
+        /// </summary>
+        private static string[] Texts(View view) =>
+            view.Visibility != ViewStates.Visible ? new string[0]
+            : view is TextView text ? new[] { text.Text }
+            : view is ViewGroup group ? group.Children.SelectMany(Texts).ToArray()
+            : new string[0];
+
+        private static string Quote(string text) => "\"" + text.Replace("\n", "\\n") + "\"";
+
+        /// <summary>
+        /// Waits for the app to be idle; then, if another activity or dialog is in front, its screen.
+        /// </summary>
+        private string Settle()
+        {
+            var answer = AndroidHost.WaitIdle(Timeout) ? "" : "(the app is still busy)\n";
+            var front = ((object)AndroidHost.CurrentActivity, (object)AndroidHost.CurrentDialog);
+            if (!Equals(front, shown))
+            {
+                shown = front;
+                answer += Screen();
+            }
+
+            return answer;
+        }
+
+        private void OnRecorded(string line) => Write($"* {line}\n");
+
+        private void Write(string text)
+        {
+            lock (gate)
+            {
+                output.Write(text);
+                output.Flush();
+            }
+        }
+    }
+}
