@@ -29,9 +29,9 @@ namespace Spotter.Tests.Droid
 
         public static string NewFolder() => Path.Combine(Path.GetTempPath(), "spotter-device-" + Guid.NewGuid().ToString("N"));
 
-        public static Device Start(string folder)
+        public static Device Start(string folder, TextWriter output = null)
         {
-            var device = new Device(folder);
+            var device = new Device(folder, output);
             device.Start();
             return device;
         }

@@ -75,6 +75,8 @@ namespace Spotter.Mobile.Core.Features.Device
                 storageService.Store("ShouldTrackLocation", configuration.ShouldTrackLocation.ToString());
                 storageService.Store("PhotoQuality", configuration.PhotoQuality.ToString());
                 storageService.Store("VideoQuality", configuration.VideoQuality.ToString());
+                // The login screen shows the stored logo; a failed download clears the path.
+                storageService.Store("LogoPath", DownloadImage(configuration.LogoPath, System.IO.Path.GetFileName(configuration.LogoPath)).Result);
                 // Every successful fetch resets all list section headers to expanded, overwriting
                 // any collapsed state the user chose.
                 storageService.Store("HeaderInProgressExpanded", true.ToString());

@@ -84,6 +84,8 @@ namespace Spotter.Mobile.Droid.Features.Login
             this.lblIntro = FindViewById<TextView>(Resource.Id.Login_lblIntro);
             this.dropDownTenantsContainer = FindViewById<RelativeLayout>(Resource.Id.Login_DropDownTenantsContainer);
             SetupUI();
+            SetLogo();
+            dropdownEnabled = Convert.ToBoolean(StorageService.GetByKey("LoginDropdownEnabled"));
             // The same preferences file and "Username" key are written in DoLogin when Remember is
             // checked; a missing key gives null, which leaves the email box empty.
             ISharedPreferences prefs = Android.App.Application.Context.GetSharedPreferences("MyApp", FileCreationMode.Private);
@@ -164,9 +166,15 @@ namespace Spotter.Mobile.Droid.Features.Login
             this.btnForgotPassword.Click += ForgotPasswordClicked;
             this.txtPassword.KeyPress += HandlePasswordKeyPress;
             // The ItemSelected and UserSelectedMessage subscriptions are not removed in
-            // Deconfigure, unlike the three handlers undone there.
+            // Deconfigure, unlike the handlers undone there.
             this.dropDownTenants.ItemSelected += dropDownTenants_ItemSelected;
             Subscribe<UserSelectedMessage>(FillInEmail);
+            // The tenant's configuration decides whether tapping the email box lists the users
+            // registered on this device.
+            if (dropdownEnabled)
+            {
+                this.txtEmail.Click += HandleUserFieldClick;
+            }
         }
 
         protected override void Deconfigure()
@@ -174,6 +182,7 @@ namespace Spotter.Mobile.Droid.Features.Login
             this.btnLogin.Click -= SubmitClicked;
             this.btnForgotPassword.Click -= ForgotPasswordClicked;
             this.txtPassword.KeyPress -= HandlePasswordKeyPress;
+            this.txtEmail.Click -= HandleUserFieldClick;
         }
 
         private void AskPermissions()
