@@ -64,6 +64,15 @@ namespace Spotter.Mobile.Droid
             public const int lblDate = 2131165766;
             public const int lblName = 2131165767;
             public const int lstInspections = 2131165768;
+            public const int btnInspect = 2131165769;
+            public const int btnLogout = 2131165770;
+            public const int btnSearch = 2131165771;
+            public const int btnSettings = 2131165772;
+            public const int lblAnnouncement = 2131165773;
+            public const int lstTemplates = 2131165774;
+            public const int spinVaults = 2131165775;
+            public const int txtSearch = 2131165776;
+            public const int ModalButton = 2131165777;
         }
 
         public partial class Layout

@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
 using Spotter.Common.Authentication;
 using Spotter.Common.Devices;
+using Spotter.Common.Reporting;
 
 namespace SpotterApi
 {
@@ -29,6 +30,7 @@ namespace SpotterApi
             Map(app, store, "GET", "template/tree", true, c => store.ListTemplates(c.Session, c.Guid("deviceKey"), c.Int("PEVault_PEId")));
             Map(app, store, "GET", "pevault", true, c => store.ListVaults(c.Session, c.Bool("RestrictByInspections")));
             Map(app, store, "GET", "inspection", true, c => store.ListInspections(c.Session, c.Query("SearchTerm"), c.Date("StartDate"), c.Date("EndDate"), c.Int("Take"), c.Int("PEVault_PEId")));
+            Map(app, store, "POST", "inspection/report", true, c => store.Report(c.Session, c.Read<FetchReportCommand>()));
             Map(app, store, "GET", "announcement", true, c => store.ListAnnouncements(c.Session, c.Bool("GetOnlyActive"), c.Query("PlatformName")));
             Map(app, store, "GET", "update", true, c => store.ListUpdates(c.Bool("GetOnlyActive"), c.Query("PlatformName")));
 
@@ -55,6 +57,13 @@ namespace SpotterApi
                 if (result == null)
                 {
                     context.Response.StatusCode = StatusCodes.Status401Unauthorized;
+                    return;
+                }
+
+                if (result is byte[] pdf)
+                {
+                    context.Response.ContentType = "application/pdf";
+                    await context.Response.Body.WriteAsync(pdf);
                     return;
                 }
 

@@ -14,6 +14,7 @@ using Spotter.Common.InspectionTree;
 using Spotter.Common.PEVaults;
 using Spotter.Common.QuestionMedia;
 using Spotter.Common.Questions;
+using Spotter.Common.Reporting;
 using Spotter.Common.Tenants;
 using Spotter.Common.Updates;
 using Spotter.Common.Users;
@@ -340,6 +341,18 @@ namespace SpotterApi
                 .Take(take > 0 ? take.Value : 50)
                 .Select(x => JsonConvert.DeserializeObject<InspectionDto>(JsonConvert.SerializeObject(x, Json), Json))
                 .ToList();
+        }
+
+        /// <summary>
+        /// The PDF report of one of the caller's tenant's stored inspections, found by Id, else
+        /// (Id 0) by InspectionGuid; null when there is no such inspection.
+        /// </summary>
+        public byte[] Report(Session session, FetchReportCommand command)
+        {
+            var tenant = Tenants.First(x => x.Id == session.TenantId);
+            var inspection = tenant.Inspections.FirstOrDefault(x => !x.IsDeleted && command != null
+                && (command.InspectionId != 0 ? x.Id == command.InspectionId : x.InspectionGuid != null && x.InspectionGuid == command.InspectionGuid));
+            return inspection == null ? null : ReportPdf.Build(inspection, tenant.Name);
         }
 
         /// <summary>

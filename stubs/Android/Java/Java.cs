@@ -149,7 +149,7 @@ namespace Java.IO
 {
     public class File : Java.Lang.Object
     {
-        internal File(string path)
+        public File(string path)
         {
             Path = path;
         }
