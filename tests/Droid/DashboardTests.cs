@@ -23,24 +23,10 @@ namespace Spotter.Tests.Droid
             this.fixture = fixture;
         }
 
-        /// <summary>
-        /// Starts a device and signs in to the first tenant offered, which opens the dashboard.
-        /// </summary>
-        private static Launcher.Device SignIn(string email, string password, string folder = null, TextWriter output = null)
-        {
-            var device = DeviceFixture.Start(folder ?? DeviceFixture.NewFolder(), output);
-            device.Run("type Login_txtUserName " + email);
-            device.Run("type Login_txtPassword " + password);
-            device.Run("tap Login_btnLogin");
-            device.Run("pick Login_DropDownTenants 0");
-            device.Run("tap Login_btnLogin");
-            return device;
-        }
-
         [Fact]
         public void LocalAndServerInspectionsAreGroupedWithCountsAndSearchOrGoingOfflineNarrowsThem()
         {
-            using (var device = SignIn("sam@example.com", "shared2"))
+            using (var device = DeviceFixture.SignIn("sam@example.com", "shared2"))
             {
                 App.Resolve<IAsyncMediator>().Execute(new SaveInspectionCommand(new Inspection { LocalId = Guid.NewGuid().ToString(), Name = "Gate 2", PEVault_PEId = 501, Modified = DateTime.UtcNow }));
                 device.Run("tap btnSearch");
@@ -62,7 +48,7 @@ namespace Spotter.Tests.Droid
         [Fact]
         public void InspectAsksForANameRefusesAnEmptyOneAndBeginStoresTheTemplateAsANewInspectionWithItsDefaults()
         {
-            using (var device = SignIn("alice@example.com", "harbour1"))
+            using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1"))
             {
                 Assert.Contains("btnInspect  Button  \"Inspect\"  disabled", device.Screen());
                 device.Run("pick lstTemplates 0");
@@ -90,7 +76,7 @@ namespace Spotter.Tests.Droid
         public void ASyncedInspectionsPdfIsDownloadedThenOpenedAndInspectionHandsItOnToOpen()
         {
             var output = new StringWriter();
-            using (var device = SignIn("sam@example.com", "shared2", output: output))
+            using (var device = DeviceFixture.SignIn("sam@example.com", "shared2", output: output))
             {
                 device.Run("pick lstInspections 1");
                 device.Run("tap btnPdf");
@@ -119,7 +105,7 @@ namespace Spotter.Tests.Droid
         public void AnAdminsSettingsStoreAutoSyncAndTheDeviceNameOpenTheResetAddressAndUnlinkLogsOut()
         {
             var output = new StringWriter();
-            using (var device = SignIn("alice@example.com", "harbour1", output: output))
+            using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1", output: output))
             {
                 device.Run("tap btnSettings");
                 device.Run("tap btnAutoSync");
@@ -145,7 +131,7 @@ namespace Spotter.Tests.Droid
         [Fact]
         public void ANonAdminGetsNoDeviceNameAndSavingSendsNone()
         {
-            using (var device = SignIn("sam@example.com", "shared2"))
+            using (var device = DeviceFixture.SignIn("sam@example.com", "shared2"))
             {
                 device.Run("tap btnSettings");
                 Assert.Contains("layoutAdmin  LinearLayout  hidden", device.Screen());
@@ -160,7 +146,7 @@ namespace Spotter.Tests.Droid
         public void LogoutReturnsToTheLoginScreenWhichARestartOpens()
         {
             var folder = DeviceFixture.NewFolder();
-            using (var device = SignIn("alice@example.com", "harbour1", folder))
+            using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder))
             {
                 device.Run("tap btnLogout");
                 Assert.StartsWith("[LoginActivity]", device.Screen());
@@ -178,7 +164,7 @@ namespace Spotter.Tests.Droid
         public void TheCurrentAnnouncementIsShownAndNoneWhenThereIsNone()
         {
             var folder = DeviceFixture.NewFolder();
-            using (var device = SignIn("alice@example.com", "harbour1", folder))
+            using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder))
             {
                 Assert.Contains(Announcement, device.Screen());
             }

@@ -36,6 +36,28 @@ namespace Spotter.Tests.Droid
             return device;
         }
 
+        /// <summary>
+        /// Types the credentials and taps Login, which asks for a tenant (or a code).
+        /// </summary>
+        public static void Credentials(Device device, string email, string password)
+        {
+            device.Run("type Login_txtUserName " + email);
+            device.Run("type Login_txtPassword " + password);
+            device.Run("tap Login_btnLogin");
+        }
+
+        /// <summary>
+        /// Starts a device and signs in to the tenant at the given position, which opens the dashboard.
+        /// </summary>
+        public static Device SignIn(string email, string password, int tenant = 0, string folder = null, TextWriter output = null)
+        {
+            var device = Start(folder ?? NewFolder(), output);
+            Credentials(device, email, password);
+            device.Run("pick Login_DropDownTenants " + tenant);
+            device.Run("tap Login_btnLogin");
+            return device;
+        }
+
         public void Dispose()
         {
             Api.Dispose();

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Android.StandIn;
 using Torvevik.Core.Mobile.Common.PlatformServices;
 using Xunit;
 
@@ -18,20 +17,13 @@ namespace Spotter.Tests.Droid
             this.fixture = fixture;
         }
 
-        private static void Credentials(Launcher.Device device, string email, string password)
-        {
-            device.Run("type Login_txtUserName " + email);
-            device.Run("type Login_txtPassword " + password);
-            device.Run("tap Login_btnLogin");
-        }
-
         [Fact]
         public void SigningInListsTheTenantsThenLinksTheDeviceAndASecondStartOpensTheDashboard()
         {
             var folder = DeviceFixture.NewFolder();
             using (var device = DeviceFixture.Start(folder))
             {
-                Credentials(device, "sam@example.com", "shared2");
+                DeviceFixture.Credentials(device, "sam@example.com", "shared2");
                 var screen = device.Screen();
                 Assert.Contains("Login_btnLogin  Button  \"Continue\"", screen);
                 Assert.Contains("0: North Harbour Surveys", screen);
@@ -57,7 +49,7 @@ namespace Spotter.Tests.Droid
             using (var device = DeviceFixture.Start(folder))
             {
                 device.Run("tap Login_chkRemember");
-                Credentials(device, "alice@example.com", "wrong");
+                DeviceFixture.Credentials(device, "alice@example.com", "wrong");
                 var screen = device.Screen();
                 Assert.Contains(AccessAlert, screen);
                 Assert.Contains("Login_txtPassword  EditText  \"wrong\"", screen);
@@ -78,7 +70,7 @@ namespace Spotter.Tests.Droid
         {
             using (var device = DeviceFixture.Start(DeviceFixture.NewFolder()))
             {
-                Credentials(device, "vera@example.com", "ridge3");
+                DeviceFixture.Credentials(device, "vera@example.com", "ridge3");
                 var screen = device.Screen();
                 Assert.Contains("Login_txtUserName  EditText  \"vera@example.com\"  hidden", screen);
                 Assert.Contains("Login_txtPassword  EditText  \"ridge3\"  hidden", screen);
@@ -110,13 +102,9 @@ namespace Spotter.Tests.Droid
         [Fact]
         public void AfterSignOutTheLoginShowsTheTenantLogoAndTheEmailBoxListsTheUsersOnlyWhereTheTenantAllowsIt()
         {
-            using (var device = DeviceFixture.Start(DeviceFixture.NewFolder()))
+            using (var device = DeviceFixture.SignIn("sam@example.com", "shared2"))
             {
-                Credentials(device, "sam@example.com", "shared2");
-                device.Run("pick Login_DropDownTenants 0");
-                device.Run("tap Login_btnLogin");
-                AndroidHost.Post(App.Logout);
-                device.Run("wait 100");
+                device.Run("tap btnLogout");
 
                 var screen = device.Screen();
                 Assert.StartsWith("[LoginActivity]", screen);
@@ -132,13 +120,9 @@ namespace Spotter.Tests.Droid
                 Assert.Contains("Login_txtUserName  EditText  \"sam@example.com\"", screen);
             }
 
-            using (var device = DeviceFixture.Start(DeviceFixture.NewFolder()))
+            using (var device = DeviceFixture.SignIn("sam@example.com", "shared2", tenant: 1))
             {
-                Credentials(device, "sam@example.com", "shared2");
-                device.Run("pick Login_DropDownTenants 1");
-                device.Run("tap Login_btnLogin");
-                AndroidHost.Post(App.Logout);
-                device.Run("wait 100");
+                device.Run("tap btnLogout");
                 device.Run("tap Login_txtUserName");
                 Assert.DoesNotContain("[dialog", device.Screen());
             }
