@@ -73,6 +73,29 @@ namespace Spotter.Mobile.Droid
             public const int spinVaults = 2131165775;
             public const int txtSearch = 2131165776;
             public const int ModalButton = 2131165777;
+            public const int btnDashboard = 2131165778;
+            public const int btnDone = 2131165779;
+            public const int btnNext = 2131165780;
+            public const int btnPrevious = 2131165781;
+            public const int layoutAnswer = 2131165782;
+            public const int layoutCompleted = 2131165783;
+            public const int layoutOptions = 2131165784;
+            public const int layoutQuestions = 2131165785;
+            public const int lblCategory = 2131165786;
+            public const int lblFlag = 2131165787;
+            public const int lblGeneralOne = 2131165788;
+            public const int lblGeneralTwo = 2131165789;
+            public const int lblGroup = 2131165790;
+            public const int lblHint = 2131165791;
+            public const int lblOption = 2131165792;
+            public const int lblProgress = 2131165793;
+            public const int lblQuestion = 2131165794;
+            public const int lblReadOnly = 2131165795;
+            public const int lblStatus = 2131165796;
+            public const int lblTitle = 2131165797;
+            public const int lblUser = 2131165798;
+            public const int lstCategories = 2131165799;
+            public const int txtText = 2131165800;
         }
 
         public partial class Layout
@@ -93,6 +116,12 @@ namespace Spotter.Mobile.Droid
             public const int view_specify_inspection_name = 2131361930;
             public const int activity_dashboard = 2131361931;
             public const int layout_inspection_cell = 2131361932;
+            public const int activity_questionnaire = 2131361933;
+            public const int layout_category_cell = 2131361934;
+            public const int layout_question_cell = 2131361935;
+            public const int view_text_area_popup = 2131361936;
+            public const int view_search_multiple_choice = 2131361937;
+            public const int li_questionnaire_questions_multiple_choice_option = 2131361938;
         }
 
         public partial class String

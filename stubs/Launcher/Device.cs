@@ -2,6 +2,7 @@
 // (AndroidHost), shows its screen as text and turns typed commands into taps, typing, list picks, key presses,
 // the back key and network switches.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -171,17 +172,20 @@ namespace Launcher
             return "";
         });
 
-        private static View Find(View view, string id)
+        /// <summary>
+        /// The view with that id; "ID#N" is the Nth view with the same id, as the screen numbers repeated ids.
+        /// </summary>
+        private static View Find(View root, string id)
         {
-            if (view == null || view.IdName == id)
-            {
-                return view;
-            }
-
-            return view is ViewGroup group && !(view is AdapterView)
-                ? group.Children.Select(c => Find(c, id)).FirstOrDefault(v => v != null)
-                : null;
+            var parts = id.Split('#');
+            var number = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+            return Views(root).Where(v => v.IdName == parts[0]).Skip(number - 1).FirstOrDefault();
         }
+
+        private static IEnumerable<View> Views(View view) =>
+            view == null ? Enumerable.Empty<View>()
+            : view is ViewGroup group && !(view is AdapterView) ? new[] { view }.Concat(group.Children.SelectMany(Views))
+            : new[] { view };
 
         private static bool Hidden(View view)
         {
@@ -206,13 +210,13 @@ namespace Launcher
             }
 
             text.AppendLine($"[{activity.GetType().Name}]");
-            Describe(activity.Content, text);
+            Describe(activity.Content, text, new Dictionary<string, int>());
             var dialog = AndroidHost.CurrentDialog;
             if (dialog != null)
             {
                 var title = dialog.Dialog.Window.NoTitle || dialog.Dialog.Title == null ? "" : $" \"{dialog.Dialog.Title}\"";
                 text.AppendLine($"[dialog {dialog.GetType().Name}{title}]");
-                Describe(dialog.View, text);
+                Describe(dialog.View, text, new Dictionary<string, int>());
             }
 
             if (AndroidHost.Progress != null)
@@ -223,7 +227,7 @@ namespace Launcher
             return text.ToString();
         }
 
-        private static void Describe(View view, StringBuilder text)
+        private static void Describe(View view, StringBuilder text, Dictionary<string, int> seen)
         {
             if (view == null)
             {
@@ -232,7 +236,8 @@ namespace Launcher
 
             if (view.IdName != null)
             {
-                text.AppendLine("  " + Line(view));
+                seen[view.IdName] = seen.GetValueOrDefault(view.IdName) + 1;
+                text.AppendLine("  " + Line(view, seen[view.IdName]));
             }
 
             if (view is AdapterView list)
@@ -244,13 +249,13 @@ namespace Launcher
             }
             else if (view is ViewGroup group)
             {
-                group.Children.ForEach(c => Describe(c, text));
+                group.Children.ForEach(c => Describe(c, text, seen));
             }
         }
 
-        private static string Line(View view)
+        private static string Line(View view, int number)
         {
-            var parts = new StringBuilder($"{view.IdName}  {view.GetType().Name}");
+            var parts = new StringBuilder($"{view.IdName}{(number > 1 ? "#" + number : "")}  {view.GetType().Name}");
             switch (view)
             {
                 case TextView text:

@@ -61,6 +61,8 @@ namespace Spotter.Tests.Droid
                 device.Run("tap CancelButton");
                 device.Run("type txtName Pier 9");
                 device.Run("tap btnBegin");
+                Assert.StartsWith("[QuestionnaireActivity]", device.Screen());
+                device.Run("tap btnDashboard");
                 Assert.Contains("0: In Progress (1)\n    1: Pier 9 | ", device.Screen());
 
                 var stored = App.Resolve<IAsyncMediator>().Request(new GetInspectionsQuery()).Single();
@@ -73,7 +75,7 @@ namespace Spotter.Tests.Droid
         }
 
         [Fact]
-        public void ASyncedInspectionsPdfIsDownloadedThenOpenedAndInspectionHandsItOnToOpen()
+        public void ASyncedInspectionsPdfIsDownloadedThenOpenedAndInspectionOpensItReadOnly()
         {
             var output = new StringWriter();
             using (var device = DeviceFixture.SignIn("sam@example.com", "shared2", output: output))
@@ -96,7 +98,9 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnPdf");
                 Assert.Contains("* intent: VIEW " + new Uri(pdf).AbsoluteUri + "\n", output.ToString());
                 device.Run("tap btnInspection");
-                Assert.DoesNotContain("[dialog", device.Screen());
+                var screen = device.Screen();
+                Assert.StartsWith("[QuestionnaireActivity]", screen);
+                Assert.Contains("lblReadOnly  TextView  \"This inspection is read-only.\"\n", screen);
                 Assert.Equal(21, App.CurrentInspection.Id);
             }
         }

@@ -19,6 +19,7 @@ using Spotter.Mobile.Core.Features.Inspections.Syncing;
 using Spotter.Mobile.Core.Features.PEVaults;
 using Spotter.Mobile.Core.PlatformServices;
 using Spotter.Mobile.Droid.Adapters;
+using Spotter.Mobile.Droid.Features.Questionnaire;
 using InspectionState = Spotter.Common.Inspections.InspectionState;
 using PEVaultDto = Spotter.Common.PEVaults.PEVaultDto;
 
@@ -157,8 +158,7 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
         }
 
         /// <summary>
-        /// A submitted inspection offers its PDF; opening one in progress comes with the
-        /// questionnaire.
+        /// A submitted inspection offers its PDF; one in progress on this device opens.
         /// </summary>
         private void InspectionClicked(InspectionViewModel viewModel)
         {
@@ -167,6 +167,10 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
                 var fragment = new CompletedInspectionFragment();
                 fragment.Initialize(viewModel.Item);
                 ShowModal(fragment);
+            }
+            else if (viewModel.Item.InspectionOnDevice)
+            {
+                OpenQuestionnaire(viewModel.Item);
             }
         }
 
@@ -179,8 +183,8 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
 
         /// <summary>
         /// Creates the local inspection from the chosen template as a new one: fresh ids, default
-        /// answers and flags (SaveNewCategoryCommand), then stored. Copies come with the inspection
-        /// actions, which nothing offers yet.
+        /// answers and flags (SaveNewCategoryCommand), then stored and opened. Copies come with the
+        /// inspection actions, which nothing offers yet.
         /// </summary>
         private async void CreateInspection(InspectionNameSpecifiedMessage message)
         {
@@ -196,6 +200,7 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             inspection.TemplateId = template.Id;
             inspection.CreationLocation = App.LocationManager.LatestLocation;
             inspection.State = InspectionState.New;
+            inspection.InspectionOnDevice = true;
             inspection.Created = inspection.Modified = DateTime.UtcNow;
             inspection.ResetIds();
 
@@ -206,7 +211,7 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
 
             await Mediator.ExecuteAsync(new SaveInspectionCommand(inspection));
 
-            LoadInspections();
+            OpenQuestionnaire(inspection);
         }
 
         /// <summary>
@@ -231,18 +236,22 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             }
         }
 
-        /// <summary>
-        /// The questionnaire works on App.CurrentInspection; it opens the inspection once it exists.
-        /// </summary>
         private void OpenInspection(OpenInspectionMessage message)
         {
-            if (AppState.CurrentActivity != this)
+            if (AppState.CurrentActivity == this)
             {
-                return;
+                OpenQuestionnaire(message.Inspection);
             }
+        }
 
-            App.Logger.Track("Opening inspection", "Name", message.Inspection.Name);
-            App.CurrentInspection = message.Inspection;
+        /// <summary>
+        /// The questionnaire works on App.CurrentInspection.
+        /// </summary>
+        private void OpenQuestionnaire(Inspection inspection)
+        {
+            App.Logger.Track("Opening inspection", "Name", inspection.Name);
+            App.CurrentInspection = inspection;
+            LaunchIntent<QuestionnaireActivity>();
         }
     }
 }

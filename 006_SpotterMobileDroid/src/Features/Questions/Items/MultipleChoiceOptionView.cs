@@ -14,7 +14,8 @@ namespace Spotter.Mobile.Droid.Features.Questions.Items
     {
         public MultipleChoiceOptionView(MultipleChoiceOptionViewModel option)
         {
-            var textView = new TextView(AppState.CurrentActivity) { Text = option.Item.Text };
+            var textView = (TextView)AppState.CurrentActivity.LayoutInflater.Inflate(Resource.Layout.li_questionnaire_questions_multiple_choice_option, null);
+            textView.Text = option.Item.Text;
             textView.SetSelected(option.IsSelected);
             textView.Click += (sender, e) => ItemSelected?.Invoke(option);
             View = textView;
