@@ -17,6 +17,9 @@ namespace Spotter.Mobile.Droid
         {
             public const int button = 2131100032;
             public const int dialog_full_holo_light = 2131100033;
+            public const int header_background = 2131100034;
+            public const int button_secondary = 2131100035;
+            public const int button_disablable = 2131100036;
         }
 
         public partial class Id
@@ -96,6 +99,69 @@ namespace Spotter.Mobile.Droid
             public const int lblUser = 2131165798;
             public const int lstCategories = 2131165799;
             public const int txtText = 2131165800;
+            public const int btnYes = 2131165830;
+            public const int btnNo = 2131165831;
+            public const int seekValue = 2131165832;
+            public const int lblValue = 2131165833;
+            public const int btnRemove = 2131165834;
+            public const int btnAdd = 2131165835;
+            public const int lblLatitude = 2131165836;
+            public const int lblLongitude = 2131165837;
+            public const int lblAltitude = 2131165838;
+            public const int lblText = 2131165839;
+            public const int btnAcknowledge = 2131165840;
+            public const int btnQuestionNotApplicable = 2131165841;
+            public const int btnAdditional = 2131165842;
+            public const int layoutAdditional = 2131165843;
+            public const int btnDeleteQuestion = 2131165844;
+            public const int btnSubmit = 2131165801;
+            public const int btnSync = 2131165802;
+            public const int layoutSync = 2131165803;
+            public const int lblSync = 2131165804;
+            public const int lblSyncDetail = 2131165805;
+            public const int btnEditName = 2131165880;
+            public const int btnRename = 2131165881;
+            public const int btnDuplicate = 2131165882;
+            public const int btnDelete = 2131165883;
+            public const int btnNotApplicable = 2131165884;
+            public const int btnTake = 2131165910;
+            public const int btnChoose = 2131165911;
+            public const int layoutMedia = 2131165912;
+            public const int lblMediaTitle = 2131165913;
+            public const int btnEditTitle = 2131165914;
+            public const int btnViewMedia = 2131165915;
+            public const int btnDeleteMedia = 2131165916;
+            public const int imgMedia = 2131165917;
+            public const int imgThumbnail = 2131165918;
+            public const int btnSign = 2131165919;
+            public const int btnRemoveSignature = 2131165920;
+            public const int imgSignature = 2131165921;
+            public const int viewSignature = 2131165922;
+            public const int layoutPreview = 2131165923;
+            public const int btnDiagnostics = 2131165940;
+            public const int lblUsername = 2131165941;
+            public const int lblTenant = 2131165942;
+            public const int lblOsVersion = 2131165943;
+            public const int lblAppVersion = 2131165944;
+            public const int lblApiUrl = 2131165945;
+            public const int lblDeviceKey = 2131165946;
+            public const int lblFriendlyName = 2131165947;
+            public const int btnSendInfo = 2131165948;
+            public const int btnSendLogs = 2131165949;
+            public const int btnSendDb = 2131165950;
+            public const int btnDeleteLocalData = 2131165951;
+            public const int lblVersions = 2131165952;
+            public const int btnUpdate = 2131165953;
+            public const int btnLater = 2131165954;
+            public const int layoutHeader = 2131165955;
+            public const int btnActions = 2131165970;
+            public const int btnCopy = 2131165971;
+            public const int btnHistory = 2131165972;
+            public const int btnRoute = 2131165973;
+            public const int lstUsers = 2131165974;
+            public const int txtNote = 2131165975;
+            public const int lstRoutes = 2131165976;
+            public const int btnSend = 2131165977;
         }
 
         public partial class Layout
@@ -122,6 +188,24 @@ namespace Spotter.Mobile.Droid
             public const int view_text_area_popup = 2131361936;
             public const int view_search_multiple_choice = 2131361937;
             public const int li_questionnaire_questions_multiple_choice_option = 2131361938;
+            public const int li_questionnaire_questions_yes_no = 2131361950;
+            public const int li_questionnaire_questions_slider = 2131361951;
+            public const int li_questionnaire_questions_date = 2131361952;
+            public const int li_questionnaire_questions_location = 2131361953;
+            public const int li_questionnaire_questions_acknowledge = 2131361954;
+            public const int view_edit_category_name = 2131361970;
+            public const int view_edit_inspection_name = 2131361971;
+            public const int li_questionnaire_questions_media = 2131361980;
+            public const int layout_question_media = 2131361981;
+            public const int li_questionnaire_questions_signature = 2131361982;
+            public const int view_signature = 2131361983;
+            public const int view_media_viewer = 2131361984;
+            public const int view_edit_media_title = 2131361985;
+            public const int activity_diagnostics = 2131361990;
+            public const int view_update = 2131361991;
+            public const int view_inspection_actions = 2131362000;
+            public const int view_route_inspection = 2131362001;
+            public const int view_routing_information = 2131362002;
         }
 
         public partial class String

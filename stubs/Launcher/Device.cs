@@ -1,6 +1,6 @@
 // Stands in for a phone's screen and keys: the device starts the app through the Android stand-in
 // (AndroidHost), shows its screen as text and turns typed commands into taps, typing, list picks, key presses,
-// the back key and network switches.
+// the back key, network switches, the phone's location, its camera and gallery, and a finger drawing on a view.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,14 +12,16 @@ using System.Threading;
 using Android.StandIn;
 using Android.Views;
 using Android.Widget;
+using Plugin.Geolocator;
+using Plugin.Geolocator.Abstractions;
 
 namespace Launcher
 {
     /// <summary>
     /// Runs the app (its [Application] class, then its MainLauncher activity) with its data in one folder, and
     /// takes the commands: screen, tap ID, type ID TEXT, pick ID POSITION, key ID enter, back, offline, online,
-    /// wait MS. What the app shows outside its views (activities and dialogs opening, progress, links it opens,
-    /// crashes) is printed as it happens, on lines starting with "* ".
+    /// location LAT LON [ALT], location off, camera FILE, gallery FILE, draw ID X,Y X,Y ..., wait MS. What the app shows outside its views (activities and dialogs
+    /// opening, progress, links it opens, crashes) is printed as it happens, on lines starting with "* ".
     /// </summary>
     public sealed class Device : IDisposable
     {
@@ -40,6 +42,7 @@ namespace Launcher
         public void Start()
         {
             AndroidHost.Recorded += OnRecorded;
+            CrossGeolocator.SetPosition(null);
             AndroidHost.Start(dataFolder, app);
             Write(Settle());
         }
@@ -105,6 +108,10 @@ namespace Launcher
                         {
                             picker.DateTime = DateTime.Parse(rest, CultureInfo.InvariantCulture);
                         }
+                        else if (view is SeekBar seekBar)
+                        {
+                            seekBar.Drag(int.Parse(rest));
+                        }
                         else
                         {
                             throw new InvalidOperationException($"{id} takes no text");
@@ -139,12 +146,64 @@ namespace Launcher
                 case "online":
                     AndroidHost.Online = name == "online";
                     return "";
+                case "location":
+                    var fix = id == "off" ? null : Position(id + " " + rest);
+                    AndroidHost.Run(() =>
+                    {
+                        CrossGeolocator.SetPosition(fix);
+                        return true;
+                    });
+                    return "";
+                case "camera":
+                case "gallery":
+                    AndroidHost.Answer(name, (id + " " + rest).Trim());
+                    return "";
+                case "draw":
+                    var points = Points(id + " " + rest);
+                    return Act(id, view =>
+                    {
+                        if (!view.PerformStroke(points))
+                        {
+                            throw new InvalidOperationException($"{id} takes no drawing");
+                        }
+                    });
                 case "wait":
                     Thread.Sleep(int.Parse(id));
                     return "";
                 default:
                     throw new InvalidOperationException($"unknown command {name}");
             }
+        }
+
+        /// <summary>
+        /// "LAT LON [ALT]" in degrees and metres, as the device's location gives them.
+        /// </summary>
+        private static Position Position(string text)
+        {
+            var numbers = text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+            if (numbers.Length < 2 || numbers.Length > 3)
+            {
+                throw new InvalidOperationException("location takes LAT LON [ALT] or off");
+            }
+
+            return new Position { Latitude = numbers[0], Longitude = numbers[1], Altitude = numbers.ElementAtOrDefault(2) };
+        }
+
+        /// <summary>
+        /// "ID X,Y X,Y ...": at least two points, in the view's pixels.
+        /// </summary>
+        private static List<(float X, float Y)> Points(string text)
+        {
+            var points = text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1)
+                .Select(p => p.Split(','))
+                .Select(p => p.Length == 2 ? (float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)) : throw new InvalidOperationException("a point is X,Y"))
+                .ToList();
+            if (points.Count < 2)
+            {
+                throw new InvalidOperationException("draw takes ID X,Y X,Y ...");
+            }
+
+            return points;
         }
 
         /// <summary>
@@ -264,6 +323,9 @@ namespace Launcher
                 case ImageView image when image.Bitmap != null:
                     parts.Append($"  image {image.Bitmap.Width}x{image.Bitmap.Height}");
                     break;
+                case SeekBar seekBar:
+                    parts.Append($"  {seekBar.Progress} of {seekBar.Max}");
+                    break;
                 case DatePicker picker:
                     parts.Append($"  {picker.DateTime:yyyy-MM-dd}");
                     break;
@@ -293,6 +355,11 @@ namespace Launcher
             if (view.Selected)
             {
                 parts.Append("  selected");
+            }
+
+            if (view.Background?.Shown(view.Enabled) is string colour)
+            {
+                parts.Append($"  colour {colour}");
             }
 
             return parts.ToString();

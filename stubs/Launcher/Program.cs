@@ -14,7 +14,7 @@ namespace Launcher
                 ? args[index + 1]
                 : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "spotter-device");
             Console.WriteLine($"device data: {Path.GetFullPath(data)}");
-            Console.WriteLine("commands: screen, tap ID, type ID TEXT, pick ID POSITION, key ID enter, back, offline, online, wait MS, quit");
+            Console.WriteLine("commands: screen, tap ID, type ID TEXT, pick ID POSITION, key ID enter, back, offline, online, location LAT LON [ALT], location off, camera FILE, gallery FILE, draw ID X,Y X,Y ..., wait MS, quit");
             using (var device = new Device(data, Console.Out))
             {
                 device.Start();

@@ -12,8 +12,9 @@ using UglyToad.PdfPig.Writer;
 namespace SpotterApi
 {
     /// <summary>
-    /// One line each: the inspection's name, tenant and state, then every category in order with
-    /// its questions (dependent and additional ones indented) and their answers.
+    /// One line each: the inspection's name; its tenant, state, date and number of media files;
+    /// its info answers; then every category in order with its questions (dependent and
+    /// additional ones indented), their answers and media counts.
     /// </summary>
     public static class ReportPdf
     {
@@ -26,8 +27,14 @@ namespace SpotterApi
             var lines = new List<(string Text, double Indent, int Size)>
             {
                 (inspection.Name, 0, 16),
-                ($"{tenantName}, {inspection.State}, {inspection.SubmittedDate ?? inspection.Modified:u}", 0, 10)
+                ($"{tenantName}, {inspection.State}, {inspection.SubmittedDate ?? inspection.Modified:u}, {MediaCount(inspection.Info.Concat(inspection.Categories.SelectMany(x => x.Questions)))} media", 0, 10)
             };
+            if (inspection.Info.Any())
+            {
+                lines.Add(("Info", 0, 13));
+                inspection.Info.OrderBy(x => x.SortOrder).ToList().ForEach(x => AddQuestion(lines, x, 12));
+            }
+
             foreach (var category in inspection.Categories.OrderBy(x => x.SortOrder))
             {
                 lines.Add((category.Name + (category.IsNotApplicable ? " (N/A)" : ""), 0, 13));
@@ -56,8 +63,17 @@ namespace SpotterApi
         private static void AddQuestion(List<(string, double, int)> lines, QuestionTreeDto question, double indent)
         {
             var answer = question.IsNotApplicable ? "N/A" : (question.Answer ?? "").Replace(AnswerSeparator.Constant, AnswerSeparator.PrettyValue);
-            lines.Add(($"{question.Text}: {answer}", indent, 10));
+            var media = question.Media.Count > 0 ? $" ({question.Media.Count} media)" : "";
+            lines.Add(($"{question.Text}: {answer}{media}", indent, 10));
             question.DependentQuestions.Concat(question.AdditionalQuestions).ToList().ForEach(x => AddQuestion(lines, x, indent + 12));
+        }
+
+        /// <summary>
+        /// The media items of the questions and of their dependent and additional questions.
+        /// </summary>
+        private static int MediaCount(IEnumerable<QuestionTreeDto> questions)
+        {
+            return questions.Sum(x => x.Media.Count + MediaCount(x.DependentQuestions.Concat(x.AdditionalQuestions)));
         }
     }
 }

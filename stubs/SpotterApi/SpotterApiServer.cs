@@ -2,6 +2,7 @@
 // (001_TorvevikCoreMobileCommon/src/Network/ApiService.cs): a small ASP.NET Core app on this
 // machine whose state lives in memory, seeded at start from seed.json beside it.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -67,6 +68,7 @@ namespace SpotterApi
             builder.WebHost.UseUrls(url);
 
             var store = Store.Load(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            store.KeyLifetime = TimeSpan.TryParse(builder.Configuration["ApiKeyLifetime"], CultureInfo.InvariantCulture, out var lifetime) ? lifetime : TimeSpan.FromHours(1);
             var app = builder.Build();
             Routes.Map(app, store);
             app.Start();

@@ -45,6 +45,7 @@ namespace Spotter.Tests.Core
             var now = DateTime.UtcNow;
             await Save("Dash older draft", x => x.Modified = now.AddDays(-2));
             await Save("Dash newer draft", x => x.Modified = now.AddDays(-1));
+            await Save("Dash submitted", x => x.IsSubmitted = true);
             await Save("Dash completed", x => { x.IsSubmitted = true; x.State = InspectionState.Completed; });
             await Save("Dash remediation", x => { x.IsSubmitted = true; x.State = InspectionState.Remediation; });
             await Save("Dash routed away", x => x.RoutingInformation = new RouteOnlyInspectionCommand { ToUserId = 3, Note = "over to you" });
@@ -59,8 +60,8 @@ namespace Spotter.Tests.Core
             Assert.Equal(new[] { "Dash routed away" }, groups[0].Items.Select(x => x.Item.Name));
             Assert.Equal(new[] { "Dash routed here" }, groups[1].Items.Select(x => x.Item.Name));
             Assert.Equal(new[] { "Dash newer draft", "Dash older draft" }, groups[2].Items.Select(x => x.Item.Name));
-            Assert.Equal(new[] { "Dash completed" }, groups[3].Items.Select(x => x.Item.Name));
-            Assert.Equal(new[] { "Dash remediation" }, groups[4].Items.Select(x => x.Item.Name));
+            Assert.Equal(new[] { "Dash submitted" }, groups[3].Items.Select(x => x.Item.Name));
+            Assert.Equal(new[] { "Dash completed", "Dash remediation" }, groups[4].Items.Select(x => x.Item.Name).OrderBy(x => x));
             Assert.Equal("over to you", groups[0].Items[0].Item.RoutingInformation.Note);
         }
 

@@ -32,11 +32,11 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnSearch");
                 var screen = device.Screen();
                 Assert.Contains("0: In Progress (1)\n    1: Gate 2 | ", screen);
-                Assert.Contains("2: Submitted (1)\n    3: Site Safety Check - Pier 4 | ", screen);
+                Assert.Contains("2: Synced (1)\n    3: Site Safety Check - Pier 4 | ", screen);
 
                 device.Run("type txtSearch pier");
                 device.Run("tap btnSearch");
-                Assert.Contains("2 rows\n    0: Submitted (1)\n", device.Screen());
+                Assert.Contains("2 rows\n    0: Synced (1)\n", device.Screen());
 
                 device.Run("type txtSearch ");
                 device.Run("offline");
@@ -98,9 +98,15 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnPdf");
                 Assert.Contains("* intent: VIEW " + new Uri(pdf).AbsoluteUri + "\n", output.ToString());
                 device.Run("tap btnInspection");
+                for (var i = 0; i < 100 && App.Resolve<IInspectionSyncManager>().IsSyncing; i++)
+                {
+                    device.Run("wait 100");
+                }
+
                 var screen = device.Screen();
                 Assert.StartsWith("[QuestionnaireActivity]", screen);
                 Assert.Contains("lblReadOnly  TextView  \"This inspection is read-only.\"\n", screen);
+                Assert.Contains("txtValue  EditText  \"Pier 4\"  disabled", screen);
                 Assert.Equal(21, App.CurrentInspection.Id);
             }
         }

@@ -77,8 +77,9 @@ namespace Spotter.Mobile.Core.Extensions
         {
             var message = "Are you sure you want to delete the local data for this form?";
 
-            // Any state other than Submitted warns that unsynced changes will be lost.
-            if (inspection.State != InspectionState.Submitted)
+            // Any state other than Submitted (a downloaded one) or Completed (an uploaded one) warns
+            // that unsynced changes will be lost.
+            if (inspection.State != InspectionState.Submitted && inspection.State != InspectionState.Completed)
             {
                 message += " It has not been synced and all changes will be lost.";
             }

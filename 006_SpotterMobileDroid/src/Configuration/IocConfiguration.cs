@@ -1,5 +1,8 @@
 using System;
 using Torvevik.Core.Common.Data.Logging;
+using Torvevik.Core.Common.Mediator;
+using Torvevik.Core.Mobile.Common.Logger;
+using Torvevik.Core.Mobile.Common.Network;
 using Torvevik.Core.Mobile.Common.PlatformServices;
 using Torvevik.Core.Mobile.Droid.ApiClient;
 using Torvevik.Core.Mobile.Droid.Configuration;
@@ -38,6 +41,8 @@ namespace Spotter.Mobile.Droid.Configuration
             container.Register<IConfirmableAlertView, AlertView>();
             container.Register<ILocationProvider, LocationProvider>();
             container.Register<IImageScalingService, ImageScalingService>();
+            container.Register<IApiService>(() => new RefreshingApiService(AppSettings.ApiUrl, container.GetInstance<IReachability>(), container.GetInstance<IAlertView>(),
+                container.GetInstance<IMediator>(), container.GetInstance<ILogger>(), container.GetInstance<IKeyValueStorageService>()));
 
             // Files go in a "Documents" folder under external storage.
             container.Register<IPublicFileStorageService>(() => new PublicFileStorageService("Documents"));

@@ -1,6 +1,7 @@
 using System;
 using Android.App;
 using Android.OS;
+using Android.Views;
 using Torvevik.Core.Common.Commands;
 using Torvevik.Core.Common.Mediator;
 using Torvevik.Core.Common.Queries;
@@ -10,6 +11,7 @@ using Torvevik.Core.Mobile.Droid.PlatformComponents;
 using Plugin.Permissions;
 using Spotter.Mobile.Core.Mediator;
 using Spotter.Mobile.Core.PlatformServices;
+using Spotter.Mobile.Droid.Extensions;
 
 namespace Spotter.Mobile.Droid.Features
 {
@@ -98,6 +100,23 @@ namespace Spotter.Mobile.Droid.Features
 			dialogTransaction.AddToBackStack(null);
 
 			dialog.Show(dialogTransaction, dialogTag);
+		}
+
+		/// <summary>
+		/// Gives a header (header_background), a main button (button_secondary) and a button that
+		/// waits to be enabled (button_disablable) the tenant's colours stored from the device
+		/// configuration; without stored colours the drawables keep the app's own.
+		/// </summary>
+		protected void ApplyTenantColors(View header, View button = null, View disablableButton = null)
+		{
+			if (string.IsNullOrEmpty(StorageService.GetByKey("PrimaryColorHex")) || string.IsNullOrEmpty(StorageService.GetByKey("SecondaryColorHex")))
+			{
+				return;
+			}
+
+			header?.Background.SetColor(Resource.Id.primary_selection_primaryColor, Resource.Id.primary_selection_primaryDarkerColor, "PrimaryColorHex");
+			button?.Background.SetButtonColor(Resource.Id.secondary_selection_secondaryColor, Resource.Id.secondary_selection_secondaryDarkerColor, "SecondaryColorHex");
+			disablableButton?.Background.SetDisablableButtonColor("PrimaryColorHex");
 		}
 
 		protected void AddFragmentToContainer(Fragment fragment, int containerId)

@@ -1,6 +1,7 @@
-// Stands in for Android, Android.OS, Android.Runtime, Android.Util, Android.Net and Android.Support.V4 of
-// Xamarin.Android's Mono.Android (and its support library): manifest constants, bundles, the build version,
-// external storage, the resource id manager, display metrics, URIs, connectivity and runtime permissions.
+// Stands in for Android, Android.OS, Android.Runtime, Android.Util, Android.Net, Android.Provider and
+// Android.Support.V4 of Xamarin.Android's Mono.Android (and its support library): manifest constants, bundles,
+// the build version, external storage, the resource id manager, display metrics, URIs, connectivity, the media
+// store's capture actions and runtime permissions.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -26,6 +27,10 @@ namespace Android
 
 namespace Android.OS
 {
+    public interface IParcelable
+    {
+    }
+
     public sealed class Bundle : Java.Lang.Object
     {
         private readonly Dictionary<string, string> values;
@@ -51,6 +56,11 @@ namespace Android.OS
             /// The device runs Android 9 (API 28), so runtime permissions apply.
             /// </summary>
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)28;
+
+            /// <summary>
+            /// The user-visible version of that Android.
+            /// </summary>
+            public static string Release => "9";
         }
     }
 
@@ -122,7 +132,7 @@ namespace Android.Util
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         private readonly string text;
 
@@ -134,6 +144,11 @@ namespace Android.Net
         public static Uri Parse(string uriString) => new Uri(uriString);
 
         public static Uri FromFile(Java.IO.File file) => new Uri(new System.Uri(file.Path).AbsoluteUri);
+
+        /// <summary>
+        /// The decoded path: a file URI's file.
+        /// </summary>
+        public string Path => new System.Uri(text).LocalPath;
 
         public override string ToString() => text;
     }
@@ -162,6 +177,29 @@ namespace Android.Net
         public NetworkInfo ActiveNetworkInfo => AndroidHost.Online ? new NetworkInfo(true) : null;
 
         public NetworkInfo GetNetworkInfo(ConnectivityType networkType) => networkType == ConnectivityType.Wifi ? new NetworkInfo(AndroidHost.Online) : null;
+    }
+}
+
+namespace Android.Provider
+{
+    /// <summary>
+    /// The actions of the phone's camera and sound recorder, which the device answers (camera FILE).
+    /// </summary>
+    public sealed class MediaStore
+    {
+        public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
+
+        public const string ActionVideoCapture = "android.media.action.VIDEO_CAPTURE";
+
+        public const string ExtraOutput = "output";
+
+        public sealed class Audio
+        {
+            public sealed class Media
+            {
+                public const string RecordSoundAction = "android.provider.MediaStore.RECORD_SOUND";
+            }
+        }
     }
 }
 

@@ -31,6 +31,12 @@ namespace Android.App
     {
     }
 
+    public enum Result
+    {
+        Canceled = 0,
+        Ok = -1
+    }
+
     public class Application : Context
     {
         protected Application(IntPtr javaReference, JniHandleOwnership transfer)
@@ -73,6 +79,16 @@ namespace Android.App
 
         public virtual void OnBackPressed() => Finish();
 
+        /// <summary>
+        /// Hands the intent to the phone's app for it (the camera, the recorder, the gallery); its answer comes
+        /// back through OnActivityResult with the request code.
+        /// </summary>
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => AndroidHost.StartActivityForResult(this, intent, requestCode);
+
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+        }
+
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
         }
@@ -102,6 +118,8 @@ namespace Android.App
         }
 
         internal void PerformCreate() => OnCreate(null);
+
+        internal void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 
         internal void PerformStart()
         {
@@ -262,6 +280,11 @@ namespace Android.App
     public class DialogFragment : Fragment
     {
         public Dialog Dialog { get; private set; }
+
+        /// <summary>
+        /// When false, the back key leaves the dialog open.
+        /// </summary>
+        public bool Cancelable { get; set; } = true;
 
         public virtual int Show(FragmentTransaction transaction, string tag)
         {

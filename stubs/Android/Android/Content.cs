@@ -83,6 +83,10 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW";
 
+        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
+
+        internal readonly Dictionary<string, IParcelable> Extras = new Dictionary<string, IParcelable>();
+
         public Intent(Context packageContext, Type type)
         {
             Component = type;
@@ -94,14 +98,19 @@ namespace Android.Content
             Data = uri;
         }
 
-        internal Intent(string action)
+        public Intent(string action)
         {
             Action = action;
         }
 
         public string Action { get; }
 
-        internal Android.Net.Uri Data { get; }
+        public Android.Net.Uri Data { get; }
+
+        /// <summary>
+        /// The MIME type asked for, as "image/*".
+        /// </summary>
+        internal string Type { get; private set; }
 
         internal Type Component { get; }
 
@@ -110,6 +119,18 @@ namespace Android.Content
         public virtual Intent SetFlags(ActivityFlags flags)
         {
             Flags = flags;
+            return this;
+        }
+
+        public virtual Intent SetType(string type)
+        {
+            Type = type;
+            return this;
+        }
+
+        public virtual Intent PutExtra(string name, IParcelable value)
+        {
+            Extras[name] = value;
             return this;
         }
     }
@@ -256,6 +277,11 @@ namespace Android.Content.PM
         public Bundle MetaData { get; set; }
     }
 
+    public class PackageInfo : Java.Lang.Object
+    {
+        public string VersionName { get; set; }
+    }
+
     public class PackageManager : Java.Lang.Object
     {
         /// <summary>
@@ -268,6 +294,14 @@ namespace Android.Content.PM
             {
                 MetaData = flags.HasFlag(PackageInfoFlags.MetaData) && metaData.Count > 0 ? new Bundle(metaData) : null
             };
+        }
+
+        /// <summary>
+        /// The package's android:versionName from the manifest.
+        /// </summary>
+        public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
+        {
+            return new PackageInfo { VersionName = ResourceStore.Manifest.VersionName };
         }
     }
 }
@@ -288,13 +322,9 @@ namespace Android.Content.Res
         public virtual Color GetColor(int id) => Color.ParseColor(ResourceStore.Value("Color", id));
 
         /// <summary>
-        /// Drawables are blank placeholders; the id must still be one of the app's drawables.
+        /// Read from Resources/drawable/NAME.xml; a drawable with no file there is blank.
         /// </summary>
-        public virtual Drawable GetDrawable(int id)
-        {
-            ResourceStore.Name("Drawable", id);
-            return new Drawable();
-        }
+        public virtual Drawable GetDrawable(int id) => ResourceStore.Drawable(ResourceStore.Name("Drawable", id));
 
         public class NotFoundException : Exception
         {

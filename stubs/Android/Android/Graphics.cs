@@ -1,6 +1,7 @@
 // Stands in for Android.Graphics and Android.Graphics.Drawables of Xamarin.Android's Mono.Android: colours,
-// typefaces, matrices and bitmaps (decoded, scaled and encoded for real with SkiaSharp), and drawables, which
-// are blank placeholders on this device. No Android.Graphics.Path here: the app's files mean System.IO.Path.
+// typefaces, matrices, bitmaps (decoded, scaled and encoded for real with SkiaSharp) with a canvas and paint
+// that draw lines on them, and drawables: colours, shapes, layer lists and selectors as the app's
+// Resources/drawable files give them, each showing its colour on the device's screen. No Android.Graphics.Path here: the app's files mean System.IO.Path.
 using System;
 using System.IO;
 using SkiaSharp;
@@ -62,6 +63,13 @@ namespace Android.Graphics
             uint Channel(float part) => (uint)Math.Round((part + v - c) * 255);
             return new Color(0xFF000000 | Channel(r) << 16 | Channel(g) << 8 | Channel(b));
         }
+
+        internal uint Argb => argb;
+
+        /// <summary>
+        /// #RRGGBB, as the device's screen shows a colour.
+        /// </summary>
+        internal string Rgb => $"#{argb & 0xFFFFFF:X6}";
 
         public override string ToString() => $"#{argb:X8}";
     }
@@ -149,6 +157,30 @@ namespace Android.Graphics
             return new Bitmap(result);
         }
 
+        /// <summary>
+        /// A new bitmap, transparent, of that size.
+        /// </summary>
+        public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(new SKBitmap(width, height));
+
+        /// <summary>
+        /// The whole of src drawn at the given size.
+        /// </summary>
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
+        {
+            var matrix = new Matrix();
+            matrix.PostScale((float)dstWidth / src.Width, (float)dstHeight / src.Height);
+            return CreateBitmap(src, 0, 0, src.Width, src.Height, matrix, filter);
+        }
+
+        public sealed class Config : Java.Lang.Object
+        {
+            private Config()
+            {
+            }
+
+            public static Config Argb8888 { get; } = new Config();
+        }
+
         public sealed class CompressFormat : Java.Lang.Object
         {
             private CompressFormat(SKEncodedImageFormat format)
@@ -158,7 +190,57 @@ namespace Android.Graphics
 
             public static CompressFormat Png { get; } = new CompressFormat(SKEncodedImageFormat.Png);
 
+            public static CompressFormat Jpeg { get; } = new CompressFormat(SKEncodedImageFormat.Jpeg);
+
             internal SKEncodedImageFormat Format { get; }
+        }
+    }
+
+    /// <summary>
+    /// A round-capped stroke of the colour and width.
+    /// </summary>
+    public class Paint : Java.Lang.Object
+    {
+        public virtual Color Color { get; set; } = Color.Black;
+
+        public virtual float StrokeWidth { get; set; }
+
+        internal SKPaint ToSkia() => new SKPaint
+        {
+            Color = new SKColor(Color.Argb),
+            StrokeWidth = StrokeWidth,
+            Style = SKPaintStyle.Stroke,
+            StrokeCap = SKStrokeCap.Round,
+            IsAntialias = true
+        };
+    }
+
+    /// <summary>
+    /// Draws on a bitmap.
+    /// </summary>
+    public class Canvas : Java.Lang.Object
+    {
+        private readonly SKCanvas canvas;
+
+        public Canvas(Bitmap bitmap)
+        {
+            canvas = new SKCanvas(bitmap.Image);
+        }
+
+        public void DrawColor(Color color)
+        {
+            canvas.Clear(new SKColor(color.Argb));
+            canvas.Flush();
+        }
+
+        public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint)
+        {
+            using (var skia = paint.ToSkia())
+            {
+                canvas.DrawLine(startX, startY, stopX, stopY, skia);
+            }
+
+            canvas.Flush();
         }
     }
 
@@ -234,11 +316,16 @@ namespace Android.Graphics
 namespace Android.Graphics.Drawables
 {
     /// <summary>
-    /// A blank drawable: the device draws nothing.
+    /// A drawable with nothing to show; the others show their colour on the device's screen.
     /// </summary>
     public class Drawable : Java.Lang.Object
     {
         public virtual ConstantState GetConstantState() => null;
+
+        /// <summary>
+        /// The colour shown on a view that is enabled or not, or null for none.
+        /// </summary>
+        internal virtual string Shown(bool enabled) => null;
 
         public abstract class ConstantState : Java.Lang.Object
         {
@@ -248,35 +335,82 @@ namespace Android.Graphics.Drawables
     public class ColorDrawable : Drawable
     {
         public virtual Color Color { get; set; }
+
+        internal override string Shown(bool enabled) => Color.Rgb;
     }
 
+    /// <summary>
+    /// A &lt;shape&gt;: its solid colour, and the colour of its outline when it has one.
+    /// </summary>
     public class GradientDrawable : Drawable
     {
-        private Color color;
-        private Color stroke;
+        private Color? color;
+        private Color? stroke;
 
         public virtual void SetColor(Color argb) => color = argb;
 
         public virtual void SetStroke(int width, Color color) => stroke = color;
+
+        internal override string Shown(bool enabled) =>
+            color == null && stroke == null ? null : (color?.Rgb ?? "none") + (stroke == null ? "" : " outline " + stroke.Value.Rgb);
     }
 
+    /// <summary>
+    /// A &lt;layer-list&gt;: its layers from the bottom up, each with the id of its item (0 for none).
+    /// </summary>
     public class LayerDrawable : Drawable
     {
-        private readonly Drawable[] layers = new Drawable[0];
-        private readonly int[] ids = new int[0];
+        private readonly Drawable[] layers;
+        private readonly int[] ids;
+
+        internal LayerDrawable(Drawable[] layers, int[] ids)
+        {
+            this.layers = layers;
+            this.ids = ids;
+        }
 
         public virtual Drawable FindDrawableByLayerId(int id) => Array.IndexOf(ids, id) is var i && i >= 0 ? layers[i] : null;
 
         public virtual Drawable GetDrawable(int index) => layers[index];
+
+        internal override string Shown(bool enabled) => string.Join("/", Array.ConvertAll(layers, x => x.Shown(enabled) ?? "none"));
     }
 
     public class DrawableContainer : Drawable
     {
         public class DrawableContainerState : ConstantState
         {
-            private readonly Drawable[] children = new Drawable[0];
+            private readonly Drawable[] children;
+
+            internal DrawableContainerState(Drawable[] children)
+            {
+                this.children = children;
+            }
 
             public virtual Drawable[] GetChildren() => children;
+        }
+    }
+
+    /// <summary>
+    /// A &lt;selector&gt;: shows the first item whose android:state_enabled (if it has one) matches the view.
+    /// </summary>
+    public class StateListDrawable : DrawableContainer
+    {
+        private readonly DrawableContainerState state;
+        private readonly bool?[] enabledStates;
+
+        internal StateListDrawable(Drawable[] children, bool?[] enabledStates)
+        {
+            state = new DrawableContainerState(children);
+            this.enabledStates = enabledStates;
+        }
+
+        public override ConstantState GetConstantState() => state;
+
+        internal override string Shown(bool enabled)
+        {
+            var i = Array.FindIndex(enabledStates, x => x == null || x == enabled);
+            return i < 0 ? null : state.GetChildren()[i].Shown(enabled);
         }
     }
 

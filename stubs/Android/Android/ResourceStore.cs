@@ -1,5 +1,6 @@
 // Stands in for the resources and manifest that Android's build packs into an app: here they are read from
-// the app's output folder (Resources/layout/*.axml, Resources/values/*.xml, Properties/AndroidManifest.xml),
+// the app's output folder (Resources/layout/*.axml, Resources/values/*.xml, Resources/drawable/*.xml,
+// Properties/AndroidManifest.xml),
 // and resource ids are matched to names through the app's Resource class, found by its ResourceDesignerAttribute.
 using System;
 using System.Collections.Generic;
@@ -9,6 +10,8 @@ using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
 using Android.Content.Res;
+using Android.Graphics;
+using Android.Graphics.Drawables;
 using Android.Runtime;
 
 namespace Android.StandIn
@@ -130,6 +133,60 @@ namespace Android.StandIn
         }
 
         /// <summary>
+        /// A new drawable from Resources/drawable/NAME.xml: a &lt;color&gt;, a &lt;shape&gt; (its solid colour and
+        /// stroke), a &lt;layer-list&gt; of items with their ids, or a &lt;selector&gt; of items by android:state_enabled.
+        /// A name with no file there is a blank drawable.
+        /// </summary>
+        internal static Drawable Drawable(string name)
+        {
+            var path = Path.Combine(AndroidHost.ResourceFolder, "Resources", "drawable", name + ".xml");
+            return File.Exists(path) ? Drawable(XDocument.Load(path).Root) : new Drawable();
+        }
+
+        /// <summary>
+        /// A background or item drawable as an attribute gives it: "@drawable/x", "@color/x" or "#RRGGBB".
+        /// </summary>
+        internal static Drawable DrawableValue(string value) =>
+            value.StartsWith("@drawable/") ? Drawable(value.Substring(10)) : new ColorDrawable { Color = ColorValue(value) };
+
+        private static Drawable Drawable(XElement element)
+        {
+            string Attribute(XElement e, string attribute) => (string)e.Attribute(AndroidNs + attribute);
+            Drawable Item(XElement item) => item.Elements().Any() ? Drawable(item.Elements().First()) : DrawableValue(Attribute(item, "drawable"));
+            var items = element.Elements("item").ToList();
+            switch (element.Name.LocalName)
+            {
+                case "color":
+                    return new ColorDrawable { Color = ColorValue(Attribute(element, "color")) };
+                case "shape":
+                    var shape = new GradientDrawable();
+                    var solid = Attribute(element.Element("solid") ?? element, "color");
+                    var stroke = element.Element("stroke");
+                    if (solid != null)
+                    {
+                        shape.SetColor(ColorValue(solid));
+                    }
+
+                    if (stroke != null)
+                    {
+                        shape.SetStroke(1, ColorValue(Attribute(stroke, "color")));
+                    }
+
+                    return shape;
+                case "layer-list":
+                    return new LayerDrawable(items.Select(Item).ToArray(),
+                        items.Select(x => Attribute(x, "id") is string id ? Id(id.Substring(id.IndexOf('/') + 1)) : 0).ToArray());
+                case "selector":
+                    return new StateListDrawable(items.Select(Item).ToArray(),
+                        items.Select(x => Attribute(x, "state_enabled") is string enabled ? enabled == "true" : (bool?)null).ToArray());
+                default:
+                    throw new Resources.NotFoundException($"Drawable <{element.Name.LocalName}> is not one this device reads");
+            }
+        }
+
+        private static Color ColorValue(string value) => Color.ParseColor(value.StartsWith("@color/") ? ValueByName("Color", value.Substring(7)) : value);
+
+        /// <summary>
         /// Android's string escapes: surrounding quotes, \n, \t, \', \", \\ and \uXXXX.
         /// </summary>
         internal static string Unescape(string text)
@@ -175,12 +232,15 @@ namespace Android.StandIn
 
             var root = XDocument.Load(path).Root;
             Package = (string)root.Attribute("package");
+            VersionName = (string)root.Attribute(ResourceStore.AndroidNs + "versionName");
             Permissions = root.Elements("uses-permission").Select(e => (string)e.Attribute(ResourceStore.AndroidNs + "name")).ToHashSet();
             MetaData = (root.Element("application")?.Elements("meta-data") ?? Enumerable.Empty<XElement>())
                 .ToDictionary(e => (string)e.Attribute(ResourceStore.AndroidNs + "name"), e => (string)e.Attribute(ResourceStore.AndroidNs + "value"));
         }
 
         public string Package { get; }
+
+        public string VersionName { get; }
 
         public HashSet<string> Permissions { get; }
 

@@ -26,6 +26,7 @@ namespace Android.StandIn
         private static readonly HashSet<string> Granted = new HashSet<string>();
         private static UiThread ui;
         private static bool online = true;
+        private static (Activity Activity, Intent Intent, int RequestCode)? waiting;
 
         /// <summary>
         /// Raised (on any thread) for each thing the device shows outside the views.
@@ -108,6 +109,7 @@ namespace Android.StandIn
             Application = null;
             Progress = null;
             online = true;
+            waiting = null;
         }
 
         public static void Post(Action action) => ui?.Enqueue(action);
@@ -129,14 +131,54 @@ namespace Android.StandIn
         public static bool WaitIdle(TimeSpan timeout) => ui.WaitIdle(timeout);
 
         /// <summary>
-        /// The back key: closes the top dialog, else lets the current activity handle it.
+        /// The phone's camera ("camera") or gallery ("gallery") answers the intent waiting for it with the file: the
+        /// camera writes it where the intent's EXTRA_OUTPUT says and returns no data (or, without one, the file's
+        /// URI); the gallery returns the file's URI. Throws when no such intent is waiting.
+        /// </summary>
+        public static void Answer(string app, string file)
+        {
+            var path = System.IO.Path.GetFullPath(file);
+            if (!File.Exists(path))
+            {
+                throw new FileNotFoundException($"no file {file}");
+            }
+
+            Run(() =>
+            {
+                if (waiting == null || PhoneApp(waiting.Value.Intent.Action) != app)
+                {
+                    throw new InvalidOperationException($"the {app} has nothing to answer");
+                }
+
+                var output = waiting.Value.Intent.Extras.GetValueOrDefault(Provider.MediaStore.ExtraOutput) as Net.Uri;
+                if (output != null)
+                {
+                    File.Copy(path, output.Path, true);
+                }
+
+                var data = output != null ? null : new Intent(null, Net.Uri.FromFile(new Java.IO.File(path)));
+                ReturnResult(Result.Ok, data);
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// The back key: leaves the camera or gallery waiting with no answer (Canceled), else closes the top
+        /// dialog (unless it is not cancelable), else lets the current activity handle it.
         /// </summary>
         public static void Back() => Post(() =>
         {
             var dialog = CurrentDialog;
-            if (dialog != null)
+            if (waiting != null)
             {
-                dialog.Dismiss();
+                ReturnResult(Result.Canceled, null);
+            }
+            else if (dialog != null)
+            {
+                if (dialog.Cancelable)
+                {
+                    dialog.Dismiss();
+                }
             }
             else
             {
@@ -175,6 +217,53 @@ namespace Android.StandIn
             else
             {
                 throw new InvalidOperationException($"No Activity found to handle Intent {{ act={intent.Action} }}");
+            }
+        }
+
+        /// <summary>
+        /// The camera, recorder or gallery comes to the front, pausing the activity, and waits for the device.
+        /// </summary>
+        internal static void StartActivityForResult(Activity activity, Intent intent, int requestCode)
+        {
+            if (PhoneApp(intent.Action) == null)
+            {
+                throw new InvalidOperationException($"No Activity found to handle Intent {{ act={intent.Action} }}");
+            }
+
+            Post(() =>
+            {
+                activity.PerformPause();
+                waiting = (activity, intent, requestCode);
+                Record($"intent: {intent.Action}{(intent.Type != null ? " " + intent.Type : "")} (answer with {PhoneApp(intent.Action)} FILE, or back)");
+            });
+        }
+
+        private static string PhoneApp(string action)
+        {
+            switch (action)
+            {
+                case Provider.MediaStore.ActionImageCapture:
+                case Provider.MediaStore.ActionVideoCapture:
+                case Provider.MediaStore.Audio.Media.RecordSoundAction:
+                    return "camera";
+                case Intent.ActionGetContent:
+                    return "gallery";
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// As Android does: OnActivityResult, then the activity resumes.
+        /// </summary>
+        private static void ReturnResult(Result result, Intent data)
+        {
+            var (activity, _, requestCode) = waiting.Value;
+            waiting = null;
+            activity.PerformActivityResult(requestCode, result, data);
+            if (activity == CurrentActivity)
+            {
+                activity.PerformResume();
             }
         }
 

@@ -42,6 +42,35 @@ namespace Android.Views
         Enter = 66
     }
 
+    public enum MotionEventActions
+    {
+        Down = 0,
+        Up = 1,
+        Move = 2
+    }
+
+    /// <summary>
+    /// One touch event at a point in the view's own pixels.
+    /// </summary>
+    public sealed class MotionEvent : Java.Lang.Object
+    {
+        private readonly float x;
+        private readonly float y;
+
+        internal MotionEvent(MotionEventActions action, float x, float y)
+        {
+            Action = action;
+            this.x = x;
+            this.y = y;
+        }
+
+        public MotionEventActions Action { get; }
+
+        public float GetX() => x;
+
+        public float GetY() => y;
+    }
+
     public class KeyEvent : Java.Lang.Object
     {
         internal KeyEvent(KeyEventActions action)
@@ -94,11 +123,15 @@ namespace Android.Views
         {
         }
 
+        public View(Context context, IAttributeSet attrs)
+        {
+        }
+
         public event EventHandler Click;
 
         public event EventHandler<KeyEventArgs> KeyPress;
 
-        internal int Id;
+        private int id;
 
         /// <summary>
         /// The id's name in the layout (android:id="@+id/NAME"), for the device to show and find.
@@ -106,6 +139,19 @@ namespace Android.Views
         internal string IdName;
 
         internal ViewGroup Parent;
+
+        /// <summary>
+        /// Set in code, the id also names the view for the device, as an id from the layout does.
+        /// </summary>
+        public virtual int Id
+        {
+            get => id;
+            set
+            {
+                id = value;
+                IdName = ResourceStore.Name("Id", value);
+            }
+        }
 
         public virtual Java.Lang.Object Tag { get; set; }
 
@@ -140,10 +186,36 @@ namespace Android.Views
         public bool RequestFocus() => Visibility == ViewStates.Visible && Enabled;
 
         /// <summary>
-        /// Backgrounds are not drawn.
+        /// The screen shows its colour.
         /// </summary>
-        public virtual void SetBackgroundDrawable(Drawable background)
+        public Drawable Background { get; set; }
+
+        public virtual void SetBackgroundDrawable(Drawable background) => Background = background;
+
+        /// <summary>
+        /// Handles a touch; true when the view takes it (and the gesture's next events).
+        /// </summary>
+        public virtual bool OnTouchEvent(MotionEvent e) => false;
+
+        internal void SetId(int value) => id = value;
+
+        /// <summary>
+        /// A finger drawn through the points: down at the first, moves, up at the last. A view that does not take
+        /// the down gets nothing more.
+        /// </summary>
+        internal bool PerformStroke(IReadOnlyList<(float X, float Y)> points)
         {
+            if (!OnTouchEvent(new MotionEvent(MotionEventActions.Down, points[0].X, points[0].Y)))
+            {
+                return false;
+            }
+
+            for (var i = 1; i < points.Count; i++)
+            {
+                OnTouchEvent(new MotionEvent(i < points.Count - 1 ? MotionEventActions.Move : MotionEventActions.Up, points[i].X, points[i].Y));
+            }
+
+            return true;
         }
 
         internal virtual View Find(int id) => Id == id && id != 0 ? this : null;
@@ -264,7 +336,7 @@ namespace Android.Views
             if (id != null)
             {
                 view.IdName = id.Substring(id.IndexOf('/') + 1);
-                view.Id = ResourceStore.Id(view.IdName);
+                view.SetId(ResourceStore.Id(view.IdName));
             }
 
             switch (Attribute(element, "visibility"))
@@ -278,6 +350,11 @@ namespace Android.Views
             }
 
             view.Enabled = Attribute(element, "enabled") != "false";
+            if (Attribute(element, "background") is string background)
+            {
+                view.Background = ResourceStore.DrawableValue(background);
+            }
+
             if (view is TextView textView)
             {
                 textView.Text = Text(Attribute(element, "text"));

@@ -208,6 +208,59 @@ namespace Android.Widget
         }
     }
 
+    public class SeekBar : View
+    {
+        private int progress;
+
+        public SeekBar(Context context) : base(context)
+        {
+        }
+
+        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
+
+        public virtual int Max { get; set; } = 100;
+
+        /// <summary>
+        /// Kept between 0 and Max; a change is heard as not made by the user.
+        /// </summary>
+        public virtual int Progress
+        {
+            get => progress;
+            set => Move(value, false);
+        }
+
+        /// <summary>
+        /// The user drags the thumb to that position.
+        /// </summary>
+        internal void Drag(int position) => Move(position, true);
+
+        private void Move(int position, bool fromUser)
+        {
+            position = Math.Max(0, Math.Min(Max, position));
+            if (position != progress)
+            {
+                progress = position;
+                ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, position, fromUser));
+            }
+        }
+
+        public class ProgressChangedEventArgs : EventArgs
+        {
+            public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser)
+            {
+                SeekBar = seekBar;
+                Progress = progress;
+                FromUser = fromUser;
+            }
+
+            public SeekBar SeekBar { get; }
+
+            public int Progress { get; }
+
+            public bool FromUser { get; }
+        }
+    }
+
     public abstract class AdapterView : ViewGroup
     {
         private List<View> rows;

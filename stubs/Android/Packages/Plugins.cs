@@ -1,5 +1,6 @@
-// Stands in for the Plugin.CurrentActivity, Plugin.Permissions and Xam.Plugin.Geolocator packages. The device
-// has no location provider: the geolocator knows no position and never reports one.
+// Stands in for the Plugin.CurrentActivity, Plugin.Permissions and Xam.Plugin.Geolocator packages. The
+// geolocator's position is the one the device was given (its `location` command); with none, or with location
+// turned off, it has no fix.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -94,30 +95,51 @@ namespace Plugin.Geolocator
 
         public static IGeolocator Current { get; } = new Geolocator();
 
+        /// <summary>
+        /// The device's location: a position turns location on, reports it as the last known one and to the
+        /// PositionChanged listeners; null turns location off (the last known position stays).
+        /// </summary>
+        internal static void SetPosition(Position position) => ((Geolocator)Current).SetPosition(position);
+
         private sealed class Geolocator : IGeolocator
         {
-            public event EventHandler<PositionEventArgs> PositionChanged
-            {
-                add { }
-                remove { }
-            }
+            private Position lastKnown;
+            private bool enabled;
+
+            public event EventHandler<PositionEventArgs> PositionChanged;
 
             public double DesiredAccuracy { get; set; }
 
-            public bool IsGeolocationEnabled => false;
+            public bool IsGeolocationEnabled => enabled;
 
-            public Task<Position> GetLastKnownLocationAsync() => Task.FromResult<Position>(null);
+            public Task<Position> GetLastKnownLocationAsync() => Task.FromResult(lastKnown);
 
             /// <summary>
-            /// No fix comes, so the request ends as the plugin's does on timeout: cancelled.
+            /// With location on, the current fix; otherwise none comes, and the request ends as the plugin's does
+            /// on timeout: cancelled.
             /// </summary>
             public async Task<Position> GetPositionAsync(TimeSpan? timeout = null, CancellationToken? token = null, bool includeHeading = false)
             {
+                if (enabled)
+                {
+                    return lastKnown;
+                }
+
                 await Task.Delay(timeout ?? Timeout.InfiniteTimeSpan, token ?? CancellationToken.None);
                 throw new TaskCanceledException("No position within the timeout");
             }
 
             public Task<bool> StopListeningAsync() => Task.FromResult(true);
+
+            internal void SetPosition(Position position)
+            {
+                enabled = position != null;
+                if (position != null)
+                {
+                    lastKnown = position;
+                    PositionChanged?.Invoke(this, new PositionEventArgs(position));
+                }
+            }
         }
     }
 }

@@ -75,7 +75,8 @@ namespace Spotter.Mobile.Core.Features.Dashboard
         private static InspectionViewModel DtoToViewModel(InspectionDto dto)
         {
             var viewModel = MapToViewModel(Mapper.Map<Inspection>(dto));
-            viewModel.Item.IsSubmitted = dto.State != InspectionState.Submitted;
+            // As the tree's contract map has it, only a routed (EnRoute) inspection is not submitted.
+            viewModel.Item.IsSubmitted = dto.State != InspectionState.Routed;
             // Each server-only row gets a fresh LocalId on every query, so the same inspection
             // gets a new one each time.
             viewModel.Item.LocalId = Guid.NewGuid().ToString();

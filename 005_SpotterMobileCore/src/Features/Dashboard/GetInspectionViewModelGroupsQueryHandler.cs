@@ -43,7 +43,7 @@ namespace Spotter.Mobile.Core.Features.Dashboard
             {
                 return "In Progress";
             }
-            else if (viewModel.Item.IsSubmitted && viewModel.Item.State != Common.Inspections.InspectionState.Remediation && viewModel.Item.State != Common.Inspections.InspectionState.PendingSubmit)
+            else if (viewModel.Item.IsSubmitted && viewModel.Item.State != Common.Inspections.InspectionState.Completed && viewModel.Item.State != Common.Inspections.InspectionState.Remediation && viewModel.Item.State != Common.Inspections.InspectionState.PendingSubmit)
             {
                 return "Submitted";
             }

@@ -37,7 +37,7 @@ namespace Spotter.Mobile.Core.Features.Inspections
             // queues, which match on LocalId or a non-zero Id.
             newInspection.LocalId = Guid.NewGuid().ToString();
             newInspection.CreationLocation = App.LocationManager.LatestLocation;
-            newInspection.State = Spotter.Common.Inspections.InspectionState.Undefined;
+            newInspection.State = Spotter.Common.Inspections.InspectionState.New;
             newInspection.IsSubmitted = false;
             newInspection.InspectionGuid = Guid.NewGuid().ToString();
 

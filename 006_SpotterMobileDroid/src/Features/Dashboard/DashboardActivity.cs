@@ -7,6 +7,8 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AutoMapper;
+using Torvevik.Core.Common.PubSub;
+using Torvevik.Core.Mobile.Common.PlatformServices;
 using Torvevik.Core.Mobile.Droid.Configuration;
 using Spotter.Common.InspectionTree;
 using Spotter.Mobile.Core.Extensions;
@@ -38,11 +40,16 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
         private Spinner spinVaults;
         private ListView lstTemplates;
         private Button btnInspect;
+        private LinearLayout layoutSync;
+        private TextView lblSync;
+        private TextView lblSyncDetail;
 
         private List<PEVaultDto> vaults = new List<PEVaultDto>();
         private PEVaultDto vault;
         private List<InspectionTreeDto> templates = new List<InspectionTreeDto>();
         private InspectionTreeDto template;
+        private InspectionViewModel picked;
+        private string downloading;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -55,10 +62,14 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             spinVaults = FindViewById<Spinner>(Resource.Id.spinVaults);
             lstTemplates = FindViewById<ListView>(Resource.Id.lstTemplates);
             btnInspect = FindViewById<Button>(Resource.Id.btnInspect);
+            layoutSync = FindViewById<LinearLayout>(Resource.Id.layoutSync);
+            lblSync = FindViewById<TextView>(Resource.Id.lblSync);
+            lblSyncDetail = FindViewById<TextView>(Resource.Id.lblSyncDetail);
 
             FindViewById<Button>(Resource.Id.btnSearch).Click += (s, e) => LoadInspections();
             FindViewById<Button>(Resource.Id.btnSettings).Click += (s, e) => ShowModal(App.Resolve<SettingsFragment>());
             FindViewById<Button>(Resource.Id.btnLogout).Click += (s, e) => App.Logout();
+            FindViewById<Button>(Resource.Id.btnSync).Click += SyncClicked;
             spinVaults.ItemSelected += (s, e) => VaultChosen(vaults[e.Position]);
             lstTemplates.ItemClick += (s, e) =>
             {
@@ -66,12 +77,21 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
                 btnInspect.Enabled = true;
             };
             btnInspect.Click += InspectClicked;
+            FindViewById<Button>(Resource.Id.btnDiagnostics).Click += (s, e) => LaunchIntent<Diagnostics.DiagnosticsActivity>();
+            ApplyTenantColors(FindViewById<View>(Resource.Id.layoutHeader), FindViewById<View>(Resource.Id.btnSync), btnInspect);
+            CheckForUpdate();
 
             // The messenger keeps subscriptions for good, so each handler acts only while this
             // dashboard is the one in front.
             Subscribe<InspectionNameSpecifiedMessage>(CreateInspection);
             Subscribe<OpenInspectionPdfMessage>(OpenPdf);
             Subscribe<OpenInspectionMessage>(OpenInspection);
+            Subscribe<SyncProgressMessage>(m => RunOnUiThread(() => ShowSyncProgress(m)));
+            FindViewById<Button>(Resource.Id.btnActions).Click += (s, e) => App.Resolve<IMessenger>().Publish(new ShowInspectionActionsMessage(picked));
+            Subscribe<ShowInspectionActionsMessage>(ShowActions);
+            Subscribe<InspectionNameSpecifiedMessage>(CopyInspection);
+            Subscribe<OpenRoutingInformationMessage>(ShowRoutingInformation);
+            Subscribe<InspectionSyncCompleteMessage>(m => RunOnUiThread(() => OpenDownloaded(m)));
         }
 
         protected override void Configure()
@@ -150,6 +170,7 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
 
             var adapter = new ExpandableListViewAdapter<InspectionViewModel, InspectionCellHeader, InspectionCell>(this, groups);
             adapter.ChildClick += InspectionClicked;
+            adapter.ChildClick += RowPicked;
             lstInspections.SetAdapter(adapter);
             for (var i = 0; i < groups.Count; i++)
             {
@@ -158,7 +179,8 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
         }
 
         /// <summary>
-        /// A submitted inspection offers its PDF; one in progress on this device opens.
+        /// A submitted inspection offers its PDF; one in progress on this device opens; one in
+        /// progress that only the server holds is downloaded, then opens.
         /// </summary>
         private void InspectionClicked(InspectionViewModel viewModel)
         {
@@ -172,6 +194,10 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             {
                 OpenQuestionnaire(viewModel.Item);
             }
+            else
+            {
+                Download(viewModel.Item);
+            }
         }
 
         private void InspectClicked(object sender, EventArgs e)
@@ -183,8 +209,8 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
 
         /// <summary>
         /// Creates the local inspection from the chosen template as a new one: fresh ids, default
-        /// answers and flags (SaveNewCategoryCommand), then stored and opened. Copies come with the
-        /// inspection actions, which nothing offers yet.
+        /// answers and flags (SaveNewCategoryCommand), then stored and opened. Copies are made by
+        /// CopyInspection.
         /// </summary>
         private async void CreateInspection(InspectionNameSpecifiedMessage message)
         {
@@ -236,11 +262,64 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             }
         }
 
+        /// <summary>
+        /// Syncs what waits, auto-sync on or off; offline, the count's query warns instead.
+        /// </summary>
+        private async void SyncClicked(object sender, EventArgs e)
+        {
+            var count = 0;
+            await Mediator.RequestAsync(new GetNeedsSyncCountQuery { IsManualSync = true }, result => count = result);
+
+            if (count > 0)
+            {
+                App.Resolve<IInspectionSyncManager>().EnqueueAll(true);
+            }
+        }
+
+        /// <summary>
+        /// What syncs and how far through the queue; when the queue runs dry the list is reloaded,
+        /// so each inspection stands under its new state.
+        /// </summary>
+        private void ShowSyncProgress(SyncProgressMessage message)
+        {
+            if (AppState.CurrentActivity != this)
+            {
+                return;
+            }
+
+            if (message.InspectionSync == null)
+            {
+                if (layoutSync.Visibility == ViewStates.Visible)
+                {
+                    layoutSync.Visibility = ViewStates.Gone;
+                    LoadInspections();
+                }
+
+                return;
+            }
+
+            layoutSync.Visibility = ViewStates.Visible;
+            lblSync.Text = $"Syncing {message.InspectionSync.SyncingTitle}";
+            lblSyncDetail.Text = $"{message.TotalProgress.SyncComplete} of {message.TotalProgress.SyncTotal} done";
+        }
+
+        /// <summary>
+        /// Opens an inspection on this device; one only the server holds is downloaded first.
+        /// </summary>
         private void OpenInspection(OpenInspectionMessage message)
         {
-            if (AppState.CurrentActivity == this)
+            if (AppState.CurrentActivity != this)
+            {
+                return;
+            }
+
+            if (message.Inspection.InspectionOnDevice)
             {
                 OpenQuestionnaire(message.Inspection);
+            }
+            else
+            {
+                Download(message.Inspection);
             }
         }
 
@@ -252,6 +331,147 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             App.Logger.Track("Opening inspection", "Name", inspection.Name);
             App.CurrentInspection = inspection;
             LaunchIntent<QuestionnaireActivity>();
+        }
+
+        /// <summary>
+        /// Once a sign-in opens the dashboard: an update the server offers for another version
+        /// than this one is shown, forced or not.
+        /// </summary>
+        private async void CheckForUpdate()
+        {
+            var version = PackageManager.GetPackageInfo(PackageName, 0).VersionName;
+            Core.Features.Updates.UpdateStatus status = null;
+            await Mediator.ExecuteAsync(new Core.Features.Updates.ProcessUpdateCommand { CurrentVersion = version }, result => status = result.Result);
+
+            if (status != null && status.UpdateAvailable)
+            {
+                var fragment = new Updates.UpdateFragment();
+                fragment.Initialize(version, status);
+                ShowModal(fragment);
+            }
+        }
+
+        /// <summary>
+        /// The picked row is the one Actions acts on.
+        /// </summary>
+        private void RowPicked(InspectionViewModel viewModel)
+        {
+            picked = viewModel;
+            FindViewById<Button>(Resource.Id.btnActions).Enabled = true;
+        }
+
+        private void ShowActions(ShowInspectionActionsMessage message)
+        {
+            if (AppState.CurrentActivity != this || message.ViewModel == null)
+            {
+                return;
+            }
+
+            var inspection = message.ViewModel.Item;
+            picked = message.ViewModel;
+            var fragment = new InspectionActionsFragment();
+            fragment.Initialize(inspection, () => AskCopyName(inspection), () => ConfirmDelete(inspection));
+            ShowModal(fragment);
+        }
+
+        private void AskCopyName(Inspection inspection)
+        {
+            var fragment = new SpecifyInspectionNameFragment();
+            fragment.Initialize(inspection.Name, isCopy: true);
+            ShowModal(fragment);
+        }
+
+        /// <summary>
+        /// Copies the picked inspection under the name given (CopyCompletedInspectionCommand, which
+        /// refuses one whose template does not allow copies) and opens the copy.
+        /// </summary>
+        private async void CopyInspection(InspectionNameSpecifiedMessage message)
+        {
+            if (AppState.CurrentActivity != this || !message.IsCopy)
+            {
+                return;
+            }
+
+            Torvevik.Core.Common.Commands.CommandResultBase<Inspection> result = null;
+            await Mediator.ExecuteAsync(new CopyCompletedInspectionCommand(picked.Item, message.Name), x => result = x);
+
+            if (result.HasErrors)
+            {
+                AlertView.ShowError(result.Errors.First().ErrorMessage, "OK");
+            }
+            else
+            {
+                OpenQuestionnaire(result.Result);
+            }
+        }
+
+        private void ConfirmDelete(Inspection inspection)
+        {
+            AlertView.ShowConfirm(inspection.GetDeleteMessage(), new Dictionary<string, Action>
+            {
+                { "Yes", () => Delete(inspection) }
+            }, "Are You Sure?", "No");
+        }
+
+        /// <summary>
+        /// Removes the inspection from the device with its media files and, when the server holds
+        /// it (it has an Id), from the server too; the list is reloaded.
+        /// </summary>
+        private async void Delete(Inspection inspection)
+        {
+            await Mediator.ExecuteAsync(new DeleteInspectionCommand(inspection));
+            var files = App.Resolve<IFileStorageService>();
+            foreach (var media in inspection.AllMedia().Where(x => !string.IsNullOrEmpty(x.FilePath) && System.IO.File.Exists(files.GetFullPath(x.FilePath))))
+            {
+                files.Delete(media.FilePath);
+            }
+
+            if (inspection.Id != 0)
+            {
+                await Mediator.ExecuteAsync(new DeleteSyncedInspectionCommand { Id = inspection.Id });
+            }
+
+            picked = null;
+            FindViewById<Button>(Resource.Id.btnActions).Enabled = false;
+            LoadInspections();
+        }
+
+        private void ShowRoutingInformation(OpenRoutingInformationMessage message)
+        {
+            if (AppState.CurrentActivity == this)
+            {
+                var fragment = new RoutingInformationFragment();
+                fragment.Initialize(message.Inspection);
+                ShowModal(fragment);
+            }
+        }
+
+        /// <summary>
+        /// Queues the download of an inspection only the server holds; OpenDownloaded opens it.
+        /// </summary>
+        private void Download(Inspection inspection)
+        {
+            downloading = inspection.LocalId;
+            App.Resolve<IInspectionSyncManager>().EnqueueDownload(inspection);
+        }
+
+        /// <summary>
+        /// The inspection asked for, once downloaded with all its media, opens: editable in
+        /// progress, read-only when submitted.
+        /// </summary>
+        private void OpenDownloaded(InspectionSyncCompleteMessage message)
+        {
+            var sync = message.InspectionSync;
+            if (AppState.CurrentActivity != this || downloading == null || sync.SyncItem != SyncItem.Inspection || sync.SyncDirection != SyncDirection.Download || sync.Inspection?.LocalId != downloading)
+            {
+                return;
+            }
+
+            downloading = null;
+            if (sync.Inspection.State != InspectionState.Downloading)
+            {
+                OpenQuestionnaire(sync.Inspection);
+            }
         }
     }
 }

@@ -351,6 +351,7 @@ namespace Spotter.Mobile.Droid.Features.Login
                 if (selectedTenantId != -1)
                 {
                     App.Logger.Track("Authenticated", null, null);
+                    await Mediator.ExecuteAsync(new IdentifyInsightsUserCommand());
 
                     await LinkDevice();
 

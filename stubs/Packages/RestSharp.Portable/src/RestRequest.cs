@@ -8,6 +8,8 @@ namespace RestSharp.Portable
 {
     public interface IRestRequest
     {
+        string Resource { get; }
+
         IRestRequest AddBody(object obj);
         IRestRequest AddObject(object obj);
         IRestRequest AddFile(string name, byte[] bytes, string fileName);
