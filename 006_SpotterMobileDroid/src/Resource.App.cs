@@ -193,8 +193,7 @@ namespace Spotter.Mobile.Droid
             public const int li_questionnaire_questions_date = 2131361952;
             public const int li_questionnaire_questions_location = 2131361953;
             public const int li_questionnaire_questions_acknowledge = 2131361954;
-            public const int view_edit_category_name = 2131361970;
-            public const int view_edit_inspection_name = 2131361971;
+            public const int view_edit_name = 2131361970;
             public const int li_questionnaire_questions_media = 2131361980;
             public const int layout_question_media = 2131361981;
             public const int li_questionnaire_questions_signature = 2131361982;

@@ -30,7 +30,7 @@ namespace Spotter.Tests.Droid
             using (var device = Begin())
             {
                 device.Run("tap btnRename");
-                Assert.Contains("[dialog EditCategoryNameFragment]\n  txtName  EditText  \"Loading Bay\"", device.Screen());
+                Assert.Contains("[dialog EditNameFragment]\n  txtName  EditText  \"Loading Bay\"", device.Screen());
                 device.Run("type txtName ");
                 device.Run("tap btnSave");
                 Assert.Contains("Name cannot be empty! Please specify a name and try again.", device.Screen());

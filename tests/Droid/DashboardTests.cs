@@ -82,10 +82,7 @@ namespace Spotter.Tests.Droid
             {
                 device.Run("pick lstInspections 1");
                 device.Run("tap btnPdf");
-                for (var i = 0; i < 100 && App.Resolve<IInspectionSyncManager>().IsSyncing; i++)
-                {
-                    device.Run("wait 100");
-                }
+                DeviceFixture.WaitForSync(device);
 
                 var pdf = Path.Combine(AndroidHost.DataFolder, "sdcard", "Documents", "PDFs", "21 - Site Safety Check - Pier 4.pdf");
                 using (var document = PdfDocument.Open(File.ReadAllBytes(pdf)))
@@ -98,10 +95,7 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnPdf");
                 Assert.Contains("* intent: VIEW " + new Uri(pdf).AbsoluteUri + "\n", output.ToString());
                 device.Run("tap btnInspection");
-                for (var i = 0; i < 100 && App.Resolve<IInspectionSyncManager>().IsSyncing; i++)
-                {
-                    device.Run("wait 100");
-                }
+                DeviceFixture.WaitForSync(device);
 
                 var screen = device.Screen();
                 Assert.StartsWith("[QuestionnaireActivity]", screen);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Spotter.Mobile.Core.Features.Inspections.Syncing;
 using Device = Launcher.Device;
 using SpotterApiServer = SpotterApi.SpotterApiServer;
 using Xunit;
@@ -56,6 +57,18 @@ namespace Spotter.Tests.Droid
             device.Run("pick Login_DropDownTenants " + tenant);
             device.Run("tap Login_btnLogin");
             return device;
+        }
+
+        /// <summary>
+        /// Gives the sync manager a moment to start, then waits until it has nothing left to sync.
+        /// </summary>
+        public static void WaitForSync(Device device)
+        {
+            device.Run("wait 300");
+            for (var i = 0; i < 100 && App.Resolve<IInspectionSyncManager>().IsSyncing; i++)
+            {
+                device.Run("wait 100");
+            }
         }
 
         public void Dispose()

@@ -10,7 +10,6 @@ using Spotter.Common.Routing;
 using Spotter.Mobile.Core.Extensions;
 using Spotter.Mobile.Core.Features.Categories;
 using Spotter.Mobile.Core.Features.Inspections;
-using Spotter.Mobile.Core.Features.Inspections.Syncing;
 using Spotter.Mobile.Core.Features.Questions;
 using Spotter.Mobile.Core.Mediator;
 using Torvevik.Core.Mobile.Common.PlatformServices;
@@ -56,15 +55,6 @@ namespace Spotter.Tests.Droid
             return device.Screen();
         }
 
-        private static void WaitForSync(Launcher.Device device)
-        {
-            device.Run("wait 300");
-            for (var i = 0; i < 100 && App.Resolve<IInspectionSyncManager>().IsSyncing; i++)
-            {
-                device.Run("wait 100");
-            }
-        }
-
         [Fact]
         public void ACopyOfACompletedInspectionOpensWithItsAnswersWhichCountOnlyOnceAccepted()
         {
@@ -92,7 +82,7 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnSubmit");
                 Assert.Matches(@"Submitted \(\d+\)\n(    .*\n)*    \d+: Berth 5 handover again \|", device.Screen());
                 device.Run("tap btnSync");
-                WaitForSync(device);
+                DeviceFixture.WaitForSync(device);
                 Assert.Contains(fixture.Api.Store.Tenants[0].Inspections, x => x.Name == "Berth 5 handover again");
             }
         }
@@ -107,7 +97,7 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnSave");
                 Begin(device, 5, "Crane 21", "C21", "Yes");
                 device.Run("tap btnSubmit");
-                WaitForSync(device);
+                DeviceFixture.WaitForSync(device);
                 Begin(device, 5, "Crane 22", "C22");
                 device.Run("tap btnDashboard");
                 Assert.Contains(fixture.Api.Store.Tenants[0].Inspections, x => x.Name == "Crane 21");
@@ -141,7 +131,7 @@ namespace Spotter.Tests.Droid
                     device.Run("pick lstUsers 0");
                     device.Run("type txtNote Please test the brakes");
                     device.Run("tap btnSend");
-                    WaitForSync(device);
+                    DeviceFixture.WaitForSync(device);
                     Assert.DoesNotContain(": Crane 30 |", device.Screen());
                     Assert.Empty(App.Resolve<IAsyncMediator>().Request(new GetInspectionsQuery()));
                 }
@@ -150,7 +140,7 @@ namespace Spotter.Tests.Droid
                 {
                     Assert.Contains("0: Routed to Me (1)\n    1: Crane 30 | ", device.Screen());
                     device.Run("pick lstInspections 1");
-                    WaitForSync(device);
+                    DeviceFixture.WaitForSync(device);
                     var screen = device.Screen();
                     Assert.StartsWith("[QuestionnaireActivity]", screen);
                     Assert.Contains("txtValue  EditText  \"C30\"", screen);
@@ -234,7 +224,7 @@ namespace Spotter.Tests.Droid
                 using (var device = DeviceFixture.SignIn("sam@example.com", "shared2"))
                 {
                     device.Run("pick lstInspections 1");
-                    WaitForSync(device);
+                    DeviceFixture.WaitForSync(device);
 
                     var media = App.CurrentInspection.AllMedia().Single();
                     Assert.True(media.IsSynced);

@@ -56,14 +56,6 @@ namespace Spotter.Tests.Droid
             return device;
         }
 
-        private static void WaitForSync(Launcher.Device device)
-        {
-            for (var i = 0; i < 100 && App.Resolve<IInspectionSyncManager>().IsSyncing; i++)
-            {
-                device.Run("wait 100");
-            }
-        }
-
         [Fact]
         public void AnIncompleteInspectionIsRefusedNamingTheCategoriesStillOpen()
         {
@@ -81,7 +73,7 @@ namespace Spotter.Tests.Droid
             using (var device = Begin("Pier 10 check", autoSync: true))
             {
                 device.Run("tap btnSubmit");
-                WaitForSync(device);
+                DeviceFixture.WaitForSync(device);
                 var screen = device.Screen();
                 Assert.StartsWith("[DashboardActivity]", screen);
                 Assert.Matches(@"Synced \(\d\)\n(    .*\n)*    \d: Pier 10 check", screen);
@@ -117,7 +109,7 @@ namespace Spotter.Tests.Droid
 
                 device.Run("online");
                 device.Run("tap btnSync");
-                WaitForSync(device);
+                DeviceFixture.WaitForSync(device);
                 Assert.Matches(@"Synced \(\d\)\n(    .*\n)*    \d: Pier 11 check", device.Screen());
                 Assert.Contains(fixture.Api.Store.Tenants[0].Inspections, x => x.Name == "Pier 11 check");
             }

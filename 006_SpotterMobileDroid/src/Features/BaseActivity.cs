@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using Android.App;
 using Android.OS;
 using Android.Views;
@@ -9,6 +12,8 @@ using Torvevik.Core.Mobile.Common.Network;
 using Torvevik.Core.Mobile.Common.PlatformServices;
 using Torvevik.Core.Mobile.Droid.PlatformComponents;
 using Plugin.Permissions;
+using Spotter.Mobile.Core.Extensions;
+using Spotter.Mobile.Core.Features.Inspections;
 using Spotter.Mobile.Core.Mediator;
 using Spotter.Mobile.Core.PlatformServices;
 using Spotter.Mobile.Droid.Extensions;
@@ -117,6 +122,20 @@ namespace Spotter.Mobile.Droid.Features
 			header?.Background.SetColor(Resource.Id.primary_selection_primaryColor, Resource.Id.primary_selection_primaryDarkerColor, "PrimaryColorHex");
 			button?.Background.SetButtonColor(Resource.Id.secondary_selection_secondaryColor, Resource.Id.secondary_selection_secondaryDarkerColor, "SecondaryColorHex");
 			disablableButton?.Background.SetDisablableButtonColor("PrimaryColorHex");
+		}
+
+		/// <summary>
+		/// Removes a local inspection with the media files it still has on the device.
+		/// </summary>
+		protected async Task DeleteLocalInspection(Inspection inspection)
+		{
+			var files = App.Resolve<IFileStorageService>();
+			foreach (var media in inspection.AllMedia().Where(x => !string.IsNullOrEmpty(x.FilePath) && File.Exists(files.GetFullPath(x.FilePath))))
+			{
+				files.Delete(media.FilePath);
+			}
+
+			await this.Mediator.ExecuteAsync(new DeleteInspectionCommand(inspection));
 		}
 
 		protected void AddFragmentToContainer(Fragment fragment, int containerId)

@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using AutoMapper;
 using Torvevik.Core.Common.PubSub;
-using Torvevik.Core.Mobile.Common.PlatformServices;
 using Torvevik.Core.Mobile.Droid.Configuration;
 using Spotter.Common.InspectionTree;
 using Spotter.Mobile.Core.Extensions;
@@ -419,12 +418,7 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
         /// </summary>
         private async void Delete(Inspection inspection)
         {
-            await Mediator.ExecuteAsync(new DeleteInspectionCommand(inspection));
-            var files = App.Resolve<IFileStorageService>();
-            foreach (var media in inspection.AllMedia().Where(x => !string.IsNullOrEmpty(x.FilePath) && System.IO.File.Exists(files.GetFullPath(x.FilePath))))
-            {
-                files.Delete(media.FilePath);
-            }
+            await DeleteLocalInspection(inspection);
 
             if (inspection.Id != 0)
             {

@@ -9,9 +9,7 @@ using Torvevik.Core.Common.PubSub;
 using Torvevik.Core.Mobile.Common.PlatformServices;
 using Torvevik.Core.Mobile.Droid.Configuration;
 using Spotter.Common.Diagnostics;
-using Spotter.Mobile.Core.Features.Categories;
 using Spotter.Mobile.Core.Features.Inspections;
-using Spotter.Mobile.Core.Features.Questions;
 
 namespace Spotter.Mobile.Droid.Features.Diagnostics
 {
@@ -90,17 +88,9 @@ namespace Spotter.Mobile.Droid.Features.Diagnostics
             var inspections = new List<Inspection>();
             await Mediator.RequestAsync(new GetInspectionsQuery(), result => inspections = result);
 
-            var fileStorage = App.Resolve<IFileStorageService>();
             foreach (var inspection in inspections)
             {
-                var questions = (inspection.Categories ?? new List<Category>()).SelectMany(x => x.Questions ?? new List<Question>())
-                    .Concat(inspection.AdditionalQuestions ?? new List<Question>());
-                foreach (var media in questions.Where(x => x.Media != null).SelectMany(x => x.Media).Where(x => !string.IsNullOrEmpty(x.FilePath)))
-                {
-                    fileStorage.Delete(media.FilePath);
-                }
-
-                await Mediator.ExecuteAsync(new DeleteInspectionCommand(inspection));
+                await DeleteLocalInspection(inspection);
             }
 
             App.Logger.Track("Local Data Deleted");

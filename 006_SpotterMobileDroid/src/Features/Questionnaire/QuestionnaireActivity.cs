@@ -209,12 +209,13 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire
                     .Select(x => new QuestionViewModel(x)));
             }
 
-            for (var i = 0; i < viewModels.Count; i++)
+            QuestionGroup previous = null;
+            foreach (var viewModel in viewModels)
             {
-                var viewModel = viewModels[i];
                 var group = category.Item.QuestionGroups.FirstOrDefault(x => x.Id == viewModel.Item.QuestionGroupId || x.ClientId == viewModel.Item.QuestionGroupClientId);
                 viewModel.GroupName = group != null && group.ShowLabel ? group.Name : null;
-                viewModel.FirstInGroup = group != null && (i == 0 || viewModels[i - 1].Item.QuestionGroupId != viewModel.Item.QuestionGroupId);
+                viewModel.FirstInGroup = group != null && group != previous;
+                previous = group;
                 viewModel.HasFocus = viewModel.Item == focused;
                 layoutQuestions.AddView(QuestionView(viewModel));
             }
@@ -332,7 +333,12 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire
         {
             var btnEditName = FindViewById<Button>(Resource.Id.btnEditName);
             btnEditName.Visibility = inspection.IsReadOnly() ? ViewStates.Gone : ViewStates.Visible;
-            btnEditName.Click += (s, e) => ShowModal(new EditInspectionNameFragment());
+            btnEditName.Click += (s, e) => ShowEditName(inspection.Name, "Inspection name", name =>
+            {
+                inspection.Name = name;
+                Execute(new SaveInspectionCommand(inspection));
+                messenger.Publish(new InspectionNameChangedMessage());
+            });
 
             FindViewById<Button>(Resource.Id.btnRename).Click += (s, e) => messenger.Publish(new ShowEditCategoryNameDialogMessage(category.Item));
             FindViewById<Button>(Resource.Id.btnDuplicate).Click += (s, e) => messenger.Publish(new DuplicateCategoryMessage(category));
@@ -367,10 +373,20 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire
         {
             if (InFront)
             {
-                var fragment = new EditCategoryNameFragment();
-                fragment.Initialize(message.Category);
-                ShowModal(fragment);
+                ShowEditName(message.Category.Name, "Category name", name =>
+                {
+                    message.Category.Name = name;
+                    Execute(new SaveCategoryCommand(message.Category));
+                    messenger.Publish(new CategoryNameChangedMessage(name, message.Category.SortOrder));
+                });
             }
+        }
+
+        private void ShowEditName(string name, string hint, Action<string> save)
+        {
+            var fragment = new EditNameFragment();
+            fragment.Initialize(name, hint, save);
+            ShowModal(fragment);
         }
 
         /// <summary>

@@ -1,31 +1,38 @@
+using System;
 using Android.Views;
 using Android.Widget;
 using Torvevik.Core.Mobile.Common.PlatformServices;
-using Spotter.Mobile.Core.Features.Inspections;
-using Spotter.Mobile.Core.Mediator;
 
 namespace Spotter.Mobile.Droid.Features.Questionnaire
 {
     /// <summary>
-    /// Dialog to rename the current inspection. An empty name is refused; otherwise the inspection
-    /// is saved and the questionnaire told its name changed.
+    /// Dialog to rename a category or the inspection; Initialize must be called before it is shown.
+    /// An empty name is refused; otherwise the new name is handed to the caller's save.
     /// </summary>
-    public class EditInspectionNameFragment : BaseDialogFragment
+    public class EditNameFragment : BaseDialogFragment
     {
+        private string name;
+        private string hint;
+        private Action<string> save;
         private EditText txtName;
 
-        private readonly IAsyncMediator mediator;
         private readonly IAlertView alertView;
 
-        public EditInspectionNameFragment()
+        public EditNameFragment()
         {
-            mediator = App.Resolve<IAsyncMediator>();
             alertView = App.Resolve<IAlertView>();
+        }
+
+        public void Initialize(string name, string hint, Action<string> save)
+        {
+            this.name = name;
+            this.hint = hint;
+            this.save = save;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
-            var view = GetView(container, Resource.Layout.view_edit_inspection_name);
+            var view = GetView(container, Resource.Layout.view_edit_name);
 
             txtName = view.FindViewById<EditText>(Resource.Id.txtName);
 
@@ -34,14 +41,15 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire
             view.FindViewById<Button>(Resource.Id.btnCancel).Click += (s, e) => Dismiss();
             view.FindViewById<Button>(Resource.Id.btnSave).Click += SaveClicked;
 
-            txtName.Text = App.CurrentInspection.Name;
+            txtName.Hint = hint;
+            txtName.Text = name;
             txtName.RequestFocus();
             txtName.SetSelection(txtName.Text.Length);
 
             return view;
         }
 
-        private void SaveClicked(object sender, System.EventArgs e)
+        private void SaveClicked(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(txtName.Text))
             {
@@ -49,9 +57,7 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire
                 return;
             }
 
-            App.CurrentInspection.Name = txtName.Text;
-            mediator.Execute(new SaveInspectionCommand(App.CurrentInspection));
-            Messenger.Publish(new InspectionNameChangedMessage());
+            save(txtName.Text);
             Dismiss();
         }
     }
