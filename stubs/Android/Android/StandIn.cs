@@ -125,8 +125,9 @@ namespace Android.StandIn
         }
 
         /// <summary>
-        /// Waits until the UI thread has nothing queued, no async void method of the app is still running, and
-        /// this has held for a short quiet spell (work posted after a short delay is caught too).
+        /// Waits until the UI thread has nothing queued, no async void method of the app is still running, no
+        /// task waits for a thread pool thread, and this has held for a short quiet spell (work posted after a
+        /// short delay is caught too).
         /// </summary>
         public static bool WaitIdle(TimeSpan timeout) => ui.WaitIdle(timeout);
 
@@ -468,7 +469,7 @@ namespace Android.StandIn
             var idleSince = DateTime.UtcNow;
             while (DateTime.UtcNow - idleSince < Quiet)
             {
-                if (Volatile.Read(ref pending) > 0 || Volatile.Read(ref operations) > 0)
+                if (Volatile.Read(ref pending) > 0 || Volatile.Read(ref operations) > 0 || ThreadPool.PendingWorkItemCount > 0)
                 {
                     idleSince = DateTime.UtcNow;
                 }
