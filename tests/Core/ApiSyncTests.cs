@@ -4,12 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using SimpleInjector;
-using SQLite.Net.Interop;
-using SQLite.Net.Platform.XamarinAndroid;
 using Torvevik.Core.Common.Mediator;
 using Torvevik.Core.Common.PubSub;
-using Torvevik.Core.Mobile.Common.Configuration;
-using Torvevik.Core.Mobile.Common.Features.Caching;
 using Torvevik.Core.Mobile.Common.Logger;
 using Torvevik.Core.Mobile.Common.Network;
 using Torvevik.Core.Mobile.Common.PlatformServices;
@@ -39,7 +35,7 @@ namespace Spotter.Tests.Core
 {
     /// <summary>
     /// The core's sync, delete and diagnostics handlers against the API stand-in. The core is
-    /// joined as in CoreFixture, but with the app's keyed API service pointed at a fresh
+    /// joined by CoreFixture.Join, but with the app's keyed API service pointed at a fresh
     /// SpotterApiServer and with its data and files in a folder of its own.
     /// </summary>
     [Collection("Core")]
@@ -59,15 +55,7 @@ namespace Spotter.Tests.Core
             this.fixture = fixture;
             files = new Files(folder);
             Directory.CreateDirectory(folder);
-            container.Options.AllowOverridingRegistrations = true;
-            container.RegisterInstance<ISQLitePlatform>(new SQLitePlatformAndroid());
-            container.RegisterInstance<IMessenger>(new Messenger());
-            container.RegisterInstance<IReachability>(fixture.Reachability);
-            container.RegisterInstance<IConfirmableAlertView>(fixture.Alerts);
-            container.RegisterInstance<IKeyValueStorageService>(storage);
-            container.RegisterInstance<IFirebaseLogger>(new FirebaseLogger());
-            CoreCommonConfiguration.Configure(container, api.ApiUrl, folder, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex,
-                new[] { typeof(CacheItem).Assembly, typeof(App).Assembly });
+            CoreFixture.Join(container, api.ApiUrl, folder, storage, fixture.Reachability, fixture.Alerts);
             container.Register<IApiService>(() => new KeyedApiService(api.ApiUrl, fixture.Reachability, fixture.Alerts, container.GetInstance<IMediator>(), container.GetInstance<ILogger>(), storage));
             container.RegisterInstance<IFileStorageService>(files);
             container.RegisterInstance<IPublicFileStorageService>(files);

@@ -49,15 +49,7 @@ namespace Spotter.Tests.Core
             var storage = new Storage();
             storage.Store("UserId", "7");
 
-            Container.Options.AllowOverridingRegistrations = true;
-            Container.RegisterInstance<ISQLitePlatform>(new SQLitePlatformAndroid());
-            Container.RegisterInstance<IMessenger>(new Messenger());
-            Container.RegisterInstance<IReachability>(Reachability);
-            Container.RegisterInstance<IConfirmableAlertView>(Alerts);
-            Container.RegisterInstance<IKeyValueStorageService>(storage);
-            Container.RegisterInstance<IFirebaseLogger>(new FirebaseLogger());
-            CoreCommonConfiguration.Configure(Container, Server.Url, Folder, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex,
-                new[] { typeof(CacheItem).Assembly, typeof(App).Assembly });
+            Join(Container, Server.Url, Folder, storage, Reachability, Alerts);
             Container.Register<IApiService>(() => new ApiService(Server.Url, Reachability, Alerts, Container.GetInstance<IMediator>(), Container.GetInstance<ILogger>()));
             CoreIocConfiguration.Configure(Container);
 
@@ -66,6 +58,23 @@ namespace Spotter.Tests.Core
         }
 
         public IAsyncMediator Mediator => Container.GetInstance<IAsyncMediator>();
+
+        /// <summary>
+        /// The platform services and CoreCommonConfiguration, as the app registers them; the
+        /// caller then registers its IApiService and runs CoreIocConfiguration.
+        /// </summary>
+        public static void Join(Container container, string url, string folder, Storage storage, Reachability reachability, Alerts alerts)
+        {
+            container.Options.AllowOverridingRegistrations = true;
+            container.RegisterInstance<ISQLitePlatform>(new SQLitePlatformAndroid());
+            container.RegisterInstance<IMessenger>(new Messenger());
+            container.RegisterInstance<IReachability>(reachability);
+            container.RegisterInstance<IConfirmableAlertView>(alerts);
+            container.RegisterInstance<IKeyValueStorageService>(storage);
+            container.RegisterInstance<IFirebaseLogger>(new FirebaseLogger());
+            CoreCommonConfiguration.Configure(container, url, folder, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex,
+                new[] { typeof(CacheItem).Assembly, typeof(App).Assembly });
+        }
 
         public void Dispose()
         {

@@ -14,12 +14,7 @@ namespace Spotter.Tests.Droid
         /// </summary>
         private static Launcher.Device Begin(string folder = null)
         {
-            var device = DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder);
-            device.Run("pick lstTemplates 1");
-            device.Run("tap btnInspect");
-            device.Run("type txtName Dock 3 audit");
-            device.Run("tap btnBegin");
-            return device;
+            return DeviceFixture.Begin(DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder), 1, "Dock 3 audit");
         }
 
         private static Inspection Stored() => App.Resolve<IAsyncMediator>().Request(new GetInspectionsQuery()).Single();

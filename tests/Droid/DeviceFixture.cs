@@ -60,6 +60,19 @@ namespace Spotter.Tests.Droid
         }
 
         /// <summary>
+        /// Picks the dashboard's template at that position, taps Inspect, names the inspection and
+        /// taps Begin, which opens it.
+        /// </summary>
+        public static Device Begin(Device device, int template, string name)
+        {
+            device.Run("pick lstTemplates " + template);
+            device.Run("tap btnInspect");
+            device.Run("type txtName " + name);
+            device.Run("tap btnBegin");
+            return device;
+        }
+
+        /// <summary>
         /// Gives the sync manager a moment to start, then waits until it has nothing left to sync.
         /// </summary>
         public static void WaitForSync(Device device)

@@ -34,10 +34,7 @@ namespace Spotter.Tests.Droid
         /// </summary>
         private static void Begin(Launcher.Device device, int template, string name, params string[] answers)
         {
-            device.Run("pick lstTemplates " + template);
-            device.Run("tap btnInspect");
-            device.Run("type txtName " + name);
-            device.Run("tap btnBegin");
+            DeviceFixture.Begin(device, template, name);
             for (var i = 0; i < answers.Length; i++)
             {
                 device.Run($"type txtValue{(i == 0 ? "" : "#" + (i + 1))} {answers[i]}");

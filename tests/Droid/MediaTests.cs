@@ -20,12 +20,7 @@ namespace Spotter.Tests.Droid
         /// </summary>
         private static Launcher.Device Begin(string folder, TextWriter output = null)
         {
-            var device = DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder, output: output);
-            device.Run("pick lstTemplates 3");
-            device.Run("tap btnInspect");
-            device.Run("type txtName Yard photos");
-            device.Run("tap btnBegin");
-            return device;
+            return DeviceFixture.Begin(DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder, output: output), 3, "Yard photos");
         }
 
         private static Question Question(int index) => App.CurrentInspection.Categories[0].Questions[index];

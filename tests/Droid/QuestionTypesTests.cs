@@ -13,12 +13,7 @@ namespace Spotter.Tests.Droid
         /// </summary>
         private static Launcher.Device Begin()
         {
-            var device = DeviceFixture.SignIn("alice@example.com", "harbour1");
-            device.Run("pick lstTemplates 2");
-            device.Run("tap btnInspect");
-            device.Run("type txtName Boiler room");
-            device.Run("tap btnBegin");
-            return device;
+            return DeviceFixture.Begin(DeviceFixture.SignIn("alice@example.com", "harbour1"), 2, "Boiler room");
         }
 
         [Fact]

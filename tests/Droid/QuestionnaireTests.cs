@@ -13,12 +13,7 @@ namespace Spotter.Tests.Droid
         /// </summary>
         private static Launcher.Device Begin(string folder = null)
         {
-            var device = DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder);
-            device.Run("pick lstTemplates 0");
-            device.Run("tap btnInspect");
-            device.Run("type txtName Pier 9 check");
-            device.Run("tap btnBegin");
-            return device;
+            return DeviceFixture.Begin(DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder), 0, "Pier 9 check");
         }
 
         [Fact]

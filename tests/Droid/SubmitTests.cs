@@ -34,10 +34,7 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnSave");
             }
 
-            device.Run("pick lstTemplates 0");
-            device.Run("tap btnInspect");
-            device.Run("type txtName " + name);
-            device.Run("tap btnBegin");
+            DeviceFixture.Begin(device, 0, name);
             if (answer)
             {
                 device.Run("type txtValue North Quay Ltd");
