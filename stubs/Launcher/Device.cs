@@ -207,14 +207,17 @@ namespace Launcher
         }
 
         /// <summary>
-        /// Does something to a view of the screen as a user can: only to a shown, enabled view.
+        /// Does something to a view of the screen as a user can: only to a shown, enabled view, and
+        /// while a dialog is open only to one of the dialog's views.
         /// </summary>
         private static string Act(string id, Action<View> action) => AndroidHost.Run(() =>
         {
-            var view = Find(AndroidHost.CurrentDialog?.View, id) ?? Find(AndroidHost.CurrentActivity?.Content, id);
+            var dialog = AndroidHost.CurrentDialog;
+            var view = dialog != null ? Find(dialog.View, id) : Find(AndroidHost.CurrentActivity?.Content, id);
             if (view == null)
             {
-                throw new InvalidOperationException($"no view {id} on the screen");
+                throw new InvalidOperationException(dialog != null && Find(AndroidHost.CurrentActivity?.Content, id) != null
+                    ? $"a dialog is open: {id} is behind it" : $"no view {id} on the screen");
             }
 
             if (Hidden(view))

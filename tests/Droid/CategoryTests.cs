@@ -124,6 +124,7 @@ namespace Spotter.Tests.Droid
 
             using (var device = DeviceFixture.Start(folder))
             {
+                device.Run("tap btnLater");
                 device.Run("pick lstInspections 1");
                 Assert.Contains("0: Loading Bay | Complete\n    1: Loading Bay\n    2: Loading Bay | Complete\n    3: Cold Store\n", device.Screen());
             }
@@ -158,6 +159,7 @@ namespace Spotter.Tests.Droid
 
             using (var device = DeviceFixture.Start(folder))
             {
+                device.Run("tap btnLater");
                 device.Run("pick lstInspections 1");
                 device.Run("pick lstCategories 1");
                 Assert.Contains("btnNotApplicable  Button  \"N/A\"  selected\n", device.Screen());

@@ -75,6 +75,26 @@ namespace Spotter.Tests.Droid
         }
 
         [Fact]
+        public void InspectionsBegunOfflineStayListedWhenTheDashboardComesBackAndReopenWithTheirAnswers()
+        {
+            using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1"))
+            {
+                device.Run("offline");
+                DeviceFixture.Begin(device, 1, "Offline dock check");
+                device.Run("type txtValue 12");
+                device.Run("tap btnDashboard");
+                device.Run("tap CancelButton");
+                Assert.Contains("0: In Progress (1)\n    1: Offline dock check | ", device.Screen());
+
+                device.Run("pick lstInspections 1");
+                Assert.Contains("txtValue  EditText  \"12\"", device.Screen());
+                device.Run("online");
+                device.Run("tap btnDashboard");
+                Assert.Contains("0: In Progress (1)\n    1: Offline dock check | ", device.Screen());
+            }
+        }
+
+        [Fact]
         public void ASyncedInspectionsPdfIsDownloadedThenOpenedAndInspectionOpensItReadOnly()
         {
             var output = new StringWriter();

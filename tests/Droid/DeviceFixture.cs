@@ -48,14 +48,21 @@ namespace Spotter.Tests.Droid
         }
 
         /// <summary>
-        /// Starts a device and signs in to the tenant at the given position, which opens the dashboard.
+        /// Starts a device and signs in to the tenant at the given position, which opens the dashboard
+        /// and its update dialog; closes that with Later unless asked to leave it open.
         /// </summary>
-        public static Device SignIn(string email, string password, int tenant = 0, string folder = null, TextWriter output = null)
+        public static Device SignIn(string email, string password, int tenant = 0, string folder = null, TextWriter output = null, bool later = true)
         {
             var device = Start(folder ?? NewFolder(), output);
             Credentials(device, email, password);
             device.Run("pick Login_DropDownTenants " + tenant);
             device.Run("tap Login_btnLogin");
+            if (later)
+            {
+                Assert.Contains("[dialog UpdateFragment]", device.Screen());
+                device.Run("tap btnLater");
+            }
+
             return device;
         }
 

@@ -27,7 +27,6 @@ namespace Spotter.Tests.Droid
         {
             using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1"))
             {
-                device.Run("tap btnLater");
                 device.Run("tap btnDiagnostics");
                 var screen = device.Screen();
                 Assert.Contains("lblUsername  TextView  \"alice@example.com\"\n  lblTenant  TextView  \"1\"\n  lblOsVersion  TextView  \"Android 9\"\n  lblAppVersion  TextView  \"1.0.0\"\n", screen);
@@ -77,10 +76,35 @@ namespace Spotter.Tests.Droid
                 Assert.False(File.Exists(storage.GetFullPath(photo)));
 
                 device.Run("tap CancelButton");
-                device.Run("tap btnDone");
                 var screen = device.Screen();
                 Assert.StartsWith("[DashboardActivity]", screen);
                 Assert.DoesNotContain("Gate 2", screen);
+            }
+        }
+
+        [Fact]
+        public void DeleteLocalDataFromAnOpenInspectionClosesItSoNothingStoresItAgain()
+        {
+            var folder = DeviceFixture.NewFolder();
+            using (var device = DeviceFixture.Begin(DeviceFixture.SignIn("alice@example.com", "harbour1", folder: folder), 0, "Quay 3 check"))
+            {
+                device.Run("type txtValue North Quay Ltd");
+                device.Run("tap btnDiagnostics");
+                device.Run("tap btnDeleteLocalData");
+                device.Run("tap ModalButton");
+                device.Run("tap CancelButton");
+                var screen = device.Screen();
+                Assert.StartsWith("[DashboardActivity]", screen);
+                Assert.DoesNotContain("Quay 3 check", screen);
+                Assert.Null(App.CurrentInspection);
+                device.Run("back");
+                Assert.StartsWith("[no activity]", device.Screen());
+            }
+
+            using (var device = DeviceFixture.Start(folder))
+            {
+                Assert.DoesNotContain("Quay 3 check", device.Screen());
+                Assert.Empty(App.Resolve<IAsyncMediator>().Request(new GetInspectionsQuery()));
             }
         }
 
@@ -94,7 +118,7 @@ namespace Spotter.Tests.Droid
             var update = fixture.Api.Store.Updates.Single();
             try
             {
-                using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1"))
+                using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1", later: false))
                 {
                     var screen = device.Screen();
                     Assert.Contains("[dialog UpdateFragment]\n  lblVersions  TextView  \"Version 1.1.0 is available; this device runs 1.0.0.\"\n  lblText  TextView  \"Faster sync and clearer question hints.\"\n  btnLater  Button  \"Later\"\n", screen);
@@ -107,7 +131,7 @@ namespace Spotter.Tests.Droid
                     update.ForceUpdate = true;
                 }
 
-                using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1", output: output))
+                using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1", output: output, later: false))
                 {
                     device.Run("back");
                     var screen = device.Screen();
@@ -122,7 +146,7 @@ namespace Spotter.Tests.Droid
                     update.Version = "1.0.0";
                 }
 
-                using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1"))
+                using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1", later: false))
                 {
                     Assert.DoesNotContain("UpdateFragment", device.Screen());
                 }
@@ -146,7 +170,6 @@ namespace Spotter.Tests.Droid
         {
             using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1"))
             {
-                device.Run("tap btnLater");
                 device.Run("pick lstTemplates 0");
                 var screen = device.Screen();
                 Assert.Contains("layoutHeader  LinearLayout  colour #103813/#1B5E20\n", screen);
@@ -160,7 +183,6 @@ namespace Spotter.Tests.Droid
 
             using (var device = DeviceFixture.SignIn("sam@example.com", "shared2", tenant: 1))
             {
-                device.Run("tap btnLater");
                 var screen = device.Screen();
                 Assert.Contains("layoutHeader  LinearLayout  colour #233D6D/#2F5293\n", screen);
                 Assert.Contains("btnSync  Button  \"Sync\"  colour #C2892B/#E8A434\n", screen);
@@ -177,7 +199,6 @@ namespace Spotter.Tests.Droid
         {
             using (var device = DeviceFixture.SignIn("alice@example.com", "harbour1"))
             {
-                device.Run("tap btnLater");
                 device.Run("tap btnDiagnostics");
                 var storage = App.Resolve<IKeyValueStorageService>();
                 var key = storage.GetByKey("ApiKey");

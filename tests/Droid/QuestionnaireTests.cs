@@ -41,6 +41,7 @@ namespace Spotter.Tests.Droid
 
             using (var device = DeviceFixture.Start(folder))
             {
+                device.Run("tap btnLater");
                 device.Run("pick lstInspections 1");
                 device.Run("pick lstCategories 1");
                 var screen = device.Screen();

@@ -40,9 +40,7 @@ namespace Spotter.Mobile.Droid.Configuration
             var key = (string)PackageManager.GetApplicationInfo(ApplicationContext.PackageName, PackageInfoFlags.MetaData).MetaData.Get("Environment");
             App.Configure(container.GetInstance<IReachability>(),
                 container.GetInstance<IRollingInsightsLogger>(), container.GetInstance<IKeyValueStorageService>(),
-                container.GetInstance<global::Torvevik.Core.Common.PubSub.IMessenger>(), () => LogoutAction(), () =>
-                {
-                }, () => EnableWakeLockAction(), () => DisableWakeLockAction(),
+                container.GetInstance<global::Torvevik.Core.Common.PubSub.IMessenger>(), () => LogoutAction(), () => OpenSettingsAction(), () => EnableWakeLockAction(), () => DisableWakeLockAction(),
                 container.GetInstance, "Android", key);
 
 
@@ -66,6 +64,16 @@ namespace Spotter.Mobile.Droid.Configuration
             intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
             StartActivity(intent);
             activity.Finish();
+        }
+
+        /// <summary>
+        /// The app's own page in the phone's settings, where its permissions (location) are turned on.
+        /// </summary>
+        private void OpenSettingsAction()
+        {
+            var intent = new Intent(global::Android.Provider.Settings.ActionApplicationDetailsSettings, global::Android.Net.Uri.Parse("package:" + PackageName));
+            intent.SetFlags(ActivityFlags.NewTask);
+            StartActivity(intent);
         }
 
         private void EnableWakeLockAction()

@@ -201,6 +201,14 @@ namespace Android.Provider
             }
         }
     }
+
+    /// <summary>
+    /// The phone's settings: the app's own page there, which the device prints when opened.
+    /// </summary>
+    public sealed class Settings
+    {
+        public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
+    }
 }
 
 namespace Android.Support.V4.Content

@@ -27,7 +27,9 @@ namespace Android.Content
     public enum ActivityFlags
     {
         ClearTask = 32768,
-        NewTask = 268435456
+        ClearTop = 67108864,
+        NewTask = 268435456,
+        SingleTop = 536870912
     }
 
     public abstract class Context : Java.Lang.Object

@@ -215,6 +215,10 @@ namespace Android.StandIn
             {
                 Record($"intent: VIEW {intent.Data}");
             }
+            else if (intent.Action == Provider.Settings.ActionApplicationDetailsSettings)
+            {
+                Record($"intent: {intent.Action} {intent.Data}");
+            }
             else
             {
                 throw new InvalidOperationException($"No Activity found to handle Intent {{ act={intent.Action} }}");
@@ -270,6 +274,17 @@ namespace Android.StandIn
 
         private static void Launch(Intent intent)
         {
+            // ClearTop with SingleTop: the activities above one of that class close, and it resumes.
+            var below = intent.Flags.HasFlag(ActivityFlags.ClearTop | ActivityFlags.SingleTop) ? Activities.LastOrDefault(a => a.GetType() == intent.Component) : null;
+            if (below != null)
+            {
+                Activities.SkipWhile(a => a != below).Skip(1).Reverse().ToList().ForEach(Destroy);
+                below.PerformStart();
+                below.PerformResume();
+                Record($"activity: {intent.Component.Name}");
+                return;
+            }
+
             var previous = CurrentActivity;
             previous?.PerformPause();
             var activity = (Activity)Activator.CreateInstance(intent.Component);

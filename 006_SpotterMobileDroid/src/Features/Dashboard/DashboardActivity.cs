@@ -110,20 +110,23 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
         }
 
         /// <summary>
-        /// Choosing a vault (the spinner picks the first) loads its templates and inspections; with
-        /// no vaults both load for none.
+        /// Choosing a vault (the spinner picks the first) loads its templates and inspections. With
+        /// no vaults (offline, or refused) the dashboard keeps those it has and the chosen vault, so
+        /// this device's inspections stay listed; with none loaded yet both load for none.
         /// </summary>
         private async void LoadVaults()
         {
-            await Mediator.RequestAsync(new GetPEVaultsQuery(), result => vaults = result);
+            var found = new List<PEVaultDto>();
+            await Mediator.RequestAsync(new GetPEVaultsQuery(), result => found = result);
 
-            if (vaults.Any())
+            if (found.Any())
             {
+                vaults = found;
                 spinVaults.Adapter = new ArrayAdapter(this, Resource.Layout.spinner_item, vaults.Select(x => x.Name).ToList());
             }
             else
             {
-                VaultChosen(null);
+                VaultChosen(vault);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
+using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -94,7 +95,18 @@ namespace Spotter.Mobile.Droid.Features.Diagnostics
             }
 
             App.Logger.Track("Local Data Deleted");
-            AlertView.Show("Success", $"{inspections.Count} local inspection(s) deleted.", "OK");
+            App.CurrentInspection = null;
+            AlertView.ShowConfirm($"{inspections.Count} local inspection(s) deleted.", null, "Success", "OK", ShowDashboard);
+        }
+
+        /// <summary>
+        /// Back to the dashboard, closing whatever was open above it (a deleted inspection).
+        /// </summary>
+        private void ShowDashboard()
+        {
+            var intent = new Intent(this, typeof(Dashboard.DashboardActivity));
+            intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
+            StartActivity(intent);
         }
     }
 }
