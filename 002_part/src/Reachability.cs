@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Net;
 using Torvevik.Core.Common.PubSub;
@@ -16,6 +17,7 @@ public class Reachability : IReachability
     string hostName;
     readonly IMessenger messenger;
     private NetworkStatusBroadcastReceiver broadcastReceiver;
+    private Task<bool> check = Task.FromResult(false);
 
     static ConnectivityManager ConnectivityManager
     {
@@ -49,7 +51,15 @@ public class Reachability : IReachability
     {
         // Spawns a blocking "ping -c 1" process and waits for it; only exit code 0 counts as
         // reachable, so this blocks the caller for the whole ping.
-        return Runtime.GetRuntime().Exec(new[] { "ping", "-c", "1", this.hostName }).WaitFor() == 0;
+        var process = Runtime.GetRuntime().Exec(new[] { "ping", "-c", "1", this.hostName });
+        try
+        {
+            return process.WaitFor() == 0;
+        }
+        finally
+        {
+            process.Destroy();
+        }
     }
 
     public void Configure(string apiHost)
@@ -85,7 +95,7 @@ public class Reachability : IReachability
         return NetworkStatus.NotReachable;
     }
 
-    public void OnChanged(object sender, EventArgs e)
+    public async void OnChanged(object sender, EventArgs e)
     {
         // Until Configure sets Enabled, connectivity changes publish nothing.
         if (!Enabled)
@@ -94,8 +104,10 @@ public class Reachability : IReachability
         }
 
         // Every change broadcast publishes either an online or an offline message, even if the
-        // state did not change.
-        if (CanReachHostInternal())
+        // state did not change. The check pings, so it runs off the main thread, one broadcast after
+        // the other, and the message is published back on the main thread.
+        var reachable = check = check.ContinueWith(t => CanReachHostInternal(), TaskScheduler.Default);
+        if (await reachable)
         {
             isOnline = true;
             messenger.Publish<DeviceOnlineMessage>();

@@ -43,6 +43,7 @@ namespace Launcher
         {
             AndroidHost.Recorded += OnRecorded;
             CrossGeolocator.SetPosition(null);
+            CrossGeolocator.Current.StopListeningAsync();
             AndroidHost.Start(dataFolder, app);
             Write(Settle());
         }

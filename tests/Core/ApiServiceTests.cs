@@ -8,6 +8,7 @@ using Torvevik.Core.Mobile.Common.Features.Caching;
 using Torvevik.Core.Mobile.Common.Logger;
 using Torvevik.Core.Mobile.Common.Mediator;
 using Torvevik.Core.Mobile.Common.Network;
+using Spotter.Mobile.Core.Features.PEVaults;
 using Xunit;
 
 namespace Spotter.Tests.Core
@@ -83,6 +84,20 @@ namespace Spotter.Tests.Core
         }
 
         [Fact]
+        public async Task ACancelledRequestEndsCancelledWithoutAnErrorAlert()
+        {
+            fixture.Server.Answers["item/cancelled"] = (200, "{\"Name\":\"Late\"}");
+            var cancellation = new CancellationTokenSource();
+            cancellation.Cancel();
+            var called = false;
+
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => api.Get<Item>("item/cancelled", x => called = true, cancellationToken: cancellation.Token));
+
+            Assert.False(called);
+            Assert.DoesNotContain(fixture.Alerts.Shown, x => x.StartsWith("An error has occurred"));
+        }
+
+        [Fact]
         public async Task CachedAnswersServeUntilTheyExpireAndWhileOffline()
         {
             fixture.Server.Answers["item/cached"] = (200, "{\"Name\":\"First\"}");
@@ -100,6 +115,16 @@ namespace Spotter.Tests.Core
             Assert.Equal("Fresh", (await Get("item/fallback", CacheRetrievalOption.NetworkThenCache)).Name);
             fixture.Reachability.Online = false;
             Assert.Equal("Fresh", (await Get("item/fallback", CacheRetrievalOption.NetworkThenCache)).Name);
+        }
+
+        [Fact]
+        public async Task TheVaultsQueryAsksForTheVaultAndPEItIsGiven()
+        {
+            fixture.Server.Answers["pevault"] = (200, "[{\"Id\":3}]");
+
+            await fixture.Mediator.RequestAsync(new GetPEVaultsQuery { Id = 3, PEId = 601 }, x => Assert.Single(x));
+
+            Assert.Equal("?RestrictByInspections=False&Id=3&PEId=601", fixture.Server.Queries["pevault"]);
         }
 
         [Fact]

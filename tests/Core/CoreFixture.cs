@@ -114,13 +114,15 @@ namespace Spotter.Tests.Core
     }
 
     /// <summary>
-    /// Answers each path under /api/ with the status and body set for it and counts the requests.
+    /// Answers each path under /api/ with the status and body set for it, counts the requests and
+    /// keeps the last query string of each path.
     /// </summary>
     public class TestServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
         public readonly ConcurrentDictionary<string, (int Status, string Body)> Answers = new ConcurrentDictionary<string, (int, string)>();
         public readonly ConcurrentDictionary<string, int> Hits = new ConcurrentDictionary<string, int>();
+        public readonly ConcurrentDictionary<string, string> Queries = new ConcurrentDictionary<string, string>();
 
         public TestServer()
         {
@@ -156,6 +158,7 @@ namespace Spotter.Tests.Core
                 }
                 var path = context.Request.Url.AbsolutePath.Substring("/api/".Length);
                 Hits.AddOrUpdate(path, 1, (key, count) => count + 1);
+                Queries[path] = context.Request.Url.Query;
                 (int Status, string Body) answer = Answers.TryGetValue(path, out var found) ? found : (404, "");
                 var bytes = Encoding.UTF8.GetBytes(answer.Body);
                 context.Response.StatusCode = answer.Status;

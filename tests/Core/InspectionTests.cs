@@ -135,16 +135,19 @@ namespace Spotter.Tests.Core
                 new SliderFlag { MinValue = 0, MaxValue = 5, Flag = Flag.Low },
                 new SliderFlag { MinValue = 5, MaxValue = 10, Flag = Flag.High }
             }));
+            var sliderDefault = Answered(QuestionType.Slider, "1", x => { x.SliderDefaultValue = 7.5; x.SliderFlags.Add(new SliderFlag { MinValue = 5, MaxValue = 10, Flag = Flag.High }); });
 
             await mediator.ExecuteAsync(new SaveNewQuestionCommand(choice) { ResetAnswers = true });
             await mediator.ExecuteAsync(new SaveNewQuestionCommand(yesNo) { ResetAnswers = true });
             await mediator.ExecuteAsync(new SaveNewQuestionCommand(kept));
             await mediator.ExecuteAsync(new SaveNewQuestionCommand(slider));
+            await mediator.ExecuteAsync(new SaveNewQuestionCommand(sliderDefault) { ResetAnswers = true });
 
             Assert.Equal(("A##||##B", Flag.High, (int?)7), (choice.Answer, choice.Flag, choice.AnsweredById));
             Assert.Equal(("Yes", Flag.Medium), (yesNo.Answer, yesNo.Flag));
             Assert.Equal(("No", Flag.High), (kept.Answer, kept.Flag));
             Assert.Equal(("7.5", Flag.High), (slider.Answer, slider.Flag));
+            Assert.Equal((7.5.ToString(), Flag.High, (int?)7), (sliderDefault.Answer, sliderDefault.Flag, sliderDefault.AnsweredById));
         }
     }
 }

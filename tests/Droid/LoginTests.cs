@@ -82,6 +82,13 @@ namespace Spotter.Tests.Droid
                 Assert.Contains(AccessAlert, device.Screen());
 
                 device.Run("tap CancelButton");
+                // A code that is no number is refused too, once the first alert's 2 s have passed.
+                device.Run("wait 2100");
+                device.Run("type Login_txtVerifyCode 48291a");
+                device.Run("tap Login_btnLogin");
+                Assert.Contains(AccessAlert, device.Screen());
+
+                device.Run("tap CancelButton");
                 device.Run("type Login_txtVerifyCode 482913");
                 device.Run("tap Login_btnLogin");
                 Assert.StartsWith("[DashboardActivity]", device.Screen());

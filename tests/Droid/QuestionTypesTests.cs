@@ -87,6 +87,11 @@ namespace Spotter.Tests.Droid
                 device.Run("tap btnAdd");
                 Assert.Contains("lblLatitude  TextView  \"59.91\"\n  lblLongitude  TextView  \"10.75\"\n  lblAltitude  TextView  \"39.37 feet\"\n", device.Screen());
                 Assert.Equal("59.91, 10.75", App.CurrentInspection.Categories[1].Questions[0].Answer);
+
+                // The phone moves; the next Add takes the new position.
+                device.Run("location 60.39 5.32 20");
+                device.Run("tap btnAdd");
+                Assert.Equal("60.39, 5.32", App.CurrentInspection.Categories[1].Questions[0].Answer);
             }
         }
 

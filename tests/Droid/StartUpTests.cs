@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Threading;
+using Android.StandIn;
 using Torvevik.Core.Mobile.Common.Data;
 using Spotter.Mobile.Core.Features.Inspections;
 using Spotter.Mobile.Core.Features.Migrations;
@@ -27,6 +31,36 @@ namespace Spotter.Tests.Droid
 
                 device.Run("type Login_txtUserName sam@example.com");
                 Assert.Contains("Login_txtUserName  EditText  \"sam@example.com\"", device.Screen());
+            }
+        }
+
+        [Fact]
+        public void ANetworkChangeChecksASlowHostWithoutHoldingTheScreenAndThenGoesOffline()
+        {
+            // A host that takes two seconds to answer a ping.
+            var bin = DeviceFixture.NewFolder();
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "ping"), "#!/bin/sh\nsleep 2\n");
+            File.SetUnixFileMode(Path.Combine(bin, "ping"), UnixFileMode.UserRead | UnixFileMode.UserExecute);
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                using (var device = DeviceFixture.Start(DeviceFixture.NewFolder()))
+                {
+                    AndroidHost.Online = false;
+                    Thread.Sleep(200);
+                    var watch = Stopwatch.StartNew();
+                    AndroidHost.Run(() => true);
+                    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(1), "the screen waited " + watch.Elapsed);
+
+                    device.Run("wait 10");
+                    Assert.False(App.IsOnline);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
             }
         }
 

@@ -15,14 +15,15 @@ namespace Torvevik.Core.Mobile.Common.Data
         }
 
         /// <summary>
-        /// CreateTable runs on each call, so a table exists on first use with no migration step.
+        /// CreateTable runs on each call, so a table exists on first use with no migration step. The
+        /// rows are read inside the lock, so the set is a snapshot.
         /// </summary>
         public IQueryable<T> Set<T>() where T : class, IIdentifiable, new()
         {
             lock (DatabaseLocker.SyncRoot)
             {
                 connection.CreateTable<T>();
-                return connection.Table<T>().AsQueryable();
+                return connection.Table<T>().ToList().AsQueryable();
             }
         }
 

@@ -173,7 +173,7 @@ namespace Torvevik.Core.Mobile.Common.Network
                     // handled its own response.
                     return;
                 }
-                catch(Exception e)
+                catch(Exception e) when (!(e is OperationCanceledException && cancellationToken.IsCancellationRequested))
                 {
                     OnRequestException(e);
                     logger.Log(e.Message);
@@ -250,9 +250,9 @@ namespace Torvevik.Core.Mobile.Common.Network
                 }
             }
 
-            // Responses are stored for either cache option, so later offline or always reads can
-            // find them; the stored value is the raw response text.
-            if ((cacheOption == CacheRetrievalOption.Always || cacheOption == CacheRetrievalOption.OnlyWhenOffline))
+            // Responses other than a 400 are stored for either cache option, so later offline or
+            // always reads can find them; the stored value is the raw response text.
+            if ((int)response.StatusCode != 400 && (cacheOption == CacheRetrievalOption.Always || cacheOption == CacheRetrievalOption.OnlyWhenOffline))
             {
                 logger.Log($"[Cache Add] Key:{cacheKey}, Seconds: {(cacheDuration.HasValue ? cacheDuration.Value.TotalSeconds.ToString() : "Infinite")}");
 

@@ -122,7 +122,8 @@ namespace Spotter.Mobile.Droid.Adapters
 
         public override bool IsChildSelectable(int groupPosition, int childPosition) => true;
         
-        public override bool HasStableIds => true;
+        // Ids are positions, which do not follow a group or child when the items change.
+        public override bool HasStableIds => false;
 
     }
 }

@@ -27,6 +27,10 @@ namespace Spotter.Mobile.Droid.Features
 
 		public EventHandler<string> Clicked;
 
+		public AlertFragment() : this(null, null)
+		{
+		}
+
 		public AlertFragment(string message, string title, string cancelTitle = "OK", params string[] otherButtons)
 		{
 			this.message = message;

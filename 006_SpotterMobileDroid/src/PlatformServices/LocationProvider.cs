@@ -23,6 +23,13 @@ namespace Spotter.Mobile.Droid.PlatformServices
 		{
 			this.InitLocator();
 
+			// Listening raises PositionChanged as the device moves; a call while it listens
+			// leaves it listening.
+			if (!this.locator.IsListening)
+			{
+				await this.locator.StartListeningAsync(TimeSpan.FromSeconds(5), 10);
+			}
+
 			// A cached fix is used first so listeners get a location quickly; only when none
 			// exists does it wait up to 20 seconds for a fresh one.
 			var position = await this.locator.GetLastKnownLocationAsync();
@@ -42,6 +49,7 @@ namespace Spotter.Mobile.Droid.PlatformServices
 			{
 				// The returned task is not awaited; the locator reference is dropped immediately,
 				// so the next call re-initialises and re-subscribes.
+				this.locator.PositionChanged -= PositionChanged;
 				this.locator.StopListeningAsync();
 				this.locator = null;
 			}

@@ -121,6 +121,11 @@ namespace Android.Graphics
             Image = image;
         }
 
+        /// <summary>
+        /// Frees the pixels.
+        /// </summary>
+        public void Recycle() => Image.Dispose();
+
         public int Width => Image.Width;
 
         public int Height => Image.Height;

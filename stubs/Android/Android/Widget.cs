@@ -143,6 +143,10 @@ namespace Android.Widget
         public virtual void SetMaxHeight(int maxHeight)
         {
         }
+
+        public virtual void SetAdjustViewBounds(bool adjustViewBounds)
+        {
+        }
     }
 
     public class LinearLayout : ViewGroup

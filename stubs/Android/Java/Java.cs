@@ -111,6 +111,19 @@ namespace Java.Lang
             process.WaitForExit();
             return process.ExitCode;
         }
+
+        /// <summary>
+        /// Ends the process if it still runs and releases its streams and handle.
+        /// </summary>
+        public void Destroy()
+        {
+            if (!process.HasExited)
+            {
+                process.Kill();
+            }
+
+            process.Dispose();
+        }
     }
 }
 

@@ -83,6 +83,10 @@ namespace Plugin.Geolocator.Abstractions
 
         Task<Position> GetPositionAsync(TimeSpan? timeout = null, CancellationToken? token = null, bool includeHeading = false);
 
+        bool IsListening { get; }
+
+        Task<bool> StartListeningAsync(TimeSpan minimumTime, double minimumDistance, bool includeHeading = false);
+
         Task<bool> StopListeningAsync();
     }
 }
@@ -96,8 +100,8 @@ namespace Plugin.Geolocator
         public static IGeolocator Current { get; } = new Geolocator();
 
         /// <summary>
-        /// The device's location: a position turns location on, reports it as the last known one and to the
-        /// PositionChanged listeners; null turns location off (the last known position stays).
+        /// The device's location: a position turns location on, reports it as the last known one and, while the
+        /// app listens, to the PositionChanged listeners; null turns location off (the last known position stays).
         /// </summary>
         internal static void SetPosition(Position position) => ((Geolocator)Current).SetPosition(position);
 
@@ -105,12 +109,15 @@ namespace Plugin.Geolocator
         {
             private Position lastKnown;
             private bool enabled;
+            private bool listening;
 
             public event EventHandler<PositionEventArgs> PositionChanged;
 
             public double DesiredAccuracy { get; set; }
 
             public bool IsGeolocationEnabled => enabled;
+
+            public bool IsListening => listening;
 
             public Task<Position> GetLastKnownLocationAsync() => Task.FromResult(lastKnown);
 
@@ -129,7 +136,25 @@ namespace Plugin.Geolocator
                 throw new TaskCanceledException("No position within the timeout");
             }
 
-            public Task<bool> StopListeningAsync() => Task.FromResult(true);
+            /// <summary>
+            /// Refused while listening, as the plugin refuses it.
+            /// </summary>
+            public Task<bool> StartListeningAsync(TimeSpan minimumTime, double minimumDistance, bool includeHeading = false)
+            {
+                if (listening)
+                {
+                    throw new InvalidOperationException("Already listening");
+                }
+
+                listening = true;
+                return Task.FromResult(true);
+            }
+
+            public Task<bool> StopListeningAsync()
+            {
+                listening = false;
+                return Task.FromResult(true);
+            }
 
             internal void SetPosition(Position position)
             {
@@ -137,7 +162,10 @@ namespace Plugin.Geolocator
                 if (position != null)
                 {
                     lastKnown = position;
-                    PositionChanged?.Invoke(this, new PositionEventArgs(position));
+                    if (listening)
+                    {
+                        PositionChanged?.Invoke(this, new PositionEventArgs(position));
+                    }
                 }
             }
         }

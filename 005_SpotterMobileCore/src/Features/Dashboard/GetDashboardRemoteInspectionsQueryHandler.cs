@@ -3,6 +3,7 @@ namespace Spotter.Mobile.Core.Features.Dashboard
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Net;
     using AutoMapper;
     using Torvevik.Core.Common.Queries;
     using Torvevik.Core.Mobile.Common.Features.Caching;
@@ -29,11 +30,11 @@ namespace Spotter.Mobile.Core.Features.Dashboard
             if (App.IsOnline)
             {
                 // Server results are capped at 50; dates use the current culture's default
-                // DateTime formatting and the values are not URL-encoded.
+                // DateTime formatting; the search term is URL-encoded.
                 var endpoint =
                   string.Format(
                   "inspection?SearchTerm={0}&StartDate={1}&EndDate={2}&Take={3}&PEVault_PEId={4}",
-                  request.SearchTerm,
+                  WebUtility.UrlEncode(request.SearchTerm),
                   request.DateRange.Item1,
                   request.DateRange.Item2,
                   50,
@@ -80,9 +81,9 @@ namespace Spotter.Mobile.Core.Features.Dashboard
             // Each server-only row gets a fresh LocalId on every query, so the same inspection
             // gets a new one each time.
             viewModel.Item.LocalId = Guid.NewGuid().ToString();
-            // Unlike local rows, ModifiedDate here is Modified as sent, not converted to local
-            // time and not preferring SubmittedDate.
-            viewModel.ModifiedDate = dto.Modified;
+            // Unlike local rows, ModifiedDate here is Modified, not preferring SubmittedDate; it is
+            // converted to local time as theirs is.
+            viewModel.ModifiedDate = dto.Modified.ToLocalTime();
             return viewModel;
         }
     }

@@ -28,11 +28,9 @@ namespace Spotter.Mobile.Core.Features.Diagnostics
         {
             request.UserEmail = this.storageService.GetByKey("UserEmailAddress");
 
-            var stream = this.fileStorageService.Retrieve("data.db");
+            using var stream = this.fileStorageService.Retrieve("data.db");
             var bytes = new byte[stream.Length];
-            // A single Read may return fewer bytes than the stream length; any tail not read stays
-            // zero in the buffer.
-            stream.Read(bytes, 0, (int)stream.Length);
+            stream.ReadExactly(bytes, 0, bytes.Length);
             request.DbBytes = bytes;
 
             // The success alert and the tracking event only appear when the result has no errors;

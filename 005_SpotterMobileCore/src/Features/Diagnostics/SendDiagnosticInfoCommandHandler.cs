@@ -60,8 +60,11 @@ namespace Spotter.Mobile.Core.Features.Diagnostics
 			{
 				// The alert is shown from inside the callback, so the user sees it only after the
 				// server accepts the logs.
-				alertView.Show("Success", "Diagnostic logs have been sent to eForms successfully.", "OK");
-				App.Logger.Track("Diagnostic Logs Sent");
+				if (!result.HasErrors)
+				{
+					alertView.Show("Success", "Diagnostic logs have been sent to eForms successfully.", "OK");
+					App.Logger.Track("Diagnostic Logs Sent");
+				}
 
 			}).Wait();
 

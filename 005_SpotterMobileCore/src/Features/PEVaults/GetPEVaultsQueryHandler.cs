@@ -30,6 +30,8 @@ namespace Spotter.Mobile.Core.Features.PEVaults
             if (App.IsOnline)
             {
                 var url = "pevault?RestrictByInspections=" + request.RestrictByInspections;
+                if (request.Id.HasValue) url += "&Id=" + request.Id;
+                if (request.PEId.HasValue) url += "&PEId=" + request.PEId;
                 apiService.Get<List<PEVaultDto>>(url, result => { vaults = result; }, CacheRetrievalOption.GetNetworkElseGetStore).Wait();
             }
             return vaults.ToList();

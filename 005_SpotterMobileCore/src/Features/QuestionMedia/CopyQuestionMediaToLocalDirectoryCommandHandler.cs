@@ -26,11 +26,9 @@ namespace Spotter.Mobile.Core.Features.QuestionMedia
         public CommandResultBase<string> Execute(CopyQuestionMediaToLocalDirectoryCommand request)
         {
             var qualifiedFilePath = request.IsRelative ? this.fileStorageService.GetFullPath(request.FilePath) : request.FilePath;
-            var file = this.fileProvider.GetFile(qualifiedFilePath);
+            using var file = this.fileProvider.GetFile(qualifiedFilePath);
 
             var newLocalFilename = this.fileStorageService.Save(file, "Media", Guid.NewGuid() + "_" + Path.GetFileName(request.FilePath));
-            // Disposed only after Save returns; an exception during Save leaves the file open.
-            file.Dispose();
 
             return newLocalFilename.AsResult();
         }

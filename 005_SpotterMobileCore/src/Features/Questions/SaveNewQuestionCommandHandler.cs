@@ -99,6 +99,15 @@ namespace Spotter.Mobile.Core.Features.Questions
                     }
 
                     break;
+
+                case QuestionType.Slider:
+                    if (question.SliderDefaultValue.HasValue)
+                    {
+                        question.AnsweredById = App.UserId;
+                        question.Answer = question.SliderDefaultValue.Value.ToString();
+                    }
+
+                    break;
             }
         }
     }

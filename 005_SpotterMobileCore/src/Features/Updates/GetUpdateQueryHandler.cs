@@ -60,10 +60,8 @@ namespace Spotter.Mobile.Core.Features.Updates
                 // update local database to reflect
                 this.saveUpdateCommandHandler.Execute(new SaveUpdateCommand {Update = update});
 
-                // Delete local updates newer than the one from the server
-                var deletedUpdates = updates.Where(x => x.Id > update.Id).ToList();
-                // Rows with a lower Id than the server update are kept; only higher Ids are
-                // removed.
+                // Delete local updates other than the one from the server
+                var deletedUpdates = updates.Where(x => x.Id != update.Id).ToList();
                 foreach (var item in deletedUpdates)
                 {
                     this.deleteUpdateCommandHandler.Execute(new DeleteUpdateCommand { Id = item.Id });

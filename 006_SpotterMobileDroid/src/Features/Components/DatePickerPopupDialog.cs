@@ -7,7 +7,7 @@ namespace Spotter.Mobile.Droid.Features.Components
 {
 	/// <summary>
 	/// Date dialog: Done passes the picked date to the handler, Clear passes null; Initialize must
-	/// be called before the view is created.
+	/// be called before the view is created, else Done and Clear only close it.
 	/// </summary>
 	public class DatePickerPopupDialog : BaseDialogFragment
 	{
@@ -82,14 +82,14 @@ namespace Spotter.Mobile.Droid.Features.Components
 		{
 			// The handler runs before Dismiss, so it receives the result while the dialog still
 			// exists.
-			this.doneHandler(null);
+			this.doneHandler?.Invoke(null);
 
 			this.Dismiss();
 		}
 
 		private void HandleDoneClicked(object sender, EventArgs e)
 		{
-			this.doneHandler(this.picker.DateTime);
+			this.doneHandler?.Invoke(this.picker.DateTime);
 
 			this.Dismiss();
 		}

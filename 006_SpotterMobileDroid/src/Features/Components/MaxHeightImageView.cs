@@ -12,6 +12,8 @@ namespace Spotter.Mobile.Droid.Features.Components
 		public MaxHeightImageView(Context context, int height)
 			: base(context)
 		{
+			// Android applies the maximum height only to a view that adjusts its bounds.
+			this.SetAdjustViewBounds(true);
 			this.SetMaxHeight(height);
 		}
 	}

@@ -81,18 +81,17 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             btnAutoSync.Click += HandleAutoSyncClick;
             btnResetPassword.Click += HandleResetClick;
 
-            // Roles are stored as JSON text; a list can only be deserialized when a value exists
-            // under this key.
+            // Roles are stored as JSON text; a missing, empty or null value leaves no roles.
             var rolesValue = storageService.GetByKey("UserRoles");
             var roles = new List<RoleDto>();
-            using (StringReader reader = new StringReader(rolesValue))
+            using (StringReader reader = new StringReader(rolesValue ?? ""))
             using (JsonTextReader jsonReader = new JsonTextReader(reader) { SupportMultipleContent = true })
             {
                 var serializer = new JsonSerializer();
 
                 var obj = serializer.Deserialize<List<RoleDto>>(jsonReader);
 
-                roles = obj;
+                roles = obj ?? roles;
             }
 
             // Only the "Admin" role reveals the admin section, and saving the friendly name also

@@ -40,6 +40,8 @@ namespace Spotter.Mobile.Droid.Features.Images
         this.fileStorageService.Save(ms, "Media", Path.GetFileName(request.FilePath));
       }
 
+      scaledBitmap.Recycle();
+
       return new CommandResultBase();
 		}
 	}

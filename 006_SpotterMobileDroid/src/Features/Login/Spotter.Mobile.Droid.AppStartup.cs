@@ -298,9 +298,8 @@ namespace Spotter.Mobile.Droid.Features.Login
                 prefEditor.Commit();
             }
 
-            // An empty code field is sent as 0 because Convert.ToInt32 throws a FormatException on
-            // an empty string; any other non-numeric text still throws here, and the button stays
-            // disabled because the re-enable step below is never reached.
+            // An empty code field is sent as 0, and so is any other text that is not a number,
+            // which the server refuses as a wrong code.
             if (txtVerifyCode.Text == "")
             {
                 txtVerifyCode.Text = "0";
@@ -312,7 +311,7 @@ namespace Spotter.Mobile.Droid.Features.Login
                 Password = txtPassword.Text,
                 DeviceKey = App.DeviceKey,
                 TenantId = selectedTenantId,
-                PEVerifyCode = Convert.ToInt32(txtVerifyCode.Text)
+                PEVerifyCode = int.TryParse(txtVerifyCode.Text, out var verifyCode) ? verifyCode : 0
             }, (result) =>
             {
                 user = result.Result;

@@ -59,8 +59,8 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
                 InspectionGuid = inspection.InspectionGuid
             };
 
-            // The callback runs only on a successful response, so success stays false on failure
-            // or cancellation.
+            // The callback runs only on a successful response, so success stays false on failure;
+            // a cancellation throws.
             apiService.Post<byte[]>("inspection/report", command, (r) =>
             {
                 var ms = new System.IO.MemoryStream();

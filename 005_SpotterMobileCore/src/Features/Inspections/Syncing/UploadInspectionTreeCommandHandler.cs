@@ -209,9 +209,9 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
                     // back; the file is skipped but progress is still reported.
                     if (!(inspectionSync.Inspection.State == InspectionState.Queued))
                     {
-                        var asset = fileStorageService.Retrieve(media.FilePath);
+                        using var asset = fileStorageService.Retrieve(media.FilePath);
                         var data = new Byte[asset.Length];
-                        asset.Read(data, 0, (int)asset.Length);
+                        asset.ReadExactly(data, 0, data.Length);
 
                         await apiService.PostFile<QuestionMediaDto>(string.Format("questionmedia/{0}", media.Id), new SaveQuestionMediaCommand()
                         {
