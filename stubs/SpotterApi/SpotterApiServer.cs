@@ -1,5 +1,5 @@
 // Stands in for the Spotter web API that the mobile app calls through ApiService
-// (001_TorvevikCoreMobileCommon/src/Network/ApiService.cs): a small ASP.NET Core app on this
+// (Torvevik.Core.Mobile.Common/Network/ApiService.cs): a small ASP.NET Core app on this
 // machine whose state lives in memory, seeded at start from seed.json beside it.
 using System;
 using System.Globalization;
