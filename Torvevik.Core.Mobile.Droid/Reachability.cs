@@ -42,8 +42,8 @@ public class Reachability : IReachability
             return false;
         NetworkInfo activeNetworkInfo = ConnectivityManager.ActiveNetworkInfo;
         bool isHostReachable = IsHostReachable();
-        // Uses a non-short-circuit & on purpose-free grounds: the ping in IsHostReachable has
-        // already run on line 46, even when there is no active or connected network.
+        // The non-short-circuit & changes nothing: the ping in IsHostReachable has already
+        // run above, even when there is no active or connected network.
         return (activeNetworkInfo != null && activeNetworkInfo.IsConnected) & isHostReachable;
     }
 
