@@ -132,7 +132,7 @@ namespace Spotter.Mobile.Core.Configuration
                 // Contracts => Domain Model
 
                 config.CreateMap<Spotter.Contracts.InspectionContract, Inspection>()
-                      .ForMember(x => x.IsSubmitted, opt => opt.MapFrom(src => (int)src.State != 5))
+                      .ForMember(x => x.IsSubmitted, opt => opt.MapFrom(src => src.State != Spotter.Contracts.InspectionStateContract.EnRoute))
                       .ForMember(x => x.LocalId, opt => opt.MapFrom(src => Guid.NewGuid().ToString()));
 
                 config.CreateMap<Spotter.Contracts.InspectionRouteContract, Common.Routing.InspectionRouteDto>();
