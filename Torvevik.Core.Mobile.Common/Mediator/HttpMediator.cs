@@ -63,9 +63,9 @@ namespace Torvevik.Core.Mobile.Common.Mediator
             await Post(GetEndpoint("request", queryRequest), queryRequest, successAction, cacheOption, cacheDuration);
         }
 
-        public async Task Upload<TResult>(ICommand<TResult> queryRequest, byte[] file, string fileName, Action<TResult> successAction = null)
+        public async Task Upload<TResult>(ICommand<TResult> commandRequest, byte[] file, string fileName, Action<TResult> successAction = null)
         {
-            await PostFile(GetEndpoint("upload", queryRequest), queryRequest, file, fileName, (CommandResultBase<TResult> commandValidationResult) =>
+            await PostFile(GetEndpoint("upload", commandRequest), commandRequest, file, fileName, (CommandResultBase<TResult> commandValidationResult) =>
             {
                 if (successAction != null)
                 {
@@ -80,8 +80,7 @@ namespace Torvevik.Core.Mobile.Common.Mediator
         /// </summary>
         private string GetEndpoint(string resource, object data)
         {
-            var endpoint = data.GetType().Name;
-            return resource + "/" + endpoint;
+            return resource + "/" + data.GetType().Name;
         }
 
         /// <summary>

@@ -14,6 +14,6 @@ namespace Torvevik.Core.Mobile.Common.Mediator
         Task Execute(ICommand commandRequest, Action successAction = null);
         Task Execute<TResult>(ICommand<TResult> commandRequest, Action<TResult> successAction = null);
         Task Request<TResult>(IQuery<TResult> queryRequest, Action<TResult> successAction = null, CacheRetrievalOption cacheOption = CacheRetrievalOption.Never, TimeSpan? cacheDuration = null);
-        Task Upload<TResult>(ICommand<TResult> queryRequest, byte[] file, string fileName, Action<TResult> successAction = null);
+        Task Upload<TResult>(ICommand<TResult> commandRequest, byte[] file, string fileName, Action<TResult> successAction = null);
     }
 }

@@ -82,8 +82,7 @@ namespace Torvevik.Core.Mobile.Common.Network
                 using (var stringWriter = new StringWriter())
                 using (var writer = new JsonTextWriter(stringWriter))
                 {
-                    JsonSerializer ser = new JsonSerializer();
-                    ser.Serialize(writer, data);
+                    new JsonSerializer().Serialize(writer, data);
                     writer.Close();
                     dataString = stringWriter.ToString();
                 }
@@ -204,7 +203,7 @@ namespace Torvevik.Core.Mobile.Common.Network
 
             // 401 and 403 are handled before the general error check so they raise the
             // unauthorized alert rather than the error alert.
-            if ((int)response.StatusCode == 403 || (int)response.StatusCode == 401)
+            if (response.StatusCode == HttpStatusCode.Forbidden || response.StatusCode == HttpStatusCode.Unauthorized)
             {
                 logger.Log(resultString);
                 OnRequestUnauthorized();
@@ -214,10 +213,10 @@ namespace Torvevik.Core.Mobile.Common.Network
             // Any status other than 200, 201 or 400 ends here as an error; a 400 goes on to be
             // deserialized and passed to the success action unless ResponseIsValid rejects its
             // body.
-            if ((int)response.StatusCode != 200 && (int)response.StatusCode != 201)
+            if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.Created)
             {
                 logger.Log(resultString);
-                if ((int)response.StatusCode != 400)
+                if (response.StatusCode != HttpStatusCode.BadRequest)
                 {
                     OnRequestError(response);
                     return;
@@ -252,7 +251,7 @@ namespace Torvevik.Core.Mobile.Common.Network
 
             // Responses other than a 400 are stored for either cache option, so later offline or
             // always reads can find them; the stored value is the raw response text.
-            if ((int)response.StatusCode != 400 && (cacheOption == CacheRetrievalOption.Always || cacheOption == CacheRetrievalOption.OnlyWhenOffline))
+            if (response.StatusCode != HttpStatusCode.BadRequest && (cacheOption == CacheRetrievalOption.Always || cacheOption == CacheRetrievalOption.OnlyWhenOffline))
             {
                 logger.Log($"[Cache Add] Key:{cacheKey}, Seconds: {(cacheDuration.HasValue ? cacheDuration.Value.TotalSeconds.ToString() : "Infinite")}");
 

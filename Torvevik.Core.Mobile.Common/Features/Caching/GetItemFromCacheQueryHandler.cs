@@ -33,7 +33,6 @@ namespace Torvevik.Core.Mobile.Common.Features.Caching
                     }
                     )
                 {
-                    item = null;
                     return new JsonSerializer().Deserialize<T>(jsonReader);
                 }
             }
