@@ -25,15 +25,15 @@ namespace Spotter.Common.InspectionTree
         {
             string dtid = "5";
             string ltid = "";
-            var i_params = EndpointURL.Split('=');
-            for (int i = 0; i < i_params.Length; i++)
+            var segments = EndpointURL.Split('=');
+            for (int i = 0; i < segments.Length; i++)
             {
-                var p = i_params[i];
+                var p = segments[i];
                 if (p.ToLower().EndsWith("datatypeid"))
-                    dtid = i_params[i + 1].Split('&')[0];
+                    dtid = segments[i + 1].Split('&')[0];
 
                 if (p.ToLower().EndsWith("listtypeid"))
-                    ltid = i_params[i + 1].Split('&')[0];
+                    ltid = segments[i + 1].Split('&')[0];
             }
 
             return $"{dtid}:{ltid}";

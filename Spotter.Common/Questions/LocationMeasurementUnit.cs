@@ -7,7 +7,6 @@ namespace Spotter.Common.Questions
     {
         Meters,
         Feet,
-        Kilometer = Meters,
         Imperial = Feet
     }
 }

@@ -19,7 +19,7 @@ namespace Spotter.Common.Questions
             this.SliderFlags = new List<SliderFlagDto>();
         }
 
-        #region Orginal QuestionDto properties
+        #region Original QuestionDto properties
         public int Id { get; set; }
 
         public int? InspectionId { get; set; }

@@ -91,7 +91,7 @@ namespace Spotter.Mobile.Droid.PlatformServices
 				Altitude = position.Altitude,
 				Accuracy = position.Accuracy,
 				AltitudeAccuracy = position.AltitudeAccuracy,
-				MeasurementUnit = LocationMeasurementUnit.Kilometer,
+				MeasurementUnit = LocationMeasurementUnit.Meters,
 				SnapshotDateUtc = DateTime.UtcNow
 			};
 
@@ -107,7 +107,7 @@ namespace Spotter.Mobile.Droid.PlatformServices
 				Altitude = e.Position.Altitude,
 				Accuracy = e.Position.Accuracy,
 				AltitudeAccuracy = e.Position.AltitudeAccuracy,
-				MeasurementUnit = LocationMeasurementUnit.Kilometer,
+				MeasurementUnit = LocationMeasurementUnit.Meters,
 				SnapshotDateUtc = DateTime.UtcNow
 			};
 
