@@ -21,7 +21,7 @@ namespace Spotter.Mobile.Core.Features.Migrations
             new SetInspectionsOnDeviceFlag(),
             new SetSubmittedDates(),
             new SetInspectionIds(),
-            new InitializeRoutHeaderExpansionDefaults()
+            new InitializeRouteHeaderExpansionDefaults()
         };
 
         public static async Task Migrate()

@@ -6,7 +6,7 @@ namespace Spotter.Mobile.Core.Features.Migrations
     /// <summary>
     /// Adds expanded defaults for the two routing sections, stored as the string form of true.
     /// </summary>
-    public class InitializeRoutHeaderExpansionDefaults : IMigration
+    public class InitializeRouteHeaderExpansionDefaults : IMigration
     {
         #region Private Members
 
@@ -16,7 +16,7 @@ namespace Spotter.Mobile.Core.Features.Migrations
 
         #region Constructor
 
-        public InitializeRoutHeaderExpansionDefaults()
+        public InitializeRouteHeaderExpansionDefaults()
         {
             this.storageService = App.Resolve<IKeyValueStorageService>();
         }

@@ -4,11 +4,11 @@ using Spotter.Mobile.Core.Extensions;
 
 namespace Spotter.Mobile.Core.Features.Updates
 {
-    public class SaveAnnouncementsCommandHandler : ICommandHandler<SaveUpdateCommand, Update>
+    public class SaveUpdateCommandHandler : ICommandHandler<SaveUpdateCommand, Update>
     {
         private readonly IDbContext context;
 
-        public SaveAnnouncementsCommandHandler(IDbContext context)
+        public SaveUpdateCommandHandler(IDbContext context)
         {
             this.context = context;
         }

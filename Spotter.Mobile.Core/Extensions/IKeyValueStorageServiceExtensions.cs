@@ -3,7 +3,7 @@ using Torvevik.Core.Mobile.Common.PlatformServices;
 
 namespace Spotter.Mobile.Core.Extensions
 {
-    public static class IKeyValuStorageServiceExtensions
+    public static class IKeyValueStorageServiceExtensions
     {
         public static bool KeyIsTrue(this IKeyValueStorageService storageService, string key)
         {
