@@ -33,12 +33,8 @@ namespace Spotter.Mobile.Core.Features.Announcements
                 this.context.Delete(item);
             }
 
-            // This list is filled but never read after the loop.
-            var announcements = new List<Announcement>();
-
             foreach (var item in request.Announcements)
             {
-                announcements.Add(item);
                 this.context.Save(item);
             }
 

@@ -43,12 +43,12 @@ namespace Spotter.Mobile.Core.Features.Dashboard
                     // Wednesday the 10th, the range is Sunday the 1st 00:00 to Saturday the 7th
                     // 23:59:59.999.
                     dt = DateTime.UtcNow.AddDays(-((int)DateTime.UtcNow.DayOfWeek)).Date.AddDays(-7);
-                    return new Tuple<DateTime?, DateTime?>(dt, dt.AddDays(7).AddMilliseconds(-1L));
+                    return new Tuple<DateTime?, DateTime?>(dt, dt.AddDays(7).AddMilliseconds(-1));
                 case DateFilterOption.LastMonth:
                     // Month arithmetic rolls the year, so in January this gives December of the
                     // previous year.
                     dt = new DateTime(DateTime.UtcNow.Year, DateTime.UtcNow.Month, 1).AddMonths(-1);
-                    return new Tuple<DateTime?, DateTime?>(dt, dt.AddMonths(1).AddMilliseconds(-1L));
+                    return new Tuple<DateTime?, DateTime?>(dt, dt.AddMonths(1).AddMilliseconds(-1));
                 default:
                     return new Tuple<DateTime?, DateTime?>(null, null);
             }

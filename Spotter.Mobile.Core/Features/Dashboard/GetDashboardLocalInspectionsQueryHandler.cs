@@ -20,7 +20,7 @@ namespace Spotter.Mobile.Core.Features.Dashboard
         /// </summary>
         public List<InspectionViewModel> Execute(GetDashboardLocalInspectionsQuery request)
         {
-            var viewModels =
+            return
                 this.getInspectionsQueryHandler.Execute(new GetInspectionsQuery())
                 .Where(x => 
                     string.IsNullOrEmpty(request.SearchTerm) 
@@ -30,8 +30,6 @@ namespace Spotter.Mobile.Core.Features.Dashboard
                 .Where(x => !request.DateRange.Item2.HasValue || x.SubmittedDate.GetValueOrDefault(x.Modified) < request.DateRange.Item2.Value.Date.AddDays(1))
                 .Select(MapToViewModel)
                 .ToList();
-
-            return viewModels;
         }
 
         private static InspectionViewModel MapToViewModel(Inspection inspection)

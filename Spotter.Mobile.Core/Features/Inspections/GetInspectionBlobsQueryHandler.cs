@@ -22,9 +22,7 @@ namespace Spotter.Mobile.Core.Features.Inspections
 			{
 				query = query.Where(x => x.InspectionId == request.InspectionId);
 			}
-			var inspectionBlobs = query.ToList();
-			query = null;
-			return inspectionBlobs.ToList();
+			return query.ToList();
 		}
 	}
 }

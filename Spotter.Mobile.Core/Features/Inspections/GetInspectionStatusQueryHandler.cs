@@ -41,18 +41,19 @@ namespace Spotter.Mobile.Core.Features.Inspections
 					}
 				}
 			}
-			// Despite the name, this also counts completed questions in applicable categories.
+			// Every question of a not-applicable category counts as answered, plus the completed
+			// questions of the other categories.
 			// Example: a not-applicable category of 4 plus 3 of 5 complete elsewhere gives 7.
-			int totalNotApplicableQuestions = 0;
+			int answeredCategoryQuestions = 0;
 			foreach (var cat in categories)
 			{
 				if (cat.IsNotApplicable)
 				{
-					totalNotApplicableQuestions += cat.Questions.Count;
+					answeredCategoryQuestions += cat.Questions.Count;
 				}
 				else 
 				{
-					totalNotApplicableQuestions += cat.Questions.Count(x => x.IsComplete());
+					answeredCategoryQuestions += cat.Questions.Count(x => x.IsComplete());
 				}
 			}
 
@@ -64,7 +65,7 @@ namespace Spotter.Mobile.Core.Features.Inspections
 
 			result.TotalAnswered =
 				info.Count(x => x.IsComplete())
-				+ totalNotApplicableQuestions
+				+ answeredCategoryQuestions
 				+ dependentQuestions.Count(x => x.IsComplete());
 
 			// A category is complete when it is not applicable or when every question and each of

@@ -33,20 +33,20 @@ namespace Spotter.Mobile.Core.Features.Questions
                 case QuestionType.DateTime:
 
                     // Throws if the answer is not a parseable date string.
-                    var dDependent = DateTime.Parse(parentQuestion.Answer);
+                    var parentDate = DateTime.Parse(parentQuestion.Answer);
 
                     switch (dependentQuestion.DateType.GetValueOrDefault())
                     {
                         case DateTimeType.Date:
-                            var ddate = dDependent.Date;
+                            var ddate = parentDate.Date;
                             // Unset min or max dates become DateTime.MinValue, so an unset max
                             // disables everything.
                             return dependentQuestion.DateDependentMinDate.GetValueOrDefault().Date <= ddate && dependentQuestion.DateDependentMaxDate.GetValueOrDefault().Date >= ddate;
                         case DateTimeType.Time:
-                            var dtime = dDependent.TimeOfDay;
+                            var dtime = parentDate.TimeOfDay;
                             return dependentQuestion.DateDependentMinDate.GetValueOrDefault().TimeOfDay <= dtime && dependentQuestion.DateDependentMaxDate.GetValueOrDefault().TimeOfDay >= dtime;
                         default:
-                            return dependentQuestion.DateDependentMinDate.GetValueOrDefault() <= dDependent && dependentQuestion.DateDependentMaxDate.GetValueOrDefault() >= dDependent;
+                            return dependentQuestion.DateDependentMinDate.GetValueOrDefault() <= parentDate && dependentQuestion.DateDependentMaxDate.GetValueOrDefault() >= parentDate;
                     }
                 case QuestionType.MultipleChoice:
 

@@ -14,7 +14,7 @@ namespace Spotter.Mobile.Core.Features.Questions
         public CommandResultBase Execute(SetSliderFlagCommand request)
         {
             // Reset
-            request.Question.Flag = 0;
+            request.Question.Flag = Flag.None;
 
             // Empty or not-applicable answers leave the flag at zero.
             if (string.IsNullOrEmpty(request.Question.Answer) || request.Question.IsNotApplicable)

@@ -42,13 +42,11 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
 
             // Counts submitted inspections not yet synced or mid-sync, plus every routed
             // inspection whatever its state or submission.
-            var needsSyncCount = inspections.Count(x =>
+            return inspections.Count(x =>
             {
                 return (x.IsSubmitted && x.State != InspectionState.Synced &&
                         x.State != InspectionState.Synchronizing) || x.IsRouted;
             });
-            inspections = null;
-            return needsSyncCount;
         }
     }
 }

@@ -103,11 +103,11 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
                 return;
             }
 
-            var syncQueue = inspection.ToInspectionSync(SyncItem.Inspection, SyncDirection.Upload);
-            syncQueue.SyncToPE = true;
-            uploadQueue.Enqueue(syncQueue);
+            var inspectionSync = inspection.ToInspectionSync(SyncItem.Inspection, SyncDirection.Upload);
+            inspectionSync.SyncToPE = true;
+            uploadQueue.Enqueue(inspectionSync);
 
-            CurrentSyncProgress.UploadTotal += syncQueue.SyncProgress.UploadTotal;
+            CurrentSyncProgress.UploadTotal += inspectionSync.SyncProgress.UploadTotal;
 
             ProcessSync();
         }
@@ -130,11 +130,11 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
                 return;
             }
 
-            var syncQueue = inspection.ToInspectionSync(SyncItem.Inspection, SyncDirection.Download);
+            var inspectionSync = inspection.ToInspectionSync(SyncItem.Inspection, SyncDirection.Download);
 
-            downloadQueue.Enqueue(syncQueue);
+            downloadQueue.Enqueue(inspectionSync);
 
-            CurrentSyncProgress.DownloadTotal += syncQueue.SyncProgress.DownloadTotal;
+            CurrentSyncProgress.DownloadTotal += inspectionSync.SyncProgress.DownloadTotal;
 
             ProcessSync();
         }
@@ -156,11 +156,11 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
                 return;
             }
 
-            var syncQueue = inspection.ToInspectionSync(SyncItem.Report, SyncDirection.Download);
+            var inspectionSync = inspection.ToInspectionSync(SyncItem.Report, SyncDirection.Download);
 
-            downloadQueue.Enqueue(syncQueue);
+            downloadQueue.Enqueue(inspectionSync);
 
-            CurrentSyncProgress.DownloadTotal += syncQueue.SyncProgress.DownloadTotal;
+            CurrentSyncProgress.DownloadTotal += inspectionSync.SyncProgress.DownloadTotal;
 
             ProcessSync();
         }
@@ -246,9 +246,9 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
             // Includes the item in flight so its state is reported; an unknown item returns
             // NotSyncing instead of null.
             var syncQueue = uploadQueue.ToList().Union(downloadQueue.ToList()).ToList();
-            var datums = new List<InspectionSync>();
-            datums.Add(CurrentSyncing);
-            var syncManagerItem = syncQueue.Union(datums)
+            var inFlight = new List<InspectionSync>();
+            inFlight.Add(CurrentSyncing);
+            var syncManagerItem = syncQueue.Union(inFlight)
                        .FirstOrDefault(x => x != null && x.Inspection != null && (x.Inspection.LocalId == inspection.LocalId || (x.Inspection.Id == inspection.Id && x.Inspection.Id != 0)) && x.SyncItem == item);
 
             if (syncManagerItem == null)

@@ -79,7 +79,7 @@ namespace Spotter.Mobile.Core.Features.Inspections.Syncing
                 ms.Dispose();
 
                 success = true;
-            }, default(CacheRetrievalOption), null, request.InspectionSync.CancellationTokenSource.Token).Wait();
+            }, CacheRetrievalOption.None, null, request.InspectionSync.CancellationTokenSource.Token).Wait();
 
             // Progress is published whether or not the download succeeded.
             messenger.Publish(new InspectionSyncProgressMessage(request.InspectionSync));
