@@ -56,7 +56,7 @@ namespace Spotter.Mobile.Droid.Features.Login
         private IFileStorageService fileStorageService;
         private bool dropdownEnabled;
         private int selectedTenantId = -1;
-        private List<TenantDto> availableTentants;
+        private List<TenantDto> availableTenants;
 
         #endregion
 
@@ -139,8 +139,8 @@ namespace Spotter.Mobile.Droid.Features.Login
                         // Both axes use the same factor, so the aspect ratio is kept. For example,
                         // with a ScaledDensity of 3.0 a 200x100 bitmap is scaled by 1.5 to
                         // 300x150.
-                        float scaleWidth = ((float)displayMetrics.ScaledDensity);
-                        float scaleHeight = ((float)displayMetrics.ScaledDensity);
+                        float scaleWidth = displayMetrics.ScaledDensity;
+                        float scaleHeight = displayMetrics.ScaledDensity;
 
                         // create matrix for the manipulation
                         Matrix matrix = new Matrix();
@@ -225,15 +225,14 @@ namespace Spotter.Mobile.Droid.Features.Login
         {
             var spinner = (Spinner)sender;
 
-            if (availableTentants != null && availableTentants.Count > 0)
+            if (availableTenants != null && availableTenants.Count > 0)
             {
 
                 string selectedTenantName = spinner.GetItemAtPosition(e.Position).ToString();
 
                 // A tenant name with no match yields default(int), so the id becomes 0 rather than
                 // staying -1; duplicate names resolve to the first matching tenant.
-                int selectedTenantIndex = availableTentants.Where(c => c.Name.Equals(selectedTenantName)).Select(c => c.Id).FirstOrDefault();
-                this.selectedTenantId = selectedTenantIndex;
+                this.selectedTenantId = availableTenants.Where(c => c.Name.Equals(selectedTenantName)).Select(c => c.Id).FirstOrDefault();
             }
         }
         /// <summary>
@@ -360,13 +359,13 @@ namespace Spotter.Mobile.Droid.Features.Login
                 {
                     this.btnLogin.Text = "Continue";
                     dropDownTenantsContainer.Visibility = ViewStates.Visible;
-                    availableTentants = user.AvailableTenants;
+                    availableTenants = user.AvailableTenants;
                     // The spinner shows names only, which is why ItemSelected maps the chosen name
                     // back to a tenant id.
                     var data = new List<string>();
-                    for (int icount = 0; icount < availableTentants.Count; icount++)
+                    for (int icount = 0; icount < availableTenants.Count; icount++)
                     {
-                        data.Add(availableTentants[icount].Name);
+                        data.Add(availableTenants[icount].Name);
                     }
 
                     var adapter = new ArrayAdapter(this, Resource.Layout.spinner_item, data);
