@@ -3,8 +3,8 @@ using System;
 namespace Spotter.Mobile.Droid
 {
     /// <summary>
-    /// Addresses the app talks to; each comes from an environment variable and falls back to this
-    /// machine, so runs and tests reach the local API stand-in.
+    /// Addresses the app talks to; each comes from an environment variable and falls back to an
+    /// address on this machine.
     /// </summary>
     public static class AppSettings
     {

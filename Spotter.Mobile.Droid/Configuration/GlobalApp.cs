@@ -37,11 +37,11 @@ namespace Spotter.Mobile.Droid.Configuration
 			#endif
             Syncfusion.Licensing.SyncfusionLicenseProvider.RegisterLicense("YOUR_SYNCFUSION_LICENSE_KEY");
 
-            var key = (string)PackageManager.GetApplicationInfo(ApplicationContext.PackageName, PackageInfoFlags.MetaData).MetaData.Get("Environment");
+            var environment = (string)PackageManager.GetApplicationInfo(ApplicationContext.PackageName, PackageInfoFlags.MetaData).MetaData.Get("Environment");
             App.Configure(container.GetInstance<IReachability>(),
                 container.GetInstance<IRollingInsightsLogger>(), container.GetInstance<IKeyValueStorageService>(),
                 container.GetInstance<global::Torvevik.Core.Common.PubSub.IMessenger>(), () => LogoutAction(), () => OpenSettingsAction(), () => EnableWakeLockAction(), () => DisableWakeLockAction(),
-                container.GetInstance, "Android", key);
+                container.GetInstance, "Android", environment);
 
 
             AppDomain.CurrentDomain.UnhandledException += (sender, e) =>

@@ -112,12 +112,12 @@ namespace Spotter.Mobile.Droid.Extensions
             var children = drawableContainer.GetChildren();
             var layer = (LayerDrawable)children[0];
 
-            var drawable0 = (GradientDrawable) layer.GetDrawable(0);
+            var unpressedLayer = (GradientDrawable) layer.GetDrawable(0);
             var darkerColor = GetDarkerColor(color);
-            drawable0.SetColor(darkerColor);
+            unpressedLayer.SetColor(darkerColor);
 
-            var drawable1 = (GradientDrawable)layer.GetDrawable(1);
-            drawable1.SetColor(color);
+            var pressedLayer = (GradientDrawable)layer.GetDrawable(1);
+            pressedLayer.SetColor(color);
         }
 
         public static void SetColor(this Drawable item, Color color)

@@ -15,13 +15,13 @@ namespace Spotter.Mobile.Droid.Features.Components
 		public FontAwesomeButton(Context context, IAttributeSet attrs) :
 			base(context, attrs)
 		{
-			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, 0);
+			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, TypefaceStyle.Normal);
 		}
 
 		public FontAwesomeButton(Context context) :
 			base(context)
 		{
-			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, 0);
+			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, TypefaceStyle.Normal);
 		}
 	}
 }

@@ -15,13 +15,13 @@ namespace Spotter.Mobile.Droid.Features.Components
 		public FontAwesomeTextView(Context context, IAttributeSet attrs) :
 			base(context, attrs) 
 		{
-			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, 0);
+			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, TypefaceStyle.Normal);
 		}
 
 		public FontAwesomeTextView(Context context) :
 			base(context) 
 		{
-			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, 0);
+			this.SetTypeface(FontProvider.FontAwesome ?? Typeface.Default, TypefaceStyle.Normal);
 		}
 	}
 }

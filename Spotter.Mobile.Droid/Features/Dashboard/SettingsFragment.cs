@@ -89,9 +89,7 @@ namespace Spotter.Mobile.Droid.Features.Dashboard
             {
                 var serializer = new JsonSerializer();
 
-                var obj = serializer.Deserialize<List<RoleDto>>(jsonReader);
-
-                roles = obj ?? roles;
+                roles = serializer.Deserialize<List<RoleDto>>(jsonReader) ?? roles;
             }
 
             // Only the "Admin" role reveals the admin section, and saving the friendly name also

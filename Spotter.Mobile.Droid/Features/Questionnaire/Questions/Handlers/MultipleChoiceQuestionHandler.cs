@@ -172,7 +172,7 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire.Questions.Handlers
             }
         }
 
-        private void SearchOptions(MultipleChoiceOptionViewModel e)
+        private void SearchOptions(MultipleChoiceOptionViewModel option)
         {
             this.messenger.Publish(new ShowSearchMultipleChoiceMessage(this.options, this.isMultiSelect, this.ToggleOption));
         }
@@ -220,9 +220,9 @@ namespace Spotter.Mobile.Droid.Features.Questionnaire.Questions.Handlers
             {
                 // An option whose text matches no configured option is saved as an empty answer
                 // rather than its own text.
-                var addNextline = this.Model.MultipleChoiceOptions.All(x => x.Text != option.Item.Text);
+                var isUnlistedOption = this.Model.MultipleChoiceOptions.All(x => x.Text != option.Item.Text);
                 this.SetAnswer(
-                    addNextline ? string.Empty : option.Item.Text, true);
+                    isUnlistedOption ? string.Empty : option.Item.Text, true);
             }
             else
             {
